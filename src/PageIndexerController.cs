@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class PageIndexerController : MonoBehaviour {
+
+	bool state = true;
+
+	void Start () {
+		int res = int.Parse (transform.name.Substring (8));
+		if (res == 1) {
+			Selected ();
+		} else {
+			Deselected ();
+		}
+	}
+
+	public void Selected() {
+		if (state) return;
+		state = true;
+		TweenScale.Begin (this.gameObject, 0.3f, Vector3.one);
+		TweenColor.Begin(gameObject, 0.3f, new Color(1, 1, 1));
+	}
+
+	public void Deselected() {
+		if (!state) return;
+		state = false;
+		TweenScale.Begin (this.gameObject, 0.3f, Vector3.one * 0.9f);
+		TweenColor.Begin(gameObject, 0.3f, new Color(0.5f, 0.5f, 0.5f));
+	}
+
+	public void On_ClickPageIndex(GameObject obj) {
+		SoundManager.m_pYomiSound.PlaySE(Game.GameEngine.WSD_SE_SYOGI_CURSOR);
+
+		int res = int.Parse(obj.name.Substring(8)) - 1;
+		transform.parent.SendMessage ("OnClickPageIndex", res);
+	}
+}
