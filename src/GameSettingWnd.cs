@@ -1,6 +1,5 @@
 using System.Collections;
 using Game;
-using shogi3d;
 using UnityEngine;
 
 public class GameSettingWnd : MonoBehaviour

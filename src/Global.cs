@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.IO;
-using Game.GameEngine;
-using UI.Yes;
+using static Game.GameEngine;
 using System;
 
 public class Global
@@ -90,6 +89,26 @@ public class Global
         GAME_MODE_PAIR_CONT = (GAME_MODE_PAIR | GAME_MODE_CONT),
         GAME_MODE_DOJO_NEW = (GAME_MODE_DOJO | GAME_MODE_NEW),
         GAME_MODE_DOJO_CONT = (GAME_MODE_DOJO | GAME_MODE_CONT),
+        GAME_MODE_CPU_DOUBLE_MODE = 0x20,
+    };
+
+    public enum GAME_LEVEL
+    {
+        GAME_LEVEL_KYU_MASTER = 0,
+        GAME_LEVEL_SHODAN,
+        GAME_LEVEL_NIDAN_1,
+        GAME_LEVEL_NIDAN_2,
+        GAME_LEVEL_SANDAN_1,
+        GAME_LEVEL_SANDAN_2,
+        GAME_LEVEL_SANDAN_3,
+        GAME_LEVEL_SANDAN_4
+    };
+
+    public enum SO_ePlayer
+    {
+        SO_PLAYER_1 = 0,
+        SO_PLAYER_2,
+        SO_PLAYER_DRAW
     };
 
     public enum OptionType

@@ -53,6 +53,16 @@ public class KomaBoard : MonoBehaviour
         return null;
     }
 
+    public static KomaBoard[] CreateArray(int n)
+    {
+        KomaBoard[] array = new KomaBoard[n];
+        for (int i = 0; i < n; ++i)
+        {
+            array[i] = new KomaBoard();
+        }
+        return array;
+    }
+
     public static void UpdateAllBoard()
     {
         for (int i = 0; i < komas.Length; ++i)

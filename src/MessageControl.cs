@@ -3,6 +3,20 @@ using System.Collections;
 
 public class MessageControl : MonoBehaviour {
 
+	// 呼び出し元パネルのID
+	public enum MessageID
+	{
+		IDS_MSGCON_DOJO_PLAY = 2001,
+		MSG_PAUSE = 2002
+	}
+
+	// 押されたボタン（はい/いいえ）
+	public enum MsgBoxBtn
+	{
+		MB_OK = 0,
+		MB_CANCEL = 1
+	}
+
 	public static MessageControl ME = null;
 
 	private bool isEnableKey = false;

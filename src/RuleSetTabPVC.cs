@@ -9,7 +9,6 @@
  */
 using UnityEngine;
 using System.Collections;
-using DG.Tweening;
 
 public class RuleSetTabPVC : MonoBehaviour {
 	/// <summary>

@@ -6,7 +6,7 @@ using System.Collections;
 using UnityEngine;
 
 using Game;
-using GameRes;
+using static GameRes;
 
 #pragma warning disable CS0618
 

@@ -4,6 +4,12 @@ using Game;
 
 public class SchoolMenuWnd : MonoBehaviour
 {
+	// 切り替え先ウィンドウ（将棋教室メニュー = APP_WND_RMAIN）
+	public enum WM
+	{
+		WM_SCHOOL_FREE_STEP = (int)ShogiWndMgr.APP_WND_ID.APP_WND_RMAIN
+	}
+
 	private bool isEnableKey;
 
 	private const int ROOM_ITEM_COUNT = 3;

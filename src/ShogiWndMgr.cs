@@ -30,6 +30,31 @@ public class ShogiWndMgr : MonoBehaviour, MessageControlEvent
         APP_WND_SAVE,
         APP_WND_LOAD
     }
+
+    // SwitchWindow(タスク, ウィンドウ) に渡す番号
+    public enum Win_Index
+    {
+        WND_REGULATION_BATTLE = 0,                  // タスク：対局
+        WND_TYOZYO = 1,                             // タスク：戻る
+        WND_PLAYER_SELECT = 9,                      // タスク：ペアの会話（Event_Root）
+        WND_GAMETOP = (int)APP_WND_ID.APP_WND_GAME
+    }
+
+    public enum SHOGI_WND
+    {
+        SHOGI_WND_MENU = 1                          // タスク：戻る
+    }
+
+    public static class WINDOW
+    {
+        public const int WND_PLAYER_INFO = 4;       // タスク：中断した対局の再開
+    }
+
+    public enum ANIM
+    {
+        WSD_ANIM_OUT_CENTER_2 = (int)APP_WND_ID.APP_WND_GAME
+    }
+
     private string WINDOW_NAME;
     private const int GWL_STYLE = -16;
     private const int WS_BORDER = 0x00800000;

@@ -4,7 +4,6 @@ using System.Threading;
 using System.Collections;
 using Game;
 using GameExtern;
-using Ookii.Dialogs;
 
 public class TR_Root : MonoBehaviour, MessageControlEvent
 {

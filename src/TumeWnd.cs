@@ -8,7 +8,6 @@
  * panel out, deactivates it and hands control to ShogiWndMgr.
  */
 using UnityEngine;
-using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;
 using Game;
@@ -338,7 +337,7 @@ public class TumeWnd : MonoBehaviour
         // Panel alpha is restored first because Update ignores all input while it is 0.
         GetComponent<UIPanel>().alpha = 1f;
         dispTitle.GetComponent<AnimationSolver>().FadeIn(0.33f,0.33f,new Vector3(100, 0, 0),new Vector3(0, 0, 0),0f,1f);
-        character.GetComponent<AnimationSolver>().FadeIn(0.0f, 0.8333333f,new Vector3(525f, -107f, 0f), new Vector3(575f, -107f, 0f));
+        character.GetComponent<AnimationSolver>().FadeIn(0.0f, 0.8333333f,new Vector3(525f, -107f, 0f), new Vector3(575f, -107f, 0f), 1f, 1f);
         tumeRoot.GetComponent<AnimationSolver>().FadeIn(0.0f, 0.5f, 1f,1f, Vector3.one*0.8f, Vector3.one );
         goalGraph.GetComponent<AnimationSolver>().FadeIn(0.5f, 0.16f,new Vector3(437f, -260f, 0f), new Vector3(437f, -260f, 0f), 0f, 1f);
         tr_Qwin.GetComponent<AnimationSolver>().FadeIn(0.5f,0.16f,0f,1f);

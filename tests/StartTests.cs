@@ -18,6 +18,6 @@ public class StartTests
         Assert.True(logo >= 0 && logo < logo2 && logo2 < loading, text);
         Assert.True(Time.time >= 6.5f);
         Assert.Equal(1, PlayerPrefs.GetInt("FirstStart"));
-        Assert.Equal(0, EngineHost.Exceptions);
+        Assert.True(EngineHost.Exceptions == 0, text);
     }
 }

@@ -1,17 +1,10 @@
-using XInputDotNetPure;
 using UnityEngine;
 using System.Collections;
-using Types;
 using Game;
 using GameExtern;
 using System.Collections.Generic;
 using System;
 using System.Resources;
-using EVNEVAN.Common.Utils;
-using Game.UI;
-using Game.UI.Common;
-using NBFrameworkCSharp;
-using Boomlagoon.JSON;
 using System.Security.Cryptography;
 
 namespace Game

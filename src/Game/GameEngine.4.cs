@@ -193,7 +193,7 @@ namespace Game
             }
             m_pKifuData.chUpPlayer = 0;
             m_pKifuData.chDownPlayer = 0;
-            GameEngine.SetFurikomaResult(MM_SENTE.MM_1P);
+            GameEngine.SetFurikomaResult(MM_SENTE.MM_SENTE_1P);
             m_stopData.m_gameMode = Global.GAME_MODE.MODE_2P_NEW;
             m_stopData.m_rule.nCpuLevel = 1;
             m_stopData.m_rule.nFirstPlayer = 0;
@@ -257,7 +257,7 @@ namespace Game
             {
                 m_pKifuData.moveData[j] = gameDataFromRoomKifu.moveData[j];
             }
-            GameEngine.SetFurikomaResult(MM_SENTE.MM_1P);
+            GameEngine.SetFurikomaResult(MM_SENTE.MM_SENTE_1P);
             m_stopData.m_gameMode = Global.GAME_MODE.MODE_2P_NEW;
             m_stopData.m_rule.nCpuLevel = 1;
             m_stopData.m_rule.nFirstPlayer = 0;
@@ -334,7 +334,7 @@ namespace Game
             {
                 m_pKifuData.moveData[j] = gameDataFromTumiKifu.moveData[j];
             }
-            GameEngine.SetFurikomaResult(MM_SENTE.MM_1P);
+            GameEngine.SetFurikomaResult(MM_SENTE.MM_SENTE_1P);
             m_stopData.m_gameMode = Global.GAME_MODE.MODE_2P_NEW;
             m_stopData.m_rule.nCpuLevel = 1;
             m_stopData.m_rule.nFirstPlayer = 0;

@@ -232,7 +232,7 @@ namespace Game
 			}
 			string str4;
 			string str5;
-			if (GameEngine.m_stopData.m_rule.nFirstPlayer == 0 || (GameEngine.m_stopData.m_rule.nFirstPlayer == 2 && GameEngine.m_stopData.m_furikomaResult == GameEngine.MM_SENTE.MS_PLAYER1))
+			if (GameEngine.m_stopData.m_rule.nFirstPlayer == 0 || (GameEngine.m_stopData.m_rule.nFirstPlayer == 2 && GameEngine.m_stopData.m_furikomaResult == GameEngine.MM_SENTE.MM_SENTE_1P))
 			{
 				str5 = str2;
 				str4 = str3;

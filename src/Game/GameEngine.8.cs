@@ -270,7 +270,7 @@ namespace Game
                 {
                     case SS_OTE: sError = IDS_OTE; break;
                     case SS_NIHU: sError = IDS_NIHU; break;
-                    case SS_NOOU: sError = IDS_NOOU; break;
+                    case SS_NO_OU: sError = IDS_NOOU; break;
                     case SS_CANTMOVE: sError = IDS_CANTMOVE; break;
                     case SS_BOARDERROR: sError = IDS_BOARDERROR; break;
                 }

@@ -1,4 +1,4 @@
-using Global;
+using static Global;
 using System;
 using System.IO;
 using UnityEngine;

@@ -663,20 +663,6 @@ public static int WARC_YOMIAGE= 2 ;									// 読み上げ
 
 public static MOVE move = new MOVE();
 
-/// <summary>
-/// show_main_menu is 0 after construction because no constructor sets it, and it becomes 1 only
-/// once reset runs; reset has no access modifier, so it is private to BOARD_OPTION.
-/// </summary>
-public class BOARD_OPTION
-{
-void reset()
-{
-	show_main_menu = 1;
-}
-
-public int show_main_menu;
-};
-
 public static BOARD_OPTION m_boardOption = new BOARD_OPTION();
 
 /// <summary>
@@ -904,8 +890,8 @@ public const int SS_CB_TSUME_SOLVE = 1;
 public const int SS_CB_TSUME_TAISEN = 2;
 
 /// <summary>
-/// This group and the similar ones after it have no initializer, so every field reads 0 until
-/// assigned, and until then all names in a group compare equal. Because they are not const, they
+/// This group and several after it have no initializer, so every field reads 0 until assigned,
+/// and until then all names in a group compare equal. Because they are not const, they
 /// cannot appear as switch case labels.
 /// </summary>
 public static int SS_JONGJOK_DELETE_TREE;
@@ -921,8 +907,8 @@ public static int SS_JONGJOK_EDIT_FREQUENCY;
 public static int SS_TORYO;
 public static int SS_HANSOKU;
 public static int SS_DRAW;
-public static int SS_REPLAY_START;
-public static int SS_REPLAY_END;
+public static int SS_REPLAY_START = -10000;
+public static int SS_REPLAY_END = 10000;
 
 public static int SS_BEGINER1_LEVEL;
 public static int SS_BEGINER2_LEVEL;
@@ -934,26 +920,26 @@ public static int SS_MOST_LEVEL;
 public static int KCC_LEVEL_MAX;
 
 /// <summary>
-/// g_nTeaihatsu further down copies this field at type initialization, while it is still 0, so
-/// later assignments here do not change that copy.
+/// 0 to 7 in the order of the handicap names; g_nTeaihatsu further down copies SS_TEAIHATU_HIRATE
+/// at type initialization, so later assignments here do not change that copy.
 /// </summary>
-public static int SS_TEAIHATU_HIRATE;
-public static int SS_TEAIHATU_KYOU;
-public static int SS_TEAIHATU_KAKU;
-public static int SS_TEAIHATU_HISYA;
-public static int SS_TEAIHATU_HISYAKYOU;
-public static int SS_TEAIHATU_KAKUHISYA;
-public static int SS_TEAIHATU_KAKUHISYAKYOU;
-public static int SS_TEAIHATU_KAKUHISYAKYOUKEI;
+public static int SS_TEAIHATU_HIRATE = 0;
+public static int SS_TEAIHATU_KYOU = 1;
+public static int SS_TEAIHATU_KAKU = 2;
+public static int SS_TEAIHATU_HISYA = 3;
+public static int SS_TEAIHATU_HISYAKYOU = 4;
+public static int SS_TEAIHATU_KAKUHISYA = 5;
+public static int SS_TEAIHATU_KAKUHISYAKYOU = 6;
+public static int SS_TEAIHATU_KAKUHISYAKYOUKEI = 7;
 
-public static int SS_UP;
-public static int SS_DOWN;
+public static int SS_UP = 1;
+public static int SS_DOWN = 0;
 
-public static int SS_USE_JOSEKI;
-public static int SS_NO_JOSEKI;
-public static int SS_USE_PATTERN;
-public static int SS_NO_PATTERN;
-public static int SS_USE_STUDY;
+public static int SS_USE_JOSEKI = 1;
+public static int SS_NO_JOSEKI = 0;
+public static int SS_USE_PATTERN = 1;
+public static int SS_NO_PATTERN = 0;
+public static int SS_USE_STUDY = 1;
 
 public static int SS_EM_CURRENT;
 public static int SS_EM_HIRATE;
@@ -963,8 +949,8 @@ public static int SS_EM_CHANGE;
 public static int SS_EM_CANCEL;
 public static int SS_EM_OK;
 
-public static int SS_INIT_KIFU;
-public static int SS_DEL_KIFU;
+public static int SS_INIT_KIFU = 0;
+public static int SS_DEL_KIFU = 1;
 public static int SS_POS_ERR;
 public static int SS_NOKOMA;
 public static int SS_UTSU_DSTKOMA;
@@ -991,27 +977,26 @@ public const int SS_STU_EDIT = 3;
 public const int SS_STU_JONGJOKEDIT = 4;
 
 /// <summary>
-/// None of the seven play modes has an initializer, so they all read 0 and PM_NORMAL == PM_HINT
-/// holds until they are assigned.
+/// The seven play modes are distinct, 0 to 6.
 /// </summary>
-public static int PM_NORMAL;
-public static int PM_NETGAME;
-public static int PM_TSUME_SOLVE;
-public static int PM_TSUME_TAISEN;
-public static int PM_SEL_OTHER;
-public static int PM_HINT;
-public static int PM_KENTOU;
+public static int PM_NORMAL = 0;
+public static int PM_NETGAME = 1;
+public static int PM_TSUME_SOLVE = 2;
+public static int PM_TSUME_TAISEN = 3;
+public static int PM_SEL_OTHER = 4;
+public static int PM_HINT = 5;
+public static int PM_KENTOU = 6;
 
-public static int SS_ENGINE_NORM;
-public static int SS_ENGINE_TSUMESOLVE;
-public static int SS_ENGINE_HITSISOLVE;
-public static int SS_ENGINE_TSUMECHECK;
-public static int SS_ENGINE_HITSICHECK;
-public static int SS_ENGINE_TSUMETAISEN;
-public static int SS_ENGINE_HITSITAISEN;
-public static int SS_ENGINE_TSUMETAISEN_COM;
+public static int SS_ENGINE_NORM = 0;
+public static int SS_ENGINE_TSUMESOLVE = 1;
+public static int SS_ENGINE_HITSISOLVE = 2;
+public static int SS_ENGINE_TSUMECHECK = 3;
+public static int SS_ENGINE_HITSICHECK = 4;
+public static int SS_ENGINE_TSUMETAISEN = 5;
+public static int SS_ENGINE_HITSITAISEN = 6;
+public static int SS_ENGINE_TSUMETAISEN_COM = 7;
 /// <summary>
-/// The only const in this group, fixed at 8; the other engine types read 0 until assigned.
+/// The only const in this group, fixed at 8; the other engine types run from 0 to 7.
 /// </summary>
 public const int SS_ENGINE_HITSITAISEN_COM = 8;
 
@@ -1037,9 +1022,9 @@ public const int SS_EDIT_POS_UPDAI = 512;
 public const int SS_EDIT_POS_DOWNDAI = 1024;
 public const int SS_EDIT_POS_KOMABAKO = 2048;
 
-public static int SS_KIFU_NUM;
-public static int SS_KIFU_INDEX;
-public static int SS_KIFU_ONLY;
+public static int SS_KIFU_NUM = 0;
+public static int SS_KIFU_INDEX = 1;
+public static int SS_KIFU_ONLY = 2;
 
 /// <summary>
 /// Result-string indices run from 0 to 29 without gaps: 0 to 5 are plain results, 6 to 15 the J
@@ -1146,7 +1131,7 @@ public static string pdoc_m_InfoGame_sGameResult;
 public static PlayerInfo mmm_Player1;
 public static PlayerInfo mmm_Player2;
 public static int m_bIsMe1P;
-public static int POS_DAI;
+public static int POS_DAI = 255;
 public static int POS_GOMIBAKO;
 public static int m_nTurn;
 public static int m_nShowKifuNo;
@@ -1437,8 +1422,7 @@ public static int[] m_nMidDownDai = new int[15];
 public static MOVE[] g_moveKifu = new MOVE[400];
 
 /// <summary>
-/// Takes the value SS_TEAIHATU_HIRATE has at type initialization, which is 0, since that field has
-/// no initializer.
+/// Takes the value SS_TEAIHATU_HIRATE has at type initialization, which is 0.
 /// </summary>
 public static int g_nTeaihatsu = SS_TEAIHATU_HIRATE;
 

@@ -2,6 +2,8 @@
 // time, as the engine's player would. Scenes are not written: it builds a scene's root objects with the game's
 // classes that the scene holds, and the engine stand-in answers the blank objects the code looks up.
 using System;
+using System.Diagnostics;
+using System.Threading;
 using UnityEngine;
 
 public static class Player
@@ -13,7 +15,6 @@ public static class Player
     {
         EngineHost.BeginScene();
         GameObject root = new GameObject("SceneLoad");
-        new GameObject("msgWnd_BG").transform.SetParent(root.transform);
         root.AddComponent<UIPanel>();
         SceneLoad load = root.AddComponent<SceneLoad>();
         SceneMessage message = root.AddComponent<SceneMessage>();
@@ -28,12 +29,18 @@ public static class Player
         EngineHost.EndScene();
     }
 
-    // Runs frames until the game asks for another scene or quits, or until the game time runs out.
-    public static string Run(float maxSeconds)
+    // Runs frames until the game asks for another scene or quits, or until maxSeconds of real time have passed.
+    // Paced, a frame takes its real time, as in the engine; else frames run as fast as they can.
+    public static string Run(float maxSeconds, bool paced = false)
     {
-        while (EngineHost.RequestedScene == null && !EngineHost.QuitRequested && Time.time < maxSeconds)
+        Stopwatch clock = Stopwatch.StartNew();
+        while (EngineHost.RequestedScene == null && !EngineHost.QuitRequested && clock.Elapsed.TotalSeconds < maxSeconds)
         {
             EngineHost.Frame(FrameTime);
+            if (paced)
+            {
+                Thread.Sleep(Math.Max(0, (int)(Time.time * 1000 - clock.ElapsedMilliseconds)));
+            }
         }
         return EngineHost.RequestedScene;
     }
@@ -41,7 +48,7 @@ public static class Player
     static int Main(string[] args)
     {
         LoadFirstScene();
-        string next = Run(60f);
+        string next = Run(60f, true);
         if (next == null)
         {
             EngineHost.Log.WriteLine(EngineHost.QuitRequested ? "quit" : "no scene requested");

@@ -10,6 +10,9 @@ using System.Collections.Generic;
 
 namespace EVNEVAN.DelayRoutine
 {
+    public delegate void DelayCall_Func(DelayCall_Param p);
+    public delegate float DelayCall_LoopFunc(DelayCall_Param p);
+
     public static class DelayCall
     {
         public static IEnumerator Excute(DelayCall_Param p, float delaytime, DelayCall_Func func, bool isRealtime = false)
