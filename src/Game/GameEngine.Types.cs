@@ -35,7 +35,6 @@ namespace Game
         public static string IDS_NARI = "成";
         public static string IDS_DBLSPACE = "　";
 
-        [Serializable]
         public class MOVE
         {
             public int nSrcPos;
@@ -61,7 +60,6 @@ namespace Game
             }
         }
 
-        [Serializable]
         public class PLAY_SETTING
         {
             public int nUpPlayer;

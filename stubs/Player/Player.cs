@@ -1,14 +1,22 @@
 // Stand-in for the engine's player: the program that loads the game's scenes and runs the frame loop on game
 // time, as the engine's player would. Scenes are not written: it builds a scene's root objects with the game's
 // classes that the scene holds, and the engine stand-in answers the blank objects the code looks up.
+// API (used by tests): LoadFirstScene(), LoadMainScene() (MainScene.cs), Run(maxSeconds) until a scene is asked
+// for, Play(line) for one input line ("Return", "RightArrow RightArrow Return", "wait 2", "quit"), Wait(seconds).
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Threading;
 using UnityEngine;
 
-public static class Player
+public static partial class Player
 {
     public const float FrameTime = 0.02f;
+    public const float SettleTime = 0.5f;
+
+    static bool s_paced;
+    static Stopwatch s_clock = Stopwatch.StartNew();
+    static double s_start;
 
     // The first scene: SceneLoad and SceneMessage, with the blank objects that their inspector fields name.
     public static void LoadFirstScene()
@@ -45,16 +53,116 @@ public static class Player
         return EngineHost.RequestedScene;
     }
 
+    static void Frame()
+    {
+        EngineHost.Frame(FrameTime);
+        if (s_paced)
+        {
+            Thread.Sleep(Math.Max(0, (int)((Time.time - s_start) * 1000 - s_clock.ElapsedMilliseconds)));
+        }
+    }
+
+    // Runs frames for the given game time, or until the game quits.
+    public static void Wait(float seconds)
+    {
+        for (float end = Time.time + seconds - FrameTime / 2; Time.time < end && !EngineHost.QuitRequested; )
+        {
+            Frame();
+        }
+    }
+
+    // One line of input: key names (each pressed on a frame and released on the next), "wait N" (seconds),
+    // "quit" (the window's close button) or nothing; then the game is given SettleTime to answer.
+    public static void Play(string line)
+    {
+        string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+        float seconds;
+        if (words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+        {
+            Wait(seconds);
+            return;
+        }
+        foreach (string word in words)
+        {
+            KeyCode key;
+            if (word == "quit")
+            {
+                Application.Quit();
+            }
+            else if (Enum.TryParse(word, false, out key))
+            {
+                EngineHost.FeedKeys(key);
+                Frame();
+                Frame();
+            }
+            else
+            {
+                EngineHost.Log.WriteLine("unknown key: " + word);
+            }
+        }
+        Wait(words.Length == 0 ? 1f : SettleTime);
+    }
+
+    // Closes the first scene, as loading another scene does.
+    static void UnloadScene()
+    {
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+        {
+            if (t.parent == null)
+            {
+                UnityEngine.Object.Destroy(t.gameObject);
+            }
+        }
+        EngineHost.RequestedScene = null;
+        EngineHost.Frame(0f);
+    }
+
     static int Main(string[] args)
     {
         LoadFirstScene();
         string next = Run(60f, true);
-        if (next == null)
+        if (next != "Main")
         {
             EngineHost.Log.WriteLine(EngineHost.QuitRequested ? "quit" : "no scene requested");
             return EngineHost.QuitRequested ? 0 : 1;
         }
-        EngineHost.Log.WriteLine("next scene: " + next);
+        UnloadScene();
+        LoadMainScene();
+        BlockingCollection<string> lines = new BlockingCollection<string>();
+        Thread reader = new Thread(() =>
+        {
+            for (string l; (l = Console.In.ReadLine()) != null; )
+            {
+                lines.Add(l);
+            }
+            lines.CompleteAdding();
+        });
+        reader.IsBackground = true;
+        reader.Start();
+        s_paced = true;
+        s_clock.Restart();
+        s_start = Time.time;
+        while (!EngineHost.QuitRequested)
+        {
+            string line;
+            if (lines.TryTake(out line))
+            {
+                Play(line);
+            }
+            else if (lines.IsCompleted)
+            {
+                EngineHost.Log.WriteLine("end of input");
+                break;
+            }
+            else
+            {
+                Frame();
+            }
+        }
+        if (EngineHost.QuitRequested)
+        {
+            EngineHost.Log.WriteLine("quit");
+        }
         return 0;
     }
 }
