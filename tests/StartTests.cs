@@ -15,7 +15,9 @@ public class StartTests
         int logo = text.IndexOf("show logoPanelObj");
         int logo2 = text.IndexOf("show logo2PanelObj");
         int loading = text.IndexOf("show loadingPanelObj");
-        Assert.True(logo >= 0 && logo < logo2 && logo2 < loading, text);
+        int engine = text.IndexOf("engine: constructed");
+        Assert.True(logo >= 0 && logo < logo2 && logo2 < loading && loading < engine, text);
+        Assert.True(engine < text.IndexOf("scene requested: Main"), text);
         Assert.True(Time.time >= 6.5f);
         Assert.Equal(1, PlayerPrefs.GetInt("FirstStart"));
         Assert.True(EngineHost.Exceptions == 0, text);

@@ -53,7 +53,7 @@ namespace GameExtern
         public static int Side(int p) { return (p >> 7) & 1; }
         public static int Base(int kind) { return kind > 8 ? kind - 8 : kind; }
         public static bool CanPromote(int kind) { return kind >= FU && kind <= HI && kind != KI; }
-        public static int Norm(int p) { return (p & 31) == 16 ? (p & 128) | OU : p & 0x8F; }
+        public static int Norm(int p) { return p <= 0 ? 0 : (p & 31) == 16 ? (p & 128) | OU : p & 0x8F; }
         public static bool InZone(int sq, int s) { int r = sq >> 4; return s == 0 ? r <= 3 : r >= 7; }
 
         public static bool Dead(int kind, int sq, int s)

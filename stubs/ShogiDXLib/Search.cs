@@ -15,7 +15,7 @@ namespace GameExtern
         readonly int[][] lists = new int[MAXPLY][];
         readonly int[][] keys = new int[MAXPLY][];
         readonly int[] killer = new int[MAXPLY];
-        DateTime deadline;
+        DateTime deadline = DateTime.MaxValue;
         long nodes, budgetEnd;
         bool aborted, budgetOut;
 
@@ -306,12 +306,16 @@ namespace GameExtern
                     bestEval = ev;
                     score = len == NO_MATE ? ev : -MATE + len;
                 }
+                if (len == NO_MATE)
+                {
+                    break;
+                }
             }
             return best;
         }
 
         // plies to mate for the side to move (the attacker), or NO_MATE if none is found within maxPly and the budget
-        int ShortestMate(int maxPly, int ply)
+        internal int ShortestMate(int maxPly, int ply)
         {
             budgetEnd = nodes + 300000;
             budgetOut = false;

@@ -49,6 +49,7 @@ namespace GameExtern
                 thinkDone = false;
                 Export();
             }
+            UnityEngine.Debug.Log("engine: constructed");
         }
 
         public static void DoDeleteEngine()
@@ -72,7 +73,10 @@ namespace GameExtern
                 {
                     return -1;
                 }
-                return File.Exists(enc.GetString(path).TrimEnd('\0')) ? 0 : -1;
+                string file = enc.GetString(path).TrimEnd('\0');
+                int ret = File.Exists(file) ? 0 : -1;
+                UnityEngine.Debug.Log("engine: read " + Path.GetFileName(file) + (ret == 0 ? "" : ": no such file (" + ret + ")"));
+                return ret;
             }
             catch (Exception)
             {
@@ -880,7 +884,7 @@ namespace GameExtern
             string text = string.Empty, mark = string.Empty;
             lock (lk)
             {
-                if (nIndex >= 1 && nIndex <= kifu.Recs.Count && kifu.Recs[nIndex - 1][0] >= 0)
+                if (nIndex >= 1 && nIndex <= kifu.Recs.Count && kifu.Recs[nIndex - 1][0] >= 0 && Position.OnBoard[kifu.Recs[nIndex - 1][1] & 0xFF])
                 {
                     int[] r = kifu.Recs[nIndex - 1], prev = nIndex > 1 ? kifu.Recs[nIndex - 2] : null;
                     int to = r[1], side = Position.Side(r[3]), k = r[3] & 15;
