@@ -225,7 +225,7 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 			{
 				Game.GameEngine.GameEnd(2, 0, 4);
 			}
-			if (this.wParam == 3)
+			else if (this.wParam == 3)
 			{
 				Game.GameEngine.GameEnd_SenititeOte(2);
 			}
@@ -240,7 +240,7 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 			{
 				TR_Root.Instance.GameEnd(2, 0, 4);
 			}
-			if (this.wParam == 3)
+			else if (this.wParam == 3)
 			{
 				TR_Root.Instance.GameEnd_SenititeOte(2);
 			}

@@ -321,6 +321,7 @@ public class KomaBoard : MonoBehaviour
     //------------------------------------------------------------ event
     void Awake()
     {
+        s_komas = null;     // a scene loaded anew has its own squares
         Vector2 vPos = this.vPos;
         vIndex = ((int)vPos.y << 4) | ((int)vPos.x);
     }

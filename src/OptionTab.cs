@@ -147,7 +147,13 @@ public class OptionTab : MonoBehaviour
 
     public void UpdateUIToSettingValue(bool isGame = false)
     {
-
+        GameEngine.m_nBgmType = Global.g_optionSetInfo.nBGM;
+        GameEngine.m_nBgType = Global.g_optionSetInfo.nBgType;
+        if (isGame)
+        {
+            GameEngine.UpdateBackground();
+            GameEngine.UpdateBoardOption();
+        }
     }
 
     public void LoadVal()

@@ -327,7 +327,7 @@ public class QuizWnd : MonoBehaviour
             MyDestroy();
             ShogiWndMgr.Instance.SwitchWindow(1, 8);
             isEnableKey = false;
-            yield return null;
+            yield break;
         }
 
         FadeOutProblem();

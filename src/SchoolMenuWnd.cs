@@ -477,6 +477,13 @@ public class SchoolMenuWnd : MonoBehaviour
 		{
 			OnCommand("btnB");
 		}
+		else if (Input.GetKeyUp(KeyCode.X) && g_nRoom < CR_Root.Instance.g_szCommand.GetLength(0))
+		{
+			SoundManager.m_pYomiSound.PlaySE(GameEngine.WSD_SE_SYOGI_SET);
+			MyDestroy();
+			base.transform.parent.GetComponent<ShogiWndMgr>().SwitchWindow(7, 19);
+			isEnableKey = false;
+		}
 		else
         {
             if (Input.GetKeyUp(KeyCode.A) ||

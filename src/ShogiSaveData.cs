@@ -207,6 +207,8 @@ public class ShogiSaveData : MonoBehaviour
         AutoSaveDataSlot slot = Swtich_SaveData.GetSlot(8, true);
         slot.Delete();
         slot.Write(Game.GameEngine.m_sysData.GetBytes());
+#else
+        File.WriteAllBytes(Application.dataPath + "/SysData.dat", Game.GameEngine.m_sysData.GetBytes());
 #endif
 
         Debug.Log("Save SysData");
@@ -293,8 +295,10 @@ public class ShogiSaveData : MonoBehaviour
         if (Swtich_SaveData.GetSlot(8, true).readCheckFlag)
             return true;
         else
-#endif
             return false;
+#else
+        return File.Exists(Application.dataPath + "/SysData.dat");
+#endif
     }
 
     public void LoadSysData()
@@ -304,6 +308,11 @@ public class ShogiSaveData : MonoBehaviour
         if (Swtich_SaveData.GetSlot(8, true).readCheckFlag)
         {
             Game.GameEngine.m_sysData.Load(Swtich_SaveData.GetSlot(8, true).ReadBytes(true));
+#else
+        if (CheckSysData())
+        {
+            Game.GameEngine.m_sysData.Load(File.ReadAllBytes(Application.dataPath + "/SysData.dat"));
+#endif
             Global.g_optionSetInfo = Game.GameEngine.m_sysData.m_option;
             Global.g_ruleSetInfo = Game.GameEngine.m_sysData.m_InfoRule;
             Global.g_ratingInfo = Game.GameEngine.m_sysData.m_infoRating;
@@ -393,7 +402,6 @@ public class ShogiSaveData : MonoBehaviour
             Global.g_ratingInfo = Game.GameEngine.m_sysData.m_infoRating;
             Global.g_userInfo = Game.GameEngine.m_sysData.m_infoUser;
         }
-#endif
     }
 
     

@@ -154,6 +154,8 @@ public class ShogiYomiage : MonoBehaviour
         {
             return;
         }
+        SoundManager.m_pYomiSound.PlaySoundList(m_SoundIDs.ToArray());
+        m_SoundIDs.Clear();
     }
 
     //------------------------------------------------------------------

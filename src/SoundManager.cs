@@ -18,6 +18,7 @@ public class SoundManager : MonoBehaviour
     private AudioSource m_voice;        // タイトル・メニュー・道場・ペアの声、読み上げ
 
     private int m_nBGMIndex = -1;
+    private Coroutine m_list;           // 読み上げ中のクリップ列
 
     void Awake()
     {
@@ -32,8 +33,13 @@ public class SoundManager : MonoBehaviour
 
     private void Play(AudioSource source, string path)
     {
+        Play(source, Resources.Load(path) as AudioClip);
+    }
+
+    private void Play(AudioSource source, AudioClip clip)
+    {
         source.Stop();
-        source.clip = Resources.Load(path) as AudioClip;
+        source.clip = clip;
         source.Play();
     }
 
@@ -121,8 +127,28 @@ public class SoundManager : MonoBehaviour
         Play(m_voice, "Sound/Voice/WSD_PAIR_PLAYER_" + id.ToString("D2") + "_" + id2.ToString("D2"));
     }
 
+    // 読み上げ：クリップを順に鳴らす
+    public void PlaySoundList(AudioClip[] clips)
+    {
+        StopSoundList();
+        m_list = StartCoroutine(SoundList(clips));
+    }
+
+    private IEnumerator SoundList(AudioClip[] clips)
+    {
+        foreach (AudioClip clip in clips)
+        {
+            Play(m_voice, clip);
+            while (m_voice.isPlaying)
+            {
+                yield return null;
+            }
+        }
+    }
+
     public void StopSoundList()
     {
+        StopCoroutine(m_list);
         m_voice.Stop();
     }
 

@@ -846,6 +846,7 @@ public class TR_Root : MonoBehaviour, MessageControlEvent
                 GameEngine.GAME_RESULT eGameResult = GameEngine.GAME_RESULT.NONE;
 				int peResult = (int)eGameResult;
                 ShogiDXLib.DoSS_BeforeThink(-2, -2, ref peResult);
+                eGameResult = (GameEngine.GAME_RESULT)peResult;
 
 				if (eGameResult != GameEngine.GAME_RESULT.NONE)
 				{

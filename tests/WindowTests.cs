@@ -5,12 +5,36 @@ using Xunit;
 // Each window's job, reached from the title through the player's own scene loading and typed keys.
 public class WindowTests
 {
-    static StringWriter Start()
+    StringWriter log = TestHost.Reset();
+
+    void Start()
     {
-        StringWriter log = TestHost.Reset();
-        Player.LoadMainScene();
+        Assert.True(Player.Boot());
         Player.Wait(2f);
-        return log;
+    }
+
+    // The game's data files (tsume problems, lesson records), copied from the repository's Assets.
+    static void CopyData([System.Runtime.CompilerServices.CallerFilePath] string source = "")
+    {
+        DirectoryInfo d = new DirectoryInfo(Path.GetDirectoryName(source));
+        while (!Directory.Exists(Path.Combine(d.FullName, "Assets/StreamingAssets")))
+        {
+            d = d.Parent;
+        }
+        string src = Path.Combine(d.FullName, "Assets/StreamingAssets");
+        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
+        {
+            string dst = EngineHost.DataPath + "/StreamingAssets" + f.Substring(src.Length);
+            Directory.CreateDirectory(Path.GetDirectoryName(dst));
+            File.Copy(f, dst);
+        }
+    }
+
+    // Title: new game (play data made, OK), then the main menu.
+    void ToMainMenu()
+    {
+        Start();
+        Keys("Return", "wait 1", "Return", "wait 2");
     }
 
     static void Keys(params string[] lines)
@@ -21,20 +45,231 @@ public class WindowTests
         }
     }
 
-    static void NoException(StringWriter log)
+    // The school menu's first item (the menu keeps its last item between visits).
+    const string Top = "UpArrow UpArrow UpArrow UpArrow UpArrow UpArrow UpArrow UpArrow UpArrow UpArrow UpArrow UpArrow UpArrow UpArrow UpArrow UpArrow";
+
+    string Text { get { return log.ToString(); } }
+
+    void Shown(string name)
     {
-        Assert.True(EngineHost.Exceptions == 0, log.ToString());
+        Assert.True(Text.Contains("show " + name), Text);
+        Assert.True(EngineHost.Exceptions == 0, Text);
+    }
+
+    static string Texture(GameObject go)
+    {
+        return go.GetComponent<UITexture>().mainTexture.name;
     }
 
     [Fact]
     public void TitleNewGameMakesPlayDataAndOpensMainMenu()
     {
-        StringWriter log = Start();
-        Keys("Return", "wait 1", "Return", "wait 1");
-        string text = log.ToString();
-        Assert.Contains("label msgText: セーブが完了しました。", text);
-        Assert.True(text.IndexOf("show MainMenuPanel") > text.IndexOf("セーブが完了しました"), text);
+        ToMainMenu();
+        Assert.True(Text.IndexOf("show MainMenuPanel") > Text.IndexOf("label msgText: セーブが完了しました。"), Text);
+        Assert.True(File.Exists(EngineHost.DataPath + "/SysData.dat"));
+        Shown("MainMenuPanel");
+    }
+
+    [Fact]
+    public void TitleContinueLoadsSavedSettings()
+    {
+        ToMainMenu();
+        Keys("LeftArrow Return", "wait 2", "RightArrow", "Return", "wait 2");
+        Assert.Equal(1, Global.g_optionSetInfo.nBGM);
+        EngineHost.Reset();
+        Global.g_optionSetInfo.Reset();
+        Player.LoadMainScene();
+        Player.Wait(2f);
+        Keys("Return", "wait 1", "Return", "wait 2");
+        Assert.Contains("label msgText: ロードが完了しました。", Text);
+        Assert.Equal(1, Global.g_optionSetInfo.nBGM);
+        Shown("MainMenuPanel");
+    }
+
+    [Fact]
+    public void TitleHelpTurnsPagesAndReturnsToTitle()
+    {
+        Start();
+        Keys("X", "wait 2", "RightArrow", "RightArrow");
+        Assert.Equal("manual_03_pc", Texture(HelpWnd.Instance.board));
+        Keys("LeftArrow", "LeftArrow", "LeftArrow");
+        Assert.Equal("manual_26_pc", Texture(HelpWnd.Instance.board));
+        Keys("B", "wait 2");
+        Assert.True(Text.LastIndexOf("show StartPanel") > Text.IndexOf("show HelpWnd"), Text);
+        Shown("HelpWnd");
+    }
+
+    [Fact]
+    public void MainMenuBackAsksAndReturnsToTitle()
+    {
+        ToMainMenu();
+        Keys("B", "wait 1", "Return", "wait 1");
+        Assert.Contains("label msgText: タイトル画面へ戻ります。\nよろしいですか？", Text);
         Assert.True(ShogiWndMgr.Instance.mainMenuObj.activeSelf);
-        NoException(log);
+        Keys("B", "wait 1", "LeftArrow Return", "wait 2");
+        Assert.True(ShogiWndMgr.Instance.startObj.activeSelf);
+        Assert.False(ShogiWndMgr.Instance.mainMenuObj.activeSelf);
+        Shown("StartPanel");
+    }
+
+    [Fact]
+    public void GameSettingsStartAGameAgainstTheComputer()
+    {
+        ToMainMenu();
+        Keys("Return", "wait 2", "Return", "wait 2", "Return", "wait 2", "Return", "wait 2");
+        Assert.Equal(Global.GAME_MODE.MODE_CPU_NEW, Global.g_userInfo.GetGameMode());
+        Assert.Equal(19, (int)ReadCurrentWindow());
+        Assert.False(ShogiWndMgr.Instance.gameMenuObj.activeSelf);
+        Shown("GameSettingWnd");
+    }
+
+    [Fact]
+    public void GameSettingsOpenTheRecordList()
+    {
+        ToMainMenu();
+        Keys("Return", "wait 2", "DownArrow", "Return", "wait 2");
+        Assert.True(OpenPanelManager.Instance.gameObject.activeSelf);
+        Assert.Equal(1, OpenPanelManager.Instance.codeNumber);
+        Shown("OpenPanel");
+    }
+
+    [Fact]
+    public void DojoChoosesOpponentAndStartsAGame()
+    {
+        ToMainMenu();
+        Keys("RightArrow RightArrow Return", "wait 2", "Return", "wait 2", "Return", "wait 2");
+        Assert.Contains("label ChtPrmSt_text_1: 美濃囲", Text);
+        Assert.True(Global.IsDojoMode());
+        Assert.Equal(19, (int)ReadCurrentWindow());
+        Shown("DojoSettingWnd");
+    }
+
+    [Fact]
+    public void PairStartsWithTheStoryScene()
+    {
+        ToMainMenu();
+        Keys("LeftArrow LeftArrow Return", "wait 2", "Return", "wait 8");
+        Assert.Contains("label msgText: はじめまして。道場へようこそ！", Text);
+        Assert.True(ShogiWndMgr.Instance.gameBoard.GetComponent<GameRes>().event_Root.activeSelf);
+        Keys("X", "wait 2");
+        Assert.False(ShogiWndMgr.Instance.gameBoard.GetComponent<GameRes>().event_Root.activeSelf);
+        Assert.True(Global.IsPairMode());
+        Shown("Event_Root");
+    }
+
+    [Fact]
+    public void TsumeListsProblemsAndOpensOne()
+    {
+        CopyData();
+        ToMainMenu();
+        Keys("RightArrow Return", "wait 2");
+        Assert.Contains("label TR_Qwin_text: 1手詰め", Text);
+        Keys("DownArrow", "Return", "wait 2");
+        Assert.True(ShogiWndMgr.Instance.gameBoard.GetComponent<GameRes>().tr_Root.activeSelf);
+        Shown("TumeWnd");
+    }
+
+    [Fact]
+    public void SchoolVideoPlaysAndReturnsToTheMenu()
+    {
+        ToMainMenu();
+        Keys("RightArrow RightArrow RightArrow Return", "wait 2", Top, "Return", "wait 1");
+        Assert.Contains("Video Clip Name = Video/CR_01_C01", Text);
+        Keys("wait 2");
+        Assert.True(Text.LastIndexOf("show SchoolMenuWnd") > Text.IndexOf("show VideoPlay"), Text);
+        Shown("VideoPlay");
+    }
+
+    [Fact]
+    public void QuizMarksAnswersAndEndsAfterTheLastQuestion()
+    {
+        ToMainMenu();
+        Keys("RightArrow RightArrow RightArrow Return", "wait 2", Top, "DownArrow DownArrow DownArrow", "Return", "wait 2");
+        QuizWnd quiz = QuizWnd.Instance;
+        Assert.Equal("CR2_question_0401", Texture(quiz.m_Question));
+        Keys("Return", "wait 1");
+        Assert.Equal(1f, quiz.m_Right.GetComponent<UITexture>().alpha);
+        Keys("Return", "wait 1");
+        Assert.Equal("CR2_question_0402", Texture(quiz.m_Question));
+        Keys("DownArrow DownArrow", "Return", "wait 1");
+        Assert.Equal(0f, quiz.m_Right.GetComponent<UITexture>().alpha);
+        Assert.Equal(1f, quiz.m_Answer.GetComponent<UITexture>().alpha);
+        Keys("Return", "wait 1", "DownArrow", "Return", "wait 1", "Return", "wait 2");
+        Assert.False(quiz.gameObject.activeSelf);
+        Assert.True(Text.LastIndexOf("show SchoolMenuWnd") > Text.IndexOf("show QuizWnd"), Text);
+        Shown("QuizWnd");
+    }
+
+    [Fact]
+    public void LessonRoomTalksAndExitsToTheSchoolMenu()
+    {
+        CopyData();
+        ToMainMenu();
+        Keys("RightArrow RightArrow RightArrow Return", "wait 2", Top, "X", "wait 6");
+        Assert.Contains("label msgText: ようこそ、将棋教室へ。", Text);
+        Keys("Y", "wait 1", "LeftArrow Return", "wait 2");
+        Assert.True(ShogiWndMgr.Instance.schoolObj.activeSelf);
+        Shown("CR_Root");
+    }
+
+    [Fact]
+    public void SettingChangedIsSavedAndReadBack()
+    {
+        ToMainMenu();
+        Keys("LeftArrow Return", "wait 2", "DownArrow", "RightArrow", "Return", "wait 2");
+        Assert.Equal(1, Global.g_optionSetInfo.nBgType);
+        Assert.Equal(1, Game.GameEngine.m_nBgType);
+        Assert.True(ShogiWndMgr.Instance.mainMenuObj.activeSelf);
+        Keys("LeftArrow Return", "wait 2", "DownArrow", "LeftArrow", "B", "wait 2");
+        Assert.Equal(1, Global.g_optionSetInfo.nBgType);
+        Shown("MainMenuPanel");
+    }
+
+    [Fact]
+    public void CreditsOpenAndReturn()
+    {
+        ToMainMenu();
+        Keys("Y", "wait 2", "B", "wait 2");
+        Assert.True(Text.LastIndexOf("show MainMenuPanel") > Text.IndexOf("show CreditWnd"), Text);
+        Shown("CreditWnd");
+    }
+
+    [Fact]
+    public void QuitAsksFirst()
+    {
+        ToMainMenu();
+        Keys("quit", "wait 1", "Return", "wait 1");
+        Assert.Contains("label msgText: プログラムを終了してよろしいですか？", Text);
+        Assert.False(EngineHost.QuitRequested);
+        Keys("quit", "wait 1", "LeftArrow Return", "wait 1");
+        Assert.True(EngineHost.QuitRequested);
+    }
+
+    [Fact]
+    public void WindowTooSmallIsResized()
+    {
+        Start();
+        Keys("T", "wait 1");
+        Assert.Equal(800, Screen.width);
+        Assert.Equal(450, Screen.height);
+    }
+
+    [Fact]
+    public void ClickShowsTheTouchEffectForAMoment()
+    {
+        Start();
+        EngineHost.FeedMouse(new Vector3(100f, 100f, 0f));
+        Player.Wait(0.1f);
+        Transform panel = GameObject.Find("TouchEffectPanel").transform;
+        Assert.Equal(1, panel.childCount);
+        Assert.NotNull(panel.GetChild(0).GetComponent<TouchEffect>());
+        Player.Wait(1f);
+        Assert.Equal(0, panel.childCount);
+        Assert.True(EngineHost.Exceptions == 0, Text);
+    }
+
+    static ShogiWndMgr.APP_WND_ID ReadCurrentWindow()
+    {
+        return (ShogiWndMgr.APP_WND_ID)typeof(ShogiWndMgr).GetField("eCurrentWndId", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ShogiWndMgr.Instance);
     }
 }

@@ -25,14 +25,14 @@ namespace Game
 					break;
 				case PLACE_TYPE.PLACE_KIFU_FORWORD:
 					GameEngine.PlayKomaSound();
-					GameEngine.MoveReplay_Rel(1);
+					GameEngine.MoveReplay_Rel(m_nCurrentPos - ShogiDXLib.DoSS_GetCurrentPos(0));
 					break;
 				case PLACE_TYPE.PLACE_KIFU_BACKWORD:
 					if (pMove.nSrcPos > 0)
 					{
 						GameEngine.PlayKomaSound();
 					}
-					GameEngine.MoveReplay_Rel(-1);
+					GameEngine.MoveReplay_Rel(m_nCurrentPos - ShogiDXLib.DoSS_GetCurrentPos(0));
 					break;
 				default:
 					ShogiDXLib.DoSS_PlayMove(pMove, 1, 1);

@@ -23,6 +23,7 @@ namespace Game
         if (placeMethod == GameEngine.PLACE_TYPE.PLACE_KIFU_FORWORD)
         {
         GameExtern.ShogiDXLib.DoSS_GetKifuMove(move, nCurrentPos + 1, 0, 0);
+            m_nCurrentPos = nCurrentPos + 1;    // the step's target, so that a caller's own Replay does not count twice
             pMove = move;
             if (GameExtern.ShogiDXLib.DoSS_IsRotated() != 0)
             {
@@ -38,6 +39,7 @@ namespace Game
         if (placeMethod == GameEngine.PLACE_TYPE.PLACE_KIFU_BACKWORD)
         {
             GameExtern.ShogiDXLib.DoSS_GetKifuMove(move, nCurrentPos, 0, 0);
+            m_nCurrentPos = nCurrentPos - 1;
             pMove = move;
             if (GameExtern.ShogiDXLib.DoSS_IsRotated() != 0)
             {

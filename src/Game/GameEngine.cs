@@ -720,19 +720,17 @@ public static int m_bInBoardRect;			// Flag that the cursor is in the shogi boar
 public static int m_bFirstClick;			// Flag that indicates the first area checked (following pieces appear in specific pieces)
 
 /// <summary>
-/// Holds nine bytes, so m_nRoadCnt has to stay between 0 and 9; writing at index m_nRoadCnt when
-/// the count is already 9 throws IndexOutOfRangeException.
+/// One entry per square a picked piece can reach; a rook, a bishop or a piece in hand reaches many.
 /// </summary>
-public static byte[] m_byRoadPos=new byte[9];// Table of the path which is  passed within the shogi board
+public static byte[] m_byRoadPos=new byte[81];// Table of the path which is  passed within the shogi board
 public static int m_nRoadCnt;				// Count for the path which is  passed within the shogi board
 
 public static MOVE m_moveKomaAnim = new MOVE();	// Value of the movement for a koma animation
 
 /// <summary>
-/// Declared without an array, so it stays null until one is assigned, and indexing it before then
-/// throws NullReferenceException.
+/// The kiki counts of the 256 squares, cleared on every redraw.
 /// </summary>
-private static int[] DrawAllBoard_nKikiBoard;
+private static int[] DrawAllBoard_nKikiBoard = new int[256];
 private static MOVE DrawLastMove_Mark_move;
 
 // ゲームモード (注意！この値もsave時の値で登録する必要があるので、順番、削除、挿入は注意).
@@ -1083,10 +1081,9 @@ public static int m_nOpenSaveKifu;
 public static bool m_bNaruDlgEnabled;
 
 /// <summary>
-/// Null until assigned. The counters beside it start at 0 and have to stay within its length once
-/// the array exists.
+/// The record list's items. The counters beside it start at 0 and have to stay within its length.
 /// </summary>
-public static MOVE_ITEM[] m_MoveArray;
+public static MOVE_ITEM[] m_MoveArray = Array.ConvertAll(new MOVE_ITEM[MAX_SAVE_KIFU_SIZE], i => new MOVE_ITEM());
 public static int m_nRealCount;
 public static int m_nRealCount_Save;
 public static int m_nViewCount;
@@ -1121,15 +1118,12 @@ public static int m_bKifuReplayMode;
 public static int m_bDontShowMes;
 public static int m_bFirstInited;
 public static int m_bSwitching;
-/// <summary>
-/// Both lists are null until assigned, so calling Add before then throws NullReferenceException.
-/// </summary>
-public static List<string> m_sKifuStrings;
-public static List<string> m_sShowKifuStrings;
+public static List<string> m_sKifuStrings = new List<string>();
+public static List<string> m_sShowKifuStrings = new List<string>();
 public static MM_SENTE m_furikomaResult;
 public static string pdoc_m_InfoGame_sGameResult;
-public static PlayerInfo mmm_Player1;
-public static PlayerInfo mmm_Player2;
+public static PlayerInfo mmm_Player1 = new PlayerInfo();
+public static PlayerInfo mmm_Player2 = new PlayerInfo();
 public static int m_bIsMe1P;
 public static int POS_DAI = 255;
 public static int POS_GOMIBAKO;
@@ -1144,7 +1138,7 @@ public static int m_bMustPlayTitleBgm;
 private static readonly object m_lockThink = new object();
 public static THINK_TYPE m_thinkType;
 public static THINK_TYPE m_thinkType_Prev;
-public static PLAY_SETTING g_nSavePlaySetting;
+public static PLAY_SETTING g_nSavePlaySetting = new PLAY_SETTING();
 public static int m_bAutoPlay;
 public static int m_bPauseThinkTimer;
 public static int m_nThinkTimerCounter;
@@ -1152,13 +1146,9 @@ public static int m_nThinkTimerCounter;
 /// TimeSpan is a struct, so this starts as TimeSpan.Zero.
 /// </summary>
 public static TimeSpan m_CountTime;
-/// <summary>
-/// These three are null until assigned, unlike the MOVE buffers further down, which are created at
-/// type initialization.
-/// </summary>
-public static MOVE[] m_DrawJongjokMoves;
-public static MOVE[] m_HintMoves;
-public static MOVE[] m_BestWorstMoves;
+public static MOVE[] m_DrawJongjokMoves = MOVE.CreateArray(SS_OTHER_MOVES);
+public static MOVE[] m_HintMoves = MOVE.CreateArray(SS_HINT_MOVES);
+public static MOVE[] m_BestWorstMoves = MOVE.CreateArray(SS_OTHER_MOVES);
 public static int m_bOtherMovable;
 public static int m_nThinkRet;
 public static int m_nThinkCounter;
@@ -1186,7 +1176,7 @@ public static int m_bHintUse;
 public static int m_bRotateable;
 public static int m_nUserRotateDownPlayNo;
 public static int m_fShowedApplet;
-public static SHOGI_PLAY_SETTING m_setInfo;
+public static SHOGI_PLAY_SETTING m_setInfo = new SHOGI_PLAY_SETTING();
 public static SHOGI_PLAYER_INFO m_mUpPlayer;
 public static SHOGI_PLAYER_INFO m_mDownPlayer;
 public static SHOGI_PLAYER_INFO mm_Player1;

@@ -130,9 +130,16 @@ public static partial class Player
         yomi.IDR_WAVE_SENTE_2 = Resources.Load<AudioClip>("IDR_WAVE_SENTE_2");
         yomi.IDR_WAVE_SENTE_3 = Resources.Load<AudioClip>("IDR_WAVE_SENTE_3");
         yomi.IDR_WAVE_SENTE_4 = Resources.Load<AudioClip>("IDR_WAVE_SENTE_4");
+        yomi.m_SoundIDs = new List<AudioClip>();
 
-        GameObject ui = Make("UI Root", null, typeof(ShogiWndMgr), typeof(MainGlobal));
+        GameObject ui = Make("UI Root", null, typeof(ShogiWndMgr), typeof(MainGlobal), typeof(WindowHandler));
         ShogiWndMgr mgr = ui.GetComponent<ShogiWndMgr>();
+        GameObject touch = Resources.Load<GameObject>("TouchEffect");
+        if (touch.GetComponent<TouchEffect>() == null)
+        {
+            touch.AddComponent<TouchEffect>();
+        }
+        ui.GetComponent<MainGlobal>().touchEffectObj = touch;
 
         GameObject go = Window("MessageControl", ui);
         Blank(go, "msgWnd_BG");
@@ -172,7 +179,7 @@ public static partial class Player
         GameObject[] schoolItems = new GameObject[3];
         for (int i = 0; i < 3; i++)
         {
-            schoolItems[i] = Make("m_btnMenus_" + i, items, typeof(SchoolMenuItem));
+            schoolItems[i] = Make("MenuBtn_" + (i + 1), items, typeof(UITexture), typeof(BoxCollider), typeof(SchoolMenuItem));
         }
         SchoolMenuWnd school = Add<SchoolMenuWnd>(go);
         Add<SchoolMenuButtons>(go);
@@ -184,7 +191,7 @@ public static partial class Player
         items = Blank(go, "TumeItemRoot");
         for (int i = 1; i <= 15; i++)
         {
-            Make("TR_btn" + i, items, typeof(TumeItem));
+            Make("TR_btn" + i, items, typeof(UITexture), typeof(BoxCollider), typeof(TumeItem));
         }
         Blank(go, "btnB");
         Blank(go, "btnX");
@@ -196,7 +203,7 @@ public static partial class Player
         GameObject[] quizItems = new GameObject[3];
         for (int i = 0; i < 3; i++)
         {
-            quizItems[i] = Make("m_btnQuiz_" + i, items, typeof(QuizItem));
+            quizItems[i] = Make("QuizBtn_" + (i + 1), items, typeof(UITexture), typeof(BoxCollider), typeof(QuizItem));
         }
         QuizWnd quiz = Add<QuizWnd>(go);
         Add<QuizButtons>(go);
@@ -219,6 +226,7 @@ public static partial class Player
         Blank(go, "btnB");
         Blank(go, "btnSelect");
         Blank(go, "btnFormat");
+        Art(Blank(go, "FocusInfo/FocusInfoText"));
         Add<SettingWnd>(go).optionTab = tab;
         Add<SettingWndButton>(go);
 
@@ -231,10 +239,12 @@ public static partial class Player
 
         go = Window("SavePanel", ui);
         SavePanelManager save = Add<SavePanelManager>(go);
+        save.saveItem = Prefab("saveItem");
         save.m_btnB = Blank(go, "btnB");
         save.m_btnSelect = Blank(go, "btnSelect");
         go = Window("OpenPanel", ui);
         OpenPanelManager open = Add<OpenPanelManager>(go);
+        open.loadItem = Prefab("loadItem");
         open.m_btnB = Blank(go, "btnB");
         open.m_btnSelect = Blank(go, "btnSelect");
 
@@ -247,6 +257,65 @@ public static partial class Player
         }
         EngineHost.EndScene();
         EngineHost.LogActivation = log;
+    }
+
+    // A prefab the scene refers to: a blank asset (not in the scene, no lifecycle) that a clone is made from.
+    static GameObject Prefab(string path, GameObject parent = null)
+    {
+        GameObject go = Resources.Load<GameObject>("Prefab/" + path);
+        if (parent != null)
+        {
+            go.transform.SetParent(parent.transform, false);
+        }
+        return go;
+    }
+
+    static GameObject[] Prefabs(string path, GameObject parent, int n)
+    {
+        GameObject[] row = new GameObject[n];
+        for (int i = 0; i < n; i++)
+        {
+            row[i] = Prefab(path + "_" + i, parent);
+        }
+        return row;
+    }
+
+    // The game's message prefabs, each with its script and the parts that the script's fields name.
+    static void BuildPrefabs(GameRes res)
+    {
+        GameObject go = res.pGameMesStart = Prefab("GameMesStart");
+        GameMesStartPrefab start = go.AddComponent<GameMesStartPrefab>();
+        start.bg = Prefab("GameMesStart/bg", go);
+        start.startTextures = Prefabs("GameMesStart/startTextures", go, 4);
+        res.pGameMesWin = Prefab("GameMesWin");
+        res.pGameMesWin.AddComponent<GameMesWinPrefab>();
+        go = res.pGameMesLose = Prefab("GameMesLose");
+        GameMesLosePrefab lose = go.AddComponent<GameMesLosePrefab>();
+        lose.bg = Prefab("GameMesLose/bg", go);
+        lose.a = Prefab("GameMesLose/a", go);
+        lose.loseTextures = Prefabs("GameMesLose/loseTextures", go, 2);
+        go = res.pGameMesDrow = Prefab("GameMesDrow");
+        GameMesDrowPrefab draw = go.AddComponent<GameMesDrowPrefab>();
+        draw.bg = Prefab("GameMesDrow/bg", go);
+        draw.a = Prefab("GameMesDrow/a", go);
+        draw.drowTextures = Prefabs("GameMesDrow/drowTextures", go, 4);
+        go = res.pGameMesOute = Prefab("GameMesOute");
+        GameMesOute oute = go.AddComponent<GameMesOute>();
+        oute.oute_1 = Prefab("GameMesOute/oute_1", go);
+        oute.oute_2 = Prefab("GameMesOute/oute_2", go);
+        oute.light_eff = Prefabs("GameMesOute/light_eff", go, 3);
+        oute.circle_eff = Prefab("GameMesOute/circle_eff", go);
+        go = res.pGameMesOuteP = Prefab("GameMesOuteP");
+        GameMesOuteP outeP = go.AddComponent<GameMesOuteP>();
+        outeP.oute_1 = Prefab("GameMesOuteP/oute_1", go);
+        outeP.oute_2 = Prefab("GameMesOuteP/oute_2", go);
+        outeP.light_eff = Prefabs("GameMesOuteP/light_eff", go, 3);
+        outeP.circle_eff = Prefab("GameMesOuteP/circle_eff", go);
+        go = res.pFuriKomaRoot = Prefab("FuriKomaRoot");
+        ShowFuriKoma furi = go.AddComponent<ShowFuriKoma>();
+        furi.furiKomaTextures = BlankTextures("furiKomaTextures", 2);
+        furi.indivInfo = new int[5];
+        res.arrowPrefab = Prefab("Arrow");
     }
 
     static GameObject[] MessageButtons(GameObject root, int n)
@@ -369,6 +438,8 @@ public static partial class Player
         res.loadingObj = mgr.loadingObj;
         res.GameMenuObj = mgr.gameMenuObj;
         res.settingObj = mgr.settingObj;
+        res.imgTrans = Resources.Load<Texture2D>("trans");
+        res.boardBG = Blank(board, "BoardBG");
         res.board_Root = Blank(board, "Board_Root");
         GameObject up = Blank(res.board_Root, "UpdaiRoot");
         GameObject down = Blank(res.board_Root, "DowndaiRoot");
@@ -378,15 +449,15 @@ public static partial class Player
         Blank(down, "Child1");
         for (int k = 1; k <= 7; k++)
         {
-            Make("b_1" + k, up, typeof(UITexture), typeof(KomaBoard)).GetComponent<KomaBoard>().KomaType = KomaBoard.KomaBoardType.Up;
-            Make("b_0" + k, down, typeof(UITexture), typeof(KomaBoard)).GetComponent<KomaBoard>().KomaType = KomaBoard.KomaBoardType.Down;
+            Make("b_1" + k, up, typeof(UITexture), typeof(BoxCollider), typeof(KomaBoard)).GetComponent<KomaBoard>().KomaType = KomaBoard.KomaBoardType.Up;
+            Make("b_0" + k, down, typeof(UITexture), typeof(BoxCollider), typeof(KomaBoard)).GetComponent<KomaBoard>().KomaType = KomaBoard.KomaBoardType.Down;
         }
         res.boardObj = Blank(res.board_Root, "board");
         for (int y = 1; y <= 9; y++)
         {
             for (int x = 1; x <= 9; x++)
             {
-                Make("b_" + y + x, res.boardObj, typeof(UITexture), typeof(KomaBoard));
+                Make("b_" + y + x, res.boardObj, typeof(UITexture), typeof(BoxCollider), typeof(KomaBoard));
             }
         }
         Blank(res.boardObj, "Move_Koma");
@@ -420,6 +491,14 @@ public static partial class Player
         res.playerInfo_Root = Make("PlayerInfo_Root", board, typeof(PlayerInfoRootControl));
         res.analysis_Root = Make("Analysis_Root", board, typeof(AnalyticsButton), typeof(AnalysisGraph));
 
+        res.cpuStatus_Root = Blank(board, "cpuStatus_Root");
+        res.gameMes_Root = res.gameMesRoot = Blank(board, "gameMes_Root");
+        BuildPrefabs(res);
+        // The board's parts are hidden until a game shows them.
+        res.boardBG.SetActive(false);
+        res.board_Root.SetActive(false);
+        res.cpuStatus_Root.SetActive(false);
+        res.gameMes_Root.SetActive(false);
         res.kifuRoot = Blanks(board, "kifuRoot", 2);
         res.playerInfoRoots = Blanks(board, "playerInfoRoots", 2);
         res.boardNum = Blanks(board, "boardNum", 2);

@@ -2,12 +2,68 @@
 // time, as the engine's player would. Scenes are not written: it builds a scene's root objects with the game's
 // classes that the scene holds, and the engine stand-in answers the blank objects the code looks up.
 // API (used by tests): LoadFirstScene(), LoadMainScene() (MainScene.cs), Run(maxSeconds) until a scene is asked
-// for, Play(line) for one input line ("Return", "RightArrow RightArrow Return", "wait 2", "quit"), Wait(seconds).
+// for, Boot() (the first scene, which loads the shogi engine, then "Main"), Play(line) for one input line
+// ("Return", "RightArrow RightArrow Return", "wait 2", "quit"), Wait(seconds) of game time.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
+using System.IO;
+using System.Text;
 using System.Threading;
 using UnityEngine;
+
+// Keeps the printed log readable: a label whose text grows a little every few frames (a typewriter) is printed
+// once, when it stops growing; other lines pass at once.
+sealed class TypewriterLog : TextWriter
+{
+    readonly TextWriter m_out;
+    string m_held, m_label;
+    int m_frame;
+    float m_time;
+
+    public TypewriterLog(TextWriter output) { m_out = output; }
+
+    public override Encoding Encoding { get { return m_out.Encoding; } }
+
+    public override void Write(char value) { m_out.Write(value); }
+
+    public override void WriteLine(string line)
+    {
+        int colon = line.IndexOf(": ", StringComparison.Ordinal);
+        if (!line.StartsWith("label ", StringComparison.Ordinal) || colon < 0)
+        {
+            m_out.WriteLine(line);
+            return;
+        }
+        string label = line.Substring(0, colon);
+        if (m_held != null && !(label == m_label && Time.frameCount != m_frame && line.StartsWith(m_held, StringComparison.Ordinal)))
+        {
+            m_out.WriteLine(m_held);
+        }
+        m_held = line;
+        m_label = label;
+        m_frame = Time.frameCount;
+        m_time = Time.time;
+    }
+
+    public void Tick()
+    {
+        if (Time.time - m_time > 0.5f)
+        {
+            Flush();
+        }
+    }
+
+    public override void Flush()
+    {
+        if (m_held != null)
+        {
+            m_out.WriteLine(m_held);
+            m_held = null;
+        }
+        m_out.Flush();
+    }
+}
 
 public static partial class Player
 {
@@ -15,6 +71,7 @@ public static partial class Player
     public const float SettleTime = 0.5f;
 
     static bool s_paced;
+    static TypewriterLog s_log;
     static Stopwatch s_clock = Stopwatch.StartNew();
     static double s_start;
 
@@ -56,6 +113,10 @@ public static partial class Player
     static void Frame()
     {
         EngineHost.Frame(FrameTime);
+        if (s_log != null)
+        {
+            s_log.Tick();
+        }
         if (s_paced)
         {
             Thread.Sleep(Math.Max(0, (int)((Time.time - s_start) * 1000 - s_clock.ElapsedMilliseconds)));
@@ -117,17 +178,26 @@ public static partial class Player
         EngineHost.Frame(0f);
     }
 
-    static int Main(string[] args)
+    // Starts as the program does: the first scene until it asks for "Main", then "Main". False if it never asks.
+    public static bool Boot(bool paced = false)
     {
         LoadFirstScene();
-        string next = Run(60f, true);
-        if (next != "Main")
+        if (Run(60f, paced) != "Main")
+        {
+            return false;
+        }
+        UnloadScene();
+        LoadMainScene();
+        return true;
+    }
+
+    static int Main(string[] args)
+    {
+        if (!Boot(true))
         {
             EngineHost.Log.WriteLine(EngineHost.QuitRequested ? "quit" : "no scene requested");
             return EngineHost.QuitRequested ? 0 : 1;
         }
-        UnloadScene();
-        LoadMainScene();
         BlockingCollection<string> lines = new BlockingCollection<string>();
         Thread reader = new Thread(() =>
         {
@@ -139,6 +209,7 @@ public static partial class Player
         });
         reader.IsBackground = true;
         reader.Start();
+        EngineHost.Log = s_log = new TypewriterLog(Console.Out);
         s_paced = true;
         s_clock.Restart();
         s_start = Time.time;
@@ -151,7 +222,7 @@ public static partial class Player
             }
             else if (lines.IsCompleted)
             {
-                EngineHost.Log.WriteLine("end of input");
+                Wait(1f);
                 break;
             }
             else
@@ -159,10 +230,8 @@ public static partial class Player
                 Frame();
             }
         }
-        if (EngineHost.QuitRequested)
-        {
-            EngineHost.Log.WriteLine("quit");
-        }
+        EngineHost.Log.Flush();
+        EngineHost.Log.WriteLine(EngineHost.QuitRequested ? "quit" : "end of input");
         return 0;
     }
 }

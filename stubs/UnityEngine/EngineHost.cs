@@ -334,8 +334,8 @@ namespace UnityEngine
             if (go != null)
             {
                 var p = go.transform.m_parent;
-                Teardown(go);
                 if (p != null) p.children.Remove(go.transform);
+                Teardown(go);
             }
             else if (c is Transform) Log.WriteLine("error: Destroying the transform component is not permitted.");
             else if (c != null)
