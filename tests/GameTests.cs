@@ -1,8 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 using Game;
 using GameExtern;
 using UnityEngine;
@@ -16,12 +13,10 @@ public class GameTests
     static StringWriter Start(Global.GAME_MODE mode, int nFirstPlayer = 0, int nLevel = 0)
     {
         StringWriter log = TestHost.Reset();
-        LinkData();
-        Player.LoadMainScene();
+        TestHost.CopyData();
+        Assert.True(Player.Boot());
         Player.Wait(2f);
-        Prefabs();
-        HandColliders();
-        foreach (string line in new[] { "Return", "wait 1", "Return", "wait 1", "Return", "wait 1" })
+        foreach (string line in new[] { "Return", "wait 1", "Return", "wait 3", "Return", "wait 2" })
             Player.Play(line);
         Assert.True(ShogiWndMgr.Instance.gameMenuObj.activeSelf, log.ToString());
         Global.g_optionSetInfo.Reset();
@@ -30,75 +25,6 @@ public class GameTests
         Global.g_playRule.nCpuLevel = nLevel;
         Global.g_userInfo.SetGameMode(mode);
         return log;
-    }
-
-    // The data files, found by walking up from the test assembly or from this source file to the repository's Assets.
-    static void LinkData([CallerFilePath] string source = "")
-    {
-        foreach (string start in new[] { AppDomain.CurrentDomain.BaseDirectory, Path.GetDirectoryName(source) })
-        {
-            for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
-            {
-                string src = Path.Combine(d.FullName, "Assets", "StreamingAssets");
-                if (Directory.Exists(src))
-                {
-                    CopyDir(src, Path.Combine(EngineHost.DataPath, "StreamingAssets"));
-                    return;
-                }
-            }
-        }
-        throw new DirectoryNotFoundException("Assets/StreamingAssets");
-    }
-
-    static void CopyDir(string src, string dst)
-    {
-        Directory.CreateDirectory(dst);
-        foreach (string f in Directory.GetFiles(src))
-            File.Copy(f, Path.Combine(dst, Path.GetFileName(f)));
-        foreach (string d in Directory.GetDirectories(src))
-            CopyDir(d, Path.Combine(dst, Path.GetFileName(d)));
-    }
-
-    // The message prefabs the scene gives GameRes, each with its script, where the player's scene has blanks.
-    static void Prefabs()
-    {
-        GameRes res = GameRes.g_GameRes;
-        res.pGameMesStart = Prefab<GameMesStartPrefab>(res.pGameMesStart);
-        res.pGameMesWin = Prefab<GameMesWinPrefab>(res.pGameMesWin);
-        res.pGameMesLose = Prefab<GameMesLosePrefab>(res.pGameMesLose);
-        res.pGameMesDrow = Prefab<GameMesDrowPrefab>(res.pGameMesDrow);
-        res.pGameMesOute = Prefab<GameMesOute>(res.pGameMesOute);
-        res.pGameMesOuteP = Prefab<GameMesOuteP>(res.pGameMesOuteP);
-        res.pFuriKomaRoot = Prefab<ShowFuriKoma>(res.pFuriKomaRoot);
-    }
-
-    // The hand squares take touches (KomaBoard.Draw switches their collider).
-    static void HandColliders()
-    {
-        foreach (KomaBoard k in UnityEngine.Object.FindObjectsOfType<KomaBoard>())
-            if (k.KomaType != KomaBoard.KomaBoardType.Board && k.GetComponent<BoxCollider>() == null)
-                k.gameObject.AddComponent<BoxCollider>();
-    }
-
-    static GameObject Prefab<T>(GameObject given) where T : Component
-    {
-        if (given != null && given.GetComponents<T>().Length > 0)
-            return given;
-        T c = Resources.Load<T>(typeof(T).Name);
-        foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public))
-        {
-            if (f.GetValue(c) != null)
-                continue;
-            if (f.FieldType == typeof(GameObject[]))
-                f.SetValue(c, new[] { 0, 1, 2, 3, 4 }.Select(i => c.transform.Find(f.Name + "_" + i).gameObject).ToArray());
-            else if (f.FieldType == typeof(Texture[]))
-                f.SetValue(c, new Texture[] { Resources.Load<Texture2D>("t0"), Resources.Load<Texture2D>("t1") });
-            else if (f.FieldType == typeof(int[]))
-                f.SetValue(c, new int[5]);
-            else if (f.FieldType == typeof(GameObject))
-                f.SetValue(c, c.transform.Find(f.Name).gameObject);
-        }
-        return c.gameObject;
     }
 
     // Window 19 opened as the settings' start button does.
@@ -248,6 +174,7 @@ public class GameTests
         Player.Play("DownArrow Return");
         Player.Wait(1f);
         Assert.True(SavePanelManager.Instance.gameObject.activeSelf, log.ToString());
+        Player.Wait(1f);
         Player.Play("Return");
         string path = SavePanelManager.Instance.GetKifuFileName(1);
         Assert.True(File.Exists(path), log.ToString());
@@ -294,5 +221,111 @@ public class GameTests
         Assert.Equal(GameEngine.SS_DOWN, ShogiDXLib.DoSS_GetTurn());
         NoException(log);
         End();
+    }
+
+    // Resigns through the in-game menu (Y, down to 投了, A, and はい left of the focused いいえ).
+    static void Resign(int nItem)
+    {
+        Player.Play("Y");
+        for (int i = 0; i < nItem; i++)
+            Player.Play("DownArrow");
+        Player.Play("Return");
+        Player.Wait(1f);
+        Player.Play("LeftArrow Return");
+        Player.Wait(1f);
+    }
+
+    [Fact]
+    public void DojoGameEndsInTheDojoMenu()
+    {
+        StringWriter log = Start(Global.GAME_MODE.GAME_MODE_DOJO_NEW);
+        int nLose = Global.g_userInfo.GetDojoLose(Global.g_userInfo.GetDojoChara());
+        OpenBoard();
+        Assert.True(WaitHumanTurn(), log.ToString());
+        Assert.Equal(ControlButton_Root.BUTTON_ROOT.DOJO, ControlButton_Root.Instance.selectedRoot);
+        Click(0x73);
+        Click(0x63);
+        Assert.True(WaitHumanTurn(), log.ToString());
+        Resign(3);
+        Assert.Equal(1, GameEngine.m_nEndResult);
+        Assert.Equal(GameEngine.IDS_TORYO, GameEngine.pdoc_m_InfoGame_sGameResult);
+        Assert.NotNull(GameRes.g_GameRes.gameMes_Root.GetComponentInChildren<GameMesLosePrefab>());
+        Player.Play("Return");
+        Player.Wait(1f);
+        Assert.True(GameRes.g_GameRes.dMenu_Root.activeSelf, log.ToString());
+        Assert.Equal(GameRes.GAME_WND_ID.GAME_WND_DMENU, GameRes.g_GameRes.eGameWndId);
+        Assert.Equal(nLose + 1, Global.g_userInfo.GetDojoLose(Global.g_userInfo.GetDojoChara()));
+        NoException(log);
+        End();
+    }
+
+    [Fact]
+    public void PairGameTurnsGoHumanComputerPartnerComputerAndEndInThePairMenu()
+    {
+        StringWriter log = Start(Global.GAME_MODE.GAME_MODE_PAIR_NEW);
+        OpenBoard();
+        Assert.True(WaitHumanTurn(), log.ToString());
+        Assert.Equal(ControlButton_Root.BUTTON_ROOT.VSPAIR, ControlButton_Root.Instance.selectedRoot);
+        Assert.Equal(GameEngine.MM_PAIR_TURN.ID_PAIR_TURN_HUMAN, GameEngine.MM_GetPairTurn());
+        Click(0x73);
+        Click(0x63);
+        // the computer, the partner (on the human's side) and the second computer move; then the human again
+        Assert.True(WaitHumanTurn(60f), log.ToString());
+        Assert.Equal(4, ShogiDXLib.DoSS_GetCurrentPos());
+        GameEngine.MOVE partner = new GameEngine.MOVE();
+        ShogiDXLib.DoSS_GetKifuMove(partner, 3, 0, 0);
+        Assert.Equal(0, partner.nSrcKind & GameEngine.MASK_GOTE);
+        Assert.Equal(GameEngine.MM_PAIR_TURN.ID_PAIR_TURN_HUMAN, GameEngine.MM_GetPairTurn());
+        Resign(3);
+        Player.Play("Return");
+        Player.Wait(1f);
+        Assert.True(GameRes.g_GameRes.pMenu_Root.activeSelf, log.ToString());
+        Assert.Equal(GameRes.GAME_WND_ID.GAME_WND_PMENU, GameRes.g_GameRes.eGameWndId);
+        NoException(log);
+        End();
+    }
+
+    [Fact]
+    public void TsumeProblemSolvedThroughTRRoot()
+    {
+        StringWriter log = Start(Global.GAME_MODE.GAME_MODE_TUME);
+        GameSettingWnd.Instance.MyDestroy();
+        TumeWnd.Instance.g_nTume = 0;
+        ShogiWndMgr.Instance.SwitchWindow(8, 19);
+        Player.Wait(1.5f);
+        Assert.True(TR_Root.Instance.gameObject.activeSelf, log.ToString());
+        Assert.Equal(1, TR_Root.Instance.m_nMaxKifu);
+        Assert.Equal(0, ShogiDXLib.DoSS_GetCurrentPos());
+        // 001.dat: 1二歩 (0x39 to 0x29); it may promote, and the answer to 成りますか is yes
+        Click(0x39);
+        Click(0x29);
+        Player.Wait(1.5f);
+        Player.Play("Return");
+        Player.Wait(2f);
+        Assert.True(TR_Root.Instance.m_bCorrectFlag, log.ToString());
+        Assert.True(TR_Root.Instance.circleObj.activeSelf);
+        Assert.NotEqual(0, Global.g_userInfo.GetTumeFlag(0));
+        NoException(log);
+        End();
+    }
+
+    [Fact]
+    public void LessonStepsItsRecordThroughCRRoot()
+    {
+        StringWriter log = Start(Global.GAME_MODE.GAME_MODE_ROOM);
+        GameSettingWnd.Instance.MyDestroy();
+        SchoolMenuWnd.g_nRoom = 1;
+        Global.g_userInfo.SetRoomCmd(1, 0);
+        ShogiWndMgr.Instance.SwitchWindow(7, 19);
+        Player.Wait(2f);
+        Assert.True(CR_Root.Instance.gameObject.activeSelf, log.ToString());
+        for (int i = 0; i < 12 && ShogiDXLib.DoSS_GetCurrentPos() < 6; i++)
+        {
+            CR_Root.Instance.OnCommand("ID_BTN_ROOM_NEXT");
+            Player.Wait(3f);
+        }
+        Assert.Equal(6, ShogiDXLib.DoSS_GetCurrentPos());
+        Assert.True(ShogiDXLib.DoSS_GetKifuSize(GameEngine.SS_KIFU_ONLY) >= 6);
+        NoException(log);
     }
 }

@@ -14,4 +14,21 @@ public static class TestHost
         EngineHost.Log = log;
         return log;
     }
+
+    // The game's data files (tsume problems, lesson records), copied from the repository's Assets.
+    public static void CopyData([System.Runtime.CompilerServices.CallerFilePath] string source = "")
+    {
+        DirectoryInfo d = new DirectoryInfo(Path.GetDirectoryName(source));
+        while (!Directory.Exists(Path.Combine(d.FullName, "Assets/StreamingAssets")))
+        {
+            d = d.Parent;
+        }
+        string src = Path.Combine(d.FullName, "Assets/StreamingAssets");
+        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
+        {
+            string dst = EngineHost.DataPath + "/StreamingAssets" + f.Substring(src.Length);
+            Directory.CreateDirectory(Path.GetDirectoryName(dst));
+            File.Copy(f, dst);
+        }
+    }
 }

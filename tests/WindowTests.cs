@@ -13,23 +13,6 @@ public class WindowTests
         Player.Wait(2f);
     }
 
-    // The game's data files (tsume problems, lesson records), copied from the repository's Assets.
-    static void CopyData([System.Runtime.CompilerServices.CallerFilePath] string source = "")
-    {
-        DirectoryInfo d = new DirectoryInfo(Path.GetDirectoryName(source));
-        while (!Directory.Exists(Path.Combine(d.FullName, "Assets/StreamingAssets")))
-        {
-            d = d.Parent;
-        }
-        string src = Path.Combine(d.FullName, "Assets/StreamingAssets");
-        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
-        {
-            string dst = EngineHost.DataPath + "/StreamingAssets" + f.Substring(src.Length);
-            Directory.CreateDirectory(Path.GetDirectoryName(dst));
-            File.Copy(f, dst);
-        }
-    }
-
     // Title: new game (play data made, OK), then the main menu.
     void ToMainMenu()
     {
@@ -160,7 +143,7 @@ public class WindowTests
     [Fact]
     public void TsumeListsProblemsAndOpensOne()
     {
-        CopyData();
+        TestHost.CopyData();
         ToMainMenu();
         Keys("RightArrow Return", "wait 2");
         Assert.Contains("label TR_Qwin_text: 1手詰め", Text);
@@ -203,7 +186,7 @@ public class WindowTests
     [Fact]
     public void LessonRoomTalksAndExitsToTheSchoolMenu()
     {
-        CopyData();
+        TestHost.CopyData();
         ToMainMenu();
         Keys("RightArrow RightArrow RightArrow Return", "wait 2", Top, "X", "wait 6");
         Assert.Contains("label msgText: ようこそ、将棋教室へ。", Text);

@@ -821,7 +821,7 @@ namespace Game
             }
             else
             {
-                GameRes.g_GameRes.dojoT_chrText.GetComponent<UILabel>().text = g_sz_dojo_talk[nType, nTextCol, nRand];
+                GameRes.g_GameRes.dojoT_chrText.GetComponent<UILabel>().text = Talk(g_sz_dojo_talk, nType, nTextCol, nRand);
             }
 
             if (nType == 7 && Global.g_optionSetInfo.IsGameVoiceOn() )   // このキャラならボイス対応

@@ -173,9 +173,9 @@ public partial class GameEngine
 		{
 			ShowText();
 			if (bException && nScore == 5 && Pair_GetPrevCharaIndex() == 8)
-				GameRes.g_GameRes.pairT_chrText.GetComponent<UILabel>().text = g_sz_pair_talk[7, chara_id, chara_id2];
+				GameRes.g_GameRes.pairT_chrText.GetComponent<UILabel>().text = Talk(g_sz_pair_talk, 7, chara_id, chara_id2);
 			else
-				GameRes.g_GameRes.pairT_chrText.GetComponent<UILabel>().text = g_sz_pair_talk[nCharaID, chara_id, chara_id2];
+				GameRes.g_GameRes.pairT_chrText.GetComponent<UILabel>().text = Talk(g_sz_pair_talk, nCharaID, chara_id, chara_id2);
 
 			// 最善手の読み上げ
 			if (nCharaID == 7 || nCharaID == 8)

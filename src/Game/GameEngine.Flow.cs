@@ -74,6 +74,12 @@ namespace Game
         }
 
         // The exhibition game: computer against computer (see GetGameMode)
+        // A line of the talk tables; they hold fewer characters, lines and variants than their callers pick from
+        private static string Talk(string[,,] table, int nChara, int nLine, int nVariant)
+        {
+            return table[nChara % table.GetLength(0), nLine % table.GetLength(1), nVariant % table.GetLength(2)];
+        }
+
         public static bool IsExGameMode()
         {
             return GetGameMode() == (int)(Global.GAME_MODE.GAME_MODE_CPU | Global.GAME_MODE.GAME_MODE_CPU_DOUBLE_MODE);
@@ -104,6 +110,11 @@ namespace Game
             m_thinkType = THINK_TYPE.THINK_NONE;
             GameRes.g_GameRes.messageAnswer = -1;
             GameRes.g_GameRes.SetGameWndId(GameRes.GAME_WND_ID.GAME_WND_NONE);
+            GameRes.g_GameRes.menu_Root.SetActive(false);
+            GameRes.g_GameRes.dMenu_Root.SetActive(false);
+            GameRes.g_GameRes.pMenu_Root.SetActive(false);
+            GameRes.g_GameRes.pMenuWin_Root.SetActive(false);
+            GameRes.g_GameRes.analysis_Root.SetActive(false);
             boardRoot = GameRes.g_GameRes.boardObj;
             ResetMainBoard();
             UpdateBackground();
@@ -571,7 +582,6 @@ namespace Game
         // nWhoWin: SS_GAMEWIN 1P wins, SS_GAMELOSE 2P wins, SS_GAMEDRAW; nGameResult as OnGameEnd reads it
         public static void GameEnd(int nWhoWin, int nType, int nGameResult)
         {
-            Debug.Log("DBG GameEnd " + nWhoWin + " " + nType + " " + nGameResult + " " + Environment.StackTrace);
             ShogiDXLib.DoSS_StopThink(0, 1);
             ThinkAnimation(0, 0);
             KillTimer(TimeReplay.TM_THINK);

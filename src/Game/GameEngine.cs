@@ -255,8 +255,8 @@ public static string IDS_GOTEKOMA = "持ち駒";
 public static string IDS_SENTEKOMA = "持ち駒";
 public static string IDS_DRAWGOTEKOMA = "先手";
 public static string IDS_DRAWSENTEKOMA = "後手";
-public static char goteChar = '☗';
-public static char senteChar = '☖';
+public static char goteChar = '△';
+public static char senteChar = '▲';
 
 /// <summary>
 /// Short result labels. The RESULT_STRING_* indices further down are plain int constants that do
@@ -1094,7 +1094,7 @@ public static bool m_bVisible;
 public static bool m_bVisiblingFlag;
 
 /// <summary>
-/// pszErrKifu, G_SZ_LEVEL and SZ_DOJO_NAMES are null until assigned.
+/// pszErrKifu and G_SZ_LEVEL are null until assigned. SZ_DOJO_NAMES follows the portraits COMN_chr01..08.
 /// </summary>
 public static string[] pszErrKifu;
 public static string[] G_SZ_LEVEL;
@@ -1104,7 +1104,7 @@ public static string[] G_SZ_LEVEL;
 /// </summary>
 public static readonly int[] G_RATING_DAN;
 public const int s_showKifuMoves = 2;
-public static string[] SZ_DOJO_NAMES;
+public static string[] SZ_DOJO_NAMES = { "売店の店員", "道場の少年", "将棋アイドル", "ラノベ作家", "将棋実況者", "アナスタシア", "早乙女香", "香川愛生" };
 
 public static EngineUserMessage m_eEngineUserMsg;
 public static int m_bThinking;

@@ -377,6 +377,7 @@ public static partial class Player
         Add<SelOppTabButton>(oppTab);
         GameObject ruleTab = Make("RuleSetTab", wnd, typeof(UIWidget));
         Add<RuleSetTab>(ruleTab);
+        Make("Child3", wnd, typeof(UITexture));
         GameObject pvc = RuleTab<RuleSetTabPVC>("RuleSetTabPVC", wnd, 1, 9, 3);
         GameObject pvp = RuleTab<RuleSetTabPVP>("RuleSetTabPVP", wnd, 2, 9, 2);
         GameSettingWnd gs = Add<GameSettingWnd>(wnd);
@@ -440,6 +441,8 @@ public static partial class Player
         res.settingObj = mgr.settingObj;
         res.imgTrans = Resources.Load<Texture2D>("trans");
         res.boardBG = Blank(board, "BoardBG");
+        res.dojoT_chrText = Blank(Blank(board, "dojoTalk"), "dojoT_chrText");
+        res.pairT_chrText = Blank(Blank(board, "pairTalk"), "pairT_chrText");
         res.board_Root = Blank(board, "Board_Root");
         GameObject up = Blank(res.board_Root, "UpdaiRoot");
         GameObject down = Blank(res.board_Root, "DowndaiRoot");
