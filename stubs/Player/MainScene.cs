@@ -214,6 +214,7 @@ public static partial class Player
         Add<VideoPlay>(mgr.videoObj);
 
         go = mgr.settingObj = Window("SettingWnd", ui);
+        go.GetComponent<UIPanel>().alpha = 0f;
         GameObject tab = Make("OptionTab", go, typeof(UIWidget));
         GameObject[] pages, setItems;
         Pages(tab, 1, 18, 4, 4, out pages, out setItems);
@@ -495,6 +496,8 @@ public static partial class Player
         res.analysis_Root = Make("Analysis_Root", board, typeof(AnalyticsButton), typeof(AnalysisGraph));
 
         res.cpuStatus_Root = Blank(board, "cpuStatus_Root");
+        // The thinking indicator rests off screen, where ShowCpuStatus hides it.
+        Make("cpuThinkStatus", res.cpuStatus_Root, typeof(UIWidget), typeof(ShowCpuStatus)).transform.localPosition = new Vector3(1200f, -29f, 0f);
         res.gameMes_Root = res.gameMesRoot = Blank(board, "gameMes_Root");
         BuildPrefabs(res);
         // The board's parts are hidden until a game shows them.

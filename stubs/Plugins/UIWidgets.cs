@@ -61,9 +61,10 @@ public class UILabel : UIWidget
         get { return mText; }
         set
         {
-            if (value != mText && !string.IsNullOrEmpty(value))
+            // NUL characters draw nothing, as on screen.
+            if (value != mText && !string.IsNullOrEmpty(value) && value.Trim('\0').Length > 0)
             {
-                EngineHost.Log.WriteLine("label " + gameObject.name + ": " + value);
+                EngineHost.Log.WriteLine("label " + gameObject.name + ": " + value.Replace("\0", ""));
             }
             mText = value;
         }

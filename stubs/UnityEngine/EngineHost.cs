@@ -424,6 +424,12 @@ namespace UnityEngine
                         var r = f.GetValue(c) as Object;
                         Object to;
                         if (r != null && map.TryGetValue(r, out to)) f.SetValue(c, to);
+                        var a = f.GetValue(c) as Object[];
+                        if (a == null) continue;
+                        a = (Object[])a.Clone();
+                        for (int i = 0; i < a.Length; i++)
+                            if (a[i] != null && map.TryGetValue(a[i], out to)) a[i] = to;
+                        f.SetValue(c, a);
                     }
             }
             if (parent != null) copy.transform.SetParent(parent, false);
