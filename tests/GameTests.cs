@@ -10,7 +10,7 @@ public class GameTests
 {
     // The Main scene with the game's data folder; from the title to the main menu and its first item, the game
     // settings; then the mode and rules as the settings window leaves them.
-    static StringWriter Start(Global.GAME_MODE mode, int nFirstPlayer = 0, int nLevel = 0)
+    internal static StringWriter Start(Global.GAME_MODE mode, int nFirstPlayer = 0, int nLevel = 0)
     {
         StringWriter log = TestHost.Reset();
         TestHost.CopyData();
@@ -36,13 +36,13 @@ public class GameTests
         Player.Wait(1f);
     }
 
-    static void Click(int pos)
+    internal static void Click(int pos)
     {
         GameEngine.TouchKomaBoard(KomaBoard.getObject(pos, -1).gameObject);
     }
 
     // Waits until the human may move (the computer's reply has arrived and been drawn).
-    static bool WaitHumanTurn(float seconds = 30f)
+    internal static bool WaitHumanTurn(float seconds = 30f)
     {
         int mode = 0;
         for (float t = 0; t < seconds; t += 0.1f)
@@ -56,12 +56,12 @@ public class GameTests
         return false;
     }
 
-    static void NoException(StringWriter log)
+    internal static void NoException(StringWriter log)
     {
         Assert.True(EngineHost.Exceptions == 0, log.ToString());
     }
 
-    static void End()
+    internal static void End()
     {
         ShogiDXLib.DoSS_StopThink(0, 1);
     }
