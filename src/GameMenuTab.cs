@@ -105,18 +105,6 @@ public class GameMenuTab : MonoBehaviour
 		transform.GetComponent<UIWidget>().alpha = 0.0f;
 	}
 
-	public void PressedButton(GameObject obj)
-	{
-		if (!isEnableKey) return;
-		switch (obj.name)
-		{
-			case "MenuBtn_1": Select(0); break;
-			case "MenuBtn_2": Select(1); break;
-			case "MenuBtn_3": Select(2); break;
-			case "MenuBtn_4": Select(3); break;
-		}
-	}
-
 	private void Select(int nSelect)
 	{
 		g_nMainMenuSelect = nSelect;

@@ -208,7 +208,6 @@ public class Menu_Root : MonoBehaviour, MessageControlEvent
 		}
 		else if (Input.GetKeyUp(KeyCode.B) || Input.GetKeyUp(KeyCode.Y))
 		{
-			selectedIdx = 0;
 			PressedButton(GameRes.g_GameRes.menuButtons[0]);
 		}
 		else if (Input.GetKeyUp(KeyCode.A) || Input.GetKeyUp(KeyCode.Return) || Input.GetKeyUp(KeyCode.KeypadEnter) || Input.GetKeyUp(KeyCode.Space))

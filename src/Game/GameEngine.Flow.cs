@@ -73,13 +73,13 @@ namespace Game
             return new Vector3(move.nDstPos & 0xf, (move.nDstPos >> 4) & 0xf, 0);
         }
 
-        // The exhibition game: computer against computer (see GetGameMode)
         // A line of the talk tables; they hold fewer characters, lines and variants than their callers pick from
         private static string Talk(string[,,] table, int nChara, int nLine, int nVariant)
         {
             return table[nChara % table.GetLength(0), nLine % table.GetLength(1), nVariant % table.GetLength(2)];
         }
 
+        // The exhibition game: computer against computer (see GetGameMode)
         public static bool IsExGameMode()
         {
             return GetGameMode() == (int)(Global.GAME_MODE.GAME_MODE_CPU | Global.GAME_MODE.GAME_MODE_CPU_DOUBLE_MODE);
@@ -770,12 +770,9 @@ namespace Game
                     m_bAutoPlay = 0;
                     KillTimer(TimeReplay.TIME_REPLAY);
                     break;
-                default:
-                    if (nID == SS_KIFU_CUT)
-                    {
-                        ShogiDXLib.DoSS_InitMoveKifu(SS_DEL_KIFU, nPos);
-                        DeleteKifuList(nPos);
-                    }
+                case SS_KIFU_CUT:
+                    ShogiDXLib.DoSS_InitMoveKifu(SS_DEL_KIFU, nPos);
+                    DeleteKifuList(nPos);
                     break;
             }
             if (bUpdate)

@@ -906,7 +906,7 @@ public static int SS_TORYO;
 public static int SS_HANSOKU;
 public static int SS_DRAW;
 public static int SS_REPLAY_START = -10000;
-public static int SS_REPLAY_END = 10000;
+public static int SS_REPLAY_END;
 
 public static int SS_BEGINER1_LEVEL;
 public static int SS_BEGINER2_LEVEL;
@@ -1119,7 +1119,7 @@ public static int m_bDontShowMes;
 public static int m_bFirstInited;
 public static int m_bSwitching;
 public static List<string> m_sKifuStrings = new List<string>();
-public static List<string> m_sShowKifuStrings = new List<string>();
+public static List<string> m_sShowKifuStrings;
 public static MM_SENTE m_furikomaResult;
 public static string pdoc_m_InfoGame_sGameResult;
 public static PlayerInfo mmm_Player1 = new PlayerInfo();

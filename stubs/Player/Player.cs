@@ -98,14 +98,12 @@ public static partial class Player
     // Paced, a frame takes its real time, as in the engine; else frames run as fast as they can.
     public static string Run(float maxSeconds, bool paced = false)
     {
-        Stopwatch clock = Stopwatch.StartNew();
-        while (EngineHost.RequestedScene == null && !EngineHost.QuitRequested && clock.Elapsed.TotalSeconds < maxSeconds)
+        s_paced = paced;
+        s_clock.Restart();
+        s_start = Time.time;
+        while (EngineHost.RequestedScene == null && !EngineHost.QuitRequested && s_clock.Elapsed.TotalSeconds < maxSeconds)
         {
-            EngineHost.Frame(FrameTime);
-            if (paced)
-            {
-                Thread.Sleep(Math.Max(0, (int)(Time.time * 1000 - clock.ElapsedMilliseconds)));
-            }
+            Frame();
         }
         return EngineHost.RequestedScene;
     }
@@ -210,7 +208,6 @@ public static partial class Player
         reader.IsBackground = true;
         reader.Start();
         EngineHost.Log = s_log = new TypewriterLog(Console.Out);
-        s_paced = true;
         s_clock.Restart();
         s_start = Time.time;
         while (!EngineHost.QuitRequested)

@@ -32,11 +32,7 @@ public class UIWidget : UIRect
     }
 }
 
-public class UIBasicSprite : UIWidget
-{
-}
-
-public class UITexture : UIBasicSprite
+public class UITexture : UIWidget
 {
     Texture mTexture;
 
@@ -47,9 +43,8 @@ public class UITexture : UIBasicSprite
     }
 }
 
-public class UISprite : UIBasicSprite
+public class UISprite : UIWidget
 {
-    public string spriteName;
 }
 
 public class UILabel : UIWidget
@@ -89,12 +84,8 @@ public class UIPanel : UIRect
     }
 }
 
-public class UIWidgetContainer : MonoBehaviour
-{
-}
-
 // Lays its active children out in one column, cellHeight apart, in name order.
-public class UIGrid : UIWidgetContainer
+public class UIGrid : MonoBehaviour
 {
     public float cellHeight = 200f;
 
@@ -117,7 +108,7 @@ public class UIGrid : UIWidgetContainer
     }
 }
 
-public class UIProgressBar : UIWidgetContainer
+public class UIScrollBar : MonoBehaviour
 {
     float mValue = 1f;
 
@@ -128,20 +119,10 @@ public class UIProgressBar : UIWidgetContainer
     }
 }
 
-public class UISlider : UIProgressBar
-{
-}
-
-public class UIScrollBar : UISlider
-{
-}
-
 public class UIEventListener : MonoBehaviour
 {
-    public delegate void VoidDelegate(GameObject go);
     public delegate void BoolDelegate(GameObject go, bool state);
 
-    public VoidDelegate onClick;
     public BoolDelegate onPress;
 
     public static UIEventListener Get(GameObject go)

@@ -14,7 +14,6 @@ namespace UnityEngine
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        public bool mute;
         public bool playOnAwake = true;
         public float time;
         internal readonly List<AudioClip> oneShots = new List<AudioClip>();
@@ -35,9 +34,7 @@ namespace UnityEngine
         }
 
         public void Pause() { isPlaying = false; }
-        public void UnPause() { isPlaying = clip != null; }
 
-        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
         public void PlayOneShot(AudioClip clip, float volumeScale) { if (clip != null) oneShots.Add(clip); }
 
         internal override void Tick(float dt)

@@ -13,12 +13,10 @@ namespace UnityEngine
         internal static float s_delta;
 
         public static float time { get { return (float)EngineHost.now; } }
-        public static float unscaledTime { get { return (float)EngineHost.now; } }
         public static float realtimeSinceStartup { get { return (float)EngineHost.now; } }
         public static float deltaTime { get { return s_delta; } }
         public static float unscaledDeltaTime { get { return s_delta; } }
         public static int frameCount { get { return s_frame; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
     }
 
     public enum KeyCode
@@ -58,9 +56,7 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) { return s_up.Contains(key); }
         public static bool anyKey { get { return s_held.Count > 0; } }
         public static bool anyKeyDown { get { return s_down.Count > 0; } }
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
         public static Vector3 mousePosition { get { return s_mouse; } }
     }
 
@@ -114,18 +110,6 @@ namespace UnityEngine
         }
 
         public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-
-        public static void DeleteKey(string key)
-        {
-            Prefs.Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Prefs.Clear();
-            Save();
-        }
 
         public static void Save()
         {
@@ -194,9 +178,7 @@ namespace UnityEngine
     public class Debug
     {
         public static void Log(object message) { EngineHost.Log.WriteLine(Text(message)); }
-        public static void LogWarning(object message) { EngineHost.Log.WriteLine("warning: " + Text(message)); }
         public static void LogError(object message) { EngineHost.Log.WriteLine("error: " + Text(message)); }
-        public static void LogException(Exception exception) { EngineHost.Report(exception); }
 
         static string Text(object message) { return message == null ? "Null" : message.ToString(); }
     }

@@ -17,7 +17,6 @@ namespace UnityEngine
         internal MonoBehaviour owner;
         internal MethodInfo method;
         internal double at;
-        internal float rate;
         internal int minFrame;
         internal bool cancelled;
     }
@@ -281,7 +280,7 @@ namespace UnityEngine
                 if (c.owner == (object)mb && (routine == null || c.routine == routine)) c.done = true;
         }
 
-        internal static void AddInvoke(MonoBehaviour mb, string name, float time, float rate)
+        internal static void AddInvoke(MonoBehaviour mb, string name, float time)
         {
             var m = Method(mb.GetType(), name);
             if (m == null)
@@ -289,7 +288,7 @@ namespace UnityEngine
                 Log.WriteLine("error: Trying to Invoke method: " + mb.GetType().Name + "." + name + " couldn't be called.");
                 return;
             }
-            invokes.Add(new Invocation { owner = mb, method = m, at = now + time, rate = rate, minFrame = Time.s_frame + 1 });
+            invokes.Add(new Invocation { owner = mb, method = m, at = now + time, minFrame = Time.s_frame + 1 });
         }
 
         static void RunInvokes()
@@ -297,28 +296,15 @@ namespace UnityEngine
             foreach (var inv in invokes.ToArray())
             {
                 if (inv.cancelled || Time.s_frame < inv.minFrame || now + 1e-5 < inv.at) continue;
-                if (inv.rate > 0f)
-                {
-                    inv.at += inv.rate;
-                    inv.minFrame = Time.s_frame + 1;
-                }
-                else inv.cancelled = true;
+                inv.cancelled = true;
                 if (!inv.owner.destroyed) Call(inv.owner, inv.method, null);
             }
             invokes.RemoveAll(i => i.cancelled);
         }
 
-        internal static void CancelInvokes(MonoBehaviour mb, string name)
+        static void CancelInvokes(MonoBehaviour mb)
         {
-            foreach (var inv in invokes)
-                if (inv.owner == (object)mb && (name == null || inv.method.Name == name)) inv.cancelled = true;
-        }
-
-        internal static bool IsInvoking(MonoBehaviour mb, string name)
-        {
-            foreach (var inv in invokes)
-                if (!inv.cancelled && inv.owner == (object)mb && (name == null || inv.method.Name == name)) return true;
-            return false;
+            foreach (var inv in invokes) if (inv.owner == (object)mb) inv.cancelled = true;
         }
 
         internal static void ScheduleDestroy(Object obj, float t)
@@ -360,7 +346,7 @@ namespace UnityEngine
             if (mb != null)
             {
                 StopRoutines(mb, null);
-                CancelInvokes(mb, null);
+                CancelInvokes(mb);
                 if (mb.live)
                 {
                     mb.live = false;

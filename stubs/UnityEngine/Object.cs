@@ -7,10 +7,8 @@ namespace UnityEngine
 {
     public class Object
     {
-        static int s_nextId;
         internal bool destroyed;
         string m_name = "";
-        int m_id = ++s_nextId;
 
         public string name
         {
@@ -21,14 +19,7 @@ namespace UnityEngine
         internal virtual string GetName() { return m_name; }
         internal virtual void SetName(string value) { m_name = value; }
 
-        public int GetInstanceID() { return m_id; }
-
-        internal Object CloneRaw()
-        {
-            var o = (Object)MemberwiseClone();
-            o.m_id = ++s_nextId;
-            return o;
-        }
+        internal Object CloneRaw() { return (Object)MemberwiseClone(); }
 
         public static implicit operator bool(Object exists)
         {
@@ -49,7 +40,7 @@ namespace UnityEngine
             var o = other as Object;
             return (o != null || other == null) && this == o;
         }
-        public override int GetHashCode() { return m_id; }
+        public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
@@ -57,8 +48,6 @@ namespace UnityEngine
         {
             if (!ReferenceEquals(obj, null)) EngineHost.ScheduleDestroy(obj, t);
         }
-
-        public static void DontDestroyOnLoad(Object target) { }
 
         public static T FindObjectOfType<T>() where T : Object
         {
@@ -73,8 +62,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public static Object Instantiate(Object original) { return EngineHost.Clone(original, null); }
-        public static Object Instantiate(Object original, Transform parent) { return EngineHost.Clone(original, parent); }
         public static T Instantiate<T>(T original) where T : Object { return (T)EngineHost.Clone(original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)EngineHost.Clone(original, parent); }
     }
@@ -93,14 +80,11 @@ namespace UnityEngine
         internal virtual void Tick(float dt) { }
 
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
         public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
         public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
-        public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName, null); }
         public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
-        public bool CompareTag(string tag) { return m_gameObject.tag == tag; }
     }
 
     public class Behaviour : Component
@@ -118,8 +102,6 @@ namespace UnityEngine
                 if (mb != null) EngineHost.Refresh(mb);
             }
         }
-
-        public bool isActiveAndEnabled { get { return m_enabled && m_gameObject != null && m_gameObject.activeInHierarchy; } }
     }
 
     public sealed class GameObject : Object
@@ -131,8 +113,6 @@ namespace UnityEngine
 
         public string tag = "Untagged";
         public int layer;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] components) : this(name, false)
         {
@@ -172,8 +152,6 @@ namespace UnityEngine
             if (EngineHost.LogActivation) EngineHost.Log.WriteLine((value ? "show " : "hide ") + name);
             if (activeInHierarchy != was) EngineHost.ActivationChanged(this, !was);
         }
-
-        public bool CompareTag(string tag) { return this.tag == tag; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -254,8 +232,6 @@ namespace UnityEngine
             foreach (var c in comps) if (!c.destroyed && c is T) list.Add((T)(object)c);
             foreach (var ch in m_transform.children) ch.m_gameObject.Collect(list, includeInactive);
         }
-
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
 
         public void SendMessage(string methodName, object value)
         {

@@ -1,6 +1,4 @@
 // Stand-in for the game engine's UI base classes (EventSystems.UIBehaviour, UI.Graphic, UI.Image) and Events.
-using System.Collections.Generic;
-
 namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour { }
@@ -14,9 +12,7 @@ namespace UnityEngine.UI
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
     }
 
-    public abstract class MaskableGraphic : Graphic { }
-
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite { get; set; }
     }
@@ -26,19 +22,9 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
-    public abstract class UnityEventBase { }
-
-    public class UnityEvent : UnityEventBase
+    // Its listeners would be set in a scene's inspector; scenes are not written, so it has none to call.
+    public class UnityEvent
     {
-        readonly List<UnityAction> m_calls = new List<UnityAction>();
-
-        public void AddListener(UnityAction call) { m_calls.Add(call); }
-        public void RemoveListener(UnityAction call) { m_calls.Remove(call); }
-        public void RemoveAllListeners() { m_calls.Clear(); }
-
-        public void Invoke()
-        {
-            foreach (var call in m_calls.ToArray()) call();
-        }
+        public void Invoke() { }
     }
 }
