@@ -79,7 +79,7 @@ public class AnalyticsButton : MonoBehaviour
 			obj.GetComponent<AnimationSolver>().ClickCmdButton();
 			if (isAnalysing)		// 解析を止める
 			{
-				Game.GameEngine.KaisekiEndStatus();
+				Game.GameEngine.OnKaisekiEnd();
 				return;
 			}
 			isEnableKey = false;

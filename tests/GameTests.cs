@@ -88,6 +88,31 @@ public class GameTests
         End();
     }
 
+    [Fact]
+    public void ClockRunningOutLosesTheGameOnTime()
+    {
+        StringWriter log = Start(Global.GAME_MODE.MODE_CPU_NEW);
+        Global.g_playRule.n1PHaveTime = 1;  // no main time
+        Global.g_playRule.n1PBoyomi = 1;    // 10 seconds a move
+        OpenBoard();
+        Assert.True(WaitHumanTurn(), log.ToString());
+        Click(0x73);
+        Click(0x63);
+        Assert.True(WaitHumanTurn(), log.ToString());
+        int mode = 0;
+        Player.Wait(8f);
+        Assert.Equal(GameEngine.SS_MOVE, ShogiDXLib.DoSS_GetStatus(ref mode));
+        Player.Wait(5f);
+        Assert.Equal(GameEngine.SS_INPUT, ShogiDXLib.DoSS_GetStatus(ref mode));
+        Assert.True(GameEngine.m_nEndResult == 1, log.ToString());
+        Assert.Equal(GameEngine.IDS_TIMEOUT_MAKE, GameEngine.pdoc_m_InfoGame_sGameResult);
+        Player.Play("Return");
+        Player.Wait(1f);
+        Assert.NotNull(GameRes.g_GameRes.gameMes_Root.GetComponentInChildren<GameMesLosePrefab>());
+        NoException(log);
+        End();
+    }
+
     // A record whose start position is a mate in one for the human (DOWN): king 5一, pawn 5三, a gold in hand.
     static string MateRecord(Global.GAME_MODE mode)
     {
@@ -157,6 +182,75 @@ public class GameTests
         End();
     }
 
+    // The hint arrow's ends, as squares (the last arrow drawn under GameRes.arrow_root).
+    static int[] ArrowEnds()
+    {
+        Transform root = GameRes.g_GameRes.arrow_root.transform;
+        WMG_Link link = root.GetChild(root.childCount - 1).GetComponent<WMG_Link>();
+        return new[] { link.fromNode.GetComponent<KomaBoard>().vIndex, link.toNode.GetComponent<KomaBoard>().vIndex };
+    }
+
+    [Fact]
+    public void HintKeyDrawsTheEnginesMoveAsOneArrow()
+    {
+        StringWriter log = Start(Global.GAME_MODE.MODE_CPU_NEW);
+        OpenBoard();
+        Assert.True(WaitHumanTurn(), log.ToString());
+        int nArrows = GameRes.g_GameRes.arrow_root.transform.childCount;
+        for (int i = 0; i < 2; i++)
+        {
+            Player.Play("X");
+            Assert.True(WaitHumanTurn(), log.ToString());
+            Assert.Equal(nArrows + 1, GameRes.g_GameRes.arrow_root.transform.childCount);
+        }
+        Assert.True(GameRes.g_GameRes.arrow_root.transform.GetChild(nArrows).gameObject.activeSelf);
+        int[] ends = ArrowEnds();
+        Assert.Equal(0, ShogiDXLib.koma_Board[ends[0]] & GameEngine.MASK_GOTE);
+        Assert.NotEqual(0, ShogiDXLib.koma_Board[ends[0]]);
+        Click(ends[0]);
+        Click(ends[1]);
+        Assert.True(WaitHumanTurn(), log.ToString());
+        Assert.Equal(2, ShogiDXLib.DoSS_GetCurrentPos());
+        NoException(log);
+        End();
+    }
+
+    [Fact]
+    public void AnalysisKeyJudgesEachPositionIntoTheTableAndGraph()
+    {
+        StringWriter log = Start(Global.GAME_MODE.MODE_CPU_NEW);
+        OpenBoard();
+        Assert.True(WaitHumanTurn(), log.ToString());
+        Click(0x73);
+        Click(0x63);
+        Assert.True(WaitHumanTurn(), log.ToString());
+        Player.Play("L");
+        Player.Wait(0.5f);
+        Assert.True(GameRes.g_GameRes.analysis_Root.activeSelf, log.ToString());
+        Player.Play("Return");
+        for (float t = 0; t < 30f && AnalyticsButton.Instance.isAnalysing; t += 0.1f)
+            Player.Wait(0.1f);
+        Assert.False(AnalyticsButton.Instance.isAnalysing, log.ToString());
+        Assert.Equal(2, ShogiDXLib.DoSS_GetCurrentPos());
+        Transform dots = AnalysisGraph.Instance.graphRoot.transform;
+        Assert.Equal(3, dots.childCount);
+        for (int i = 0; i <= 2; i++)
+        {
+            int nValue = int.Parse(GameRes.g_GameRes.containerObjs[i].transform.GetChild(3).GetComponent<UILabel>().text);
+            Assert.Equal(nValue, GameEngine.m_MoveArray[i].nValue);
+            Assert.Equal(nValue == 0, dots.GetChild(i).localPosition.y == 0f);
+        }
+        Player.Play("B");
+        Player.Wait(0.5f);
+        Assert.False(GameRes.g_GameRes.analysis_Root.activeSelf);
+        Click(0x77);
+        Click(0x67);
+        Assert.True(WaitHumanTurn(), log.ToString());
+        Assert.Equal(4, ShogiDXLib.DoSS_GetCurrentPos());
+        NoException(log);
+        End();
+    }
+
     [Fact]
     public void SavedRecordLoadsBackAndReplays()
     {
@@ -218,6 +312,9 @@ public class GameTests
         Assert.True(WaitHumanTurn(), log.ToString());
         Assert.Equal(2, ShogiDXLib.DoSS_GetCurrentPos());
         Assert.Equal(GameEngine.FU + GameEngine.MASK_GOTE, ShogiDXLib.koma_Board[0x47]);
+        GameEngine.MOVE move = new GameEngine.MOVE();
+        ShogiDXLib.DoSS_GetKifuMove(move, 1, 0, 0);
+        Assert.Equal(0x63, move.nDstPos);
         Assert.Equal(GameEngine.SS_DOWN, ShogiDXLib.DoSS_GetTurn());
         NoException(log);
         End();
@@ -233,6 +330,66 @@ public class GameTests
         Player.Wait(1f);
         Player.Play("LeftArrow Return");
         Player.Wait(1f);
+    }
+
+    [Fact]
+    public void MenuRotateTurnsTheBoardAndTheGameGoesOn()
+    {
+        StringWriter log = Start(Global.GAME_MODE.MODE_CPU_NEW);
+        OpenBoard();
+        Assert.True(WaitHumanTurn(), log.ToString());
+        // Y, down to 盤面回転, A, and はい
+        Player.Play("Y");
+        Player.Play("DownArrow DownArrow DownArrow Return");
+        Player.Wait(1f);
+        Player.Play("LeftArrow Return");
+        Player.Wait(1f);
+        Assert.Equal(1, ShogiDXLib.DoSS_IsRotated());
+        Assert.False(GameRes.g_GameRes.menu_Root.activeSelf);
+        // the human's pawn of 7七 is now seen at the top (the 128 bit), on 3三, and moves down the screen
+        Assert.Equal(GameEngine.FU + GameEngine.MASK_GOTE, ShogiDXLib.koma_Board[0x37]);
+        Assert.Equal(GameEngine.FU, ShogiDXLib.koma_Board[0x73]);
+        Click(0x37);
+        Click(0x47);
+        Assert.True(WaitHumanTurn(), log.ToString());
+        Assert.Equal(2, ShogiDXLib.DoSS_GetCurrentPos());
+        Assert.Equal(GameEngine.FU + GameEngine.MASK_GOTE, ShogiDXLib.koma_Board[0x47]);
+        GameEngine.MOVE move = new GameEngine.MOVE();
+        ShogiDXLib.DoSS_GetKifuMove(move, 1, 0, 0);
+        Assert.Equal(0x63, move.nDstPos);
+        NoException(log);
+        End();
+    }
+
+    [Fact]
+    public void RecordStepsWithTheReplayKeysAfterTheGame()
+    {
+        StringWriter log = Start(Global.GAME_MODE.MODE_CPU_NEW);
+        OpenBoard();
+        Assert.True(WaitHumanTurn(), log.ToString());
+        Click(0x73);
+        Click(0x63);
+        Assert.True(WaitHumanTurn(), log.ToString());
+        Resign(4);
+        Player.Play("Return");
+        Player.Wait(1f);
+        Assert.Equal(ControlButton_Root.BUTTON_ROOT.REPLAY, ControlButton_Root.Instance.selectedRoot);
+        // first, next, last, back: the position and the board follow
+        foreach (var step in new[] { Tuple.Create("UpArrow", 0), Tuple.Create("RightArrow", 1), Tuple.Create("DownArrow", 2), Tuple.Create("LeftArrow", 1) })
+        {
+            Player.Play(step.Item1);
+            Player.Wait(0.5f);
+            Assert.Equal(step.Item2, ShogiDXLib.DoSS_GetCurrentPos());
+            Assert.Equal(step.Item2 == 0 ? GameEngine.FU : 0, ShogiDXLib.koma_Board[0x73]);
+        }
+        // the auto replay (A) plays on to the end
+        Player.Play("UpArrow");
+        Player.Wait(0.5f);
+        Player.Play("Return");
+        Player.Wait(5f);
+        Assert.Equal(2, ShogiDXLib.DoSS_GetCurrentPos());
+        Assert.Equal(GameEngine.FU, ShogiDXLib.koma_Board[0x63]);
+        NoException(log);
     }
 
     [Fact]
@@ -281,6 +438,24 @@ public class GameTests
         Player.Wait(1f);
         Assert.True(GameRes.g_GameRes.pMenu_Root.activeSelf, log.ToString());
         Assert.Equal(GameRes.GAME_WND_ID.GAME_WND_PMENU, GameRes.g_GameRes.eGameWndId);
+        NoException(log);
+        End();
+    }
+
+    [Fact]
+    public void PairPassLetsThePartnerPlayTheHumansTurn()
+    {
+        StringWriter log = Start(Global.GAME_MODE.GAME_MODE_PAIR_NEW);
+        OpenBoard();
+        Assert.True(WaitHumanTurn(), log.ToString());
+        Player.Play("X");
+        // the partner plays the human's move, then the computer, the partner and the second computer
+        Assert.True(WaitHumanTurn(60f), log.ToString());
+        Assert.Equal(4, ShogiDXLib.DoSS_GetCurrentPos());
+        GameEngine.MOVE partner = new GameEngine.MOVE();
+        ShogiDXLib.DoSS_GetKifuMove(partner, 1, 0, 0);
+        Assert.Equal(0, partner.nSrcKind & GameEngine.MASK_GOTE);
+        Assert.Equal(GameEngine.MM_PAIR_TURN.ID_PAIR_TURN_HUMAN, GameEngine.MM_GetPairTurn());
         NoException(log);
         End();
     }

@@ -694,7 +694,8 @@ namespace Game
             int nMoveAttr = 0;
             ShogiDXLib.DoSS_GetMove(arr, arr1, ref nThinkRet, ref nMoveAttr);
             int nScore = ShogiDXLib.DoSS_GetTurn() == SS_UP ? -nThinkRet : nThinkRet;
-            UpdateMoveString(g_nKifuCurNumber, string.Empty, SS_STEP_NORM, string.Empty, nScore.ToString(), nScore);
+            UpdateMoveString(g_nKifuCurNumber, nScore.ToString(), SS_STEP_NORM, string.Empty, nScore.ToString(), nScore);
+            AnalysisGraph.Instance.DrawDotLine();
             g_nKifuCurNumber++;
             if (!m_bKifuKaiSekiStart || g_nKifuCurNumber > ShogiDXLib.DoSS_GetKifuSize(SS_KIFU_ONLY))
             {
@@ -713,7 +714,8 @@ namespace Game
             SetKaisekiState(false);
             m_eEngineUserMsg = EngineUserMessage.WM_NONE;
             ShogiDXLib.DoSS_SetPlayInfo(g_nSavePlaySetting, 0);
-            SS_SetStatus(SS_INPUT, -1, 0);
+            // a game in play (the VSCPU buttons) goes on after the analysis
+            SS_SetStatus(ControlButton_Root.Instance.selectedRoot == ControlButton_Root.BUTTON_ROOT.VSCPU ? SS_MOVE : SS_INPUT, -1, 0);
             KaisekiEndStatus();
             UpdateBoard(DRAW_TYPE.ALL_BOARD);
         }

@@ -316,7 +316,9 @@ public static partial class Player
         ShowFuriKoma furi = go.AddComponent<ShowFuriKoma>();
         furi.furiKomaTextures = BlankTextures("furiKomaTextures", 2);
         furi.indivInfo = new int[5];
-        res.arrowPrefab = Prefab("Arrow");
+        // The arrow rests hidden as the first child of Arrows (RemoveArrow keeps that one, DrawArrow shows its clones).
+        res.arrowPrefab = Prefab("Arrow", Blank(res.board_Root, "Arrows"));
+        res.arrowPrefab.SetActive(false);
     }
 
     static GameObject[] MessageButtons(GameObject root, int n)
@@ -526,6 +528,8 @@ public static partial class Player
         cb.vsPairBtns = Row(cb.btn_VSPAIR, "btn_menu", "btn_pass");
         cb.btn_Replay = Blank(root, "btn_Replay");
         cb.vsReplayBtns = Row(cb.btn_Replay, "btn_showAnalysis", "btn_menu", "btn_pauseReplay", "btn_startReplay", "btn_moveNext", "btn_movePrev", "btn_moveLast", "btn_moveFirst");
+        // Nothing turns the replay row's touch block on or off, so it rests off (its keys work while it is off).
+        Blank(cb.btn_Replay, "BlockTouch").GetComponent<BoxCollider>().enabled = false;
         cb.btn_Input = Blank(root, "btn_Input");
         cb.vsInputBtns = Row(cb.btn_Input, "btn_menu", "btn_movePrev");
         cb.btn_Select = Blank(root, "btn_Select");
