@@ -113,6 +113,29 @@ public class GameTests
         End();
     }
 
+    [Fact]
+    public void KouryoUnitExtendsTheByoyomiOnceThenTheGameIsLostOnTime()
+    {
+        StringWriter log = Start(Global.GAME_MODE.MODE_CPU_NEW);
+        Global.g_playRule.n1PHaveTime = 1;  // no main time
+        Global.g_playRule.n1PBoyomi = 1;    // 10 seconds a move
+        Global.g_playRule.n1PTimeCount = 1; // one 考慮 unit of 60 seconds
+        OpenBoard();
+        Assert.True(WaitHumanTurn(), log.ToString());
+        Click(0x73);
+        Click(0x63);
+        Assert.True(WaitHumanTurn(), log.ToString());
+        int mode = 0;
+        Player.Wait(13f);
+        Assert.Equal(GameEngine.SS_MOVE, ShogiDXLib.DoSS_GetStatus(ref mode));
+        Assert.Equal(0, GameEngine.MM_GetTurnPlayer().m_nRemainKouryoCount);
+        Player.Wait(60f);
+        Assert.Equal(GameEngine.SS_INPUT, ShogiDXLib.DoSS_GetStatus(ref mode));
+        Assert.Equal(GameEngine.IDS_TIMEOUT_MAKE, GameEngine.pdoc_m_InfoGame_sGameResult);
+        NoException(log);
+        End();
+    }
+
     // A record whose start position is a mate in one for the human (DOWN): king 5一, pawn 5三, a gold in hand.
     static string MateRecord(Global.GAME_MODE mode)
     {

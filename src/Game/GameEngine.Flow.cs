@@ -879,22 +879,31 @@ namespace Game
             GameRes.g_GameRes.nCountSec = 0;
         }
 
-        // The clock: counts the seconds of the side to move and ends the game when its time and byoyomi are gone
+        // The clock: counts the seconds of the side to move; when the byoyomi is gone a 考慮 unit left
+        // gives m_cKouryoTime more, else the game is lost on time
         public static IEnumerator TimeCountProc()
         {
             GameRes.g_GameRes.nCountSec = 0;
+            int nKouryo = 0;    // 考慮 units taken on this move
             while (true)
             {
                 yield return new WaitForSeconds(1f);
                 int nMode = 0;
                 if (m_bTimerEvent == FALSE || ShogiDXLib.DoSS_GetStatus(ref nMode) != SS_MOVE)
                     continue;
-                GameRes.g_GameRes.nCountSec++;
+                if (++GameRes.g_GameRes.nCountSec == 1)
+                    nKouryo = 0;
                 SHOGI_PLAYER_INFO player = MM_GetTurnPlayer();
                 UpdateBoard(MM_GetTurn_Updown() == MM_TURN_UPDOWN.MM_TURN_UP ? DRAW_TYPE.UP_INFO : DRAW_TYPE.DOWN_INFO);
                 if (player.m_cMainTime < 0)
                     continue;
-                int nRemain = player.m_cMainTime + player.m_cByoyomi - GameRes.g_GameRes.nCountSec;
+                int nRemain = player.m_cMainTime + player.m_cByoyomi + nKouryo * player.m_cKouryoTime - GameRes.g_GameRes.nCountSec;
+                if (nRemain < 0 && player.m_nRemainKouryoCount > 0)
+                {
+                    player.m_nRemainKouryoCount--;
+                    nKouryo++;
+                    nRemain += player.m_cKouryoTime;
+                }
                 ProcByoyomiYomiage(null, player.m_cMainTime, nRemain);
                 if (nRemain < 0)
                 {
