@@ -248,6 +248,7 @@ namespace Game
         // The rules of Global.g_playRule to the players and the engine; 1 sets up a new board
         public static void Setting2Engine(int nNewGame)
         {
+            ShogiDXLib.DoSS_SetEngineType(SS_ENGINE_NORM);    // a game after a tsume problem plays with the normal engine
             Global.StRuleSetInfo rule = Global.g_playRule;
             SHOGI_PLAY_SETTING s = new SHOGI_PLAY_SETTING();
             s.nFirstPlayer = rule.GetFirstPlayer(m_setInfo.nFirstPlayer == 1 ? 1 : 0);

@@ -71,18 +71,8 @@ namespace GameExtern
         public Position Clone()
         {
             Position p = new Position();
-            p.CopyFrom(this);
+            p.Set(B, H, Turn);
             return p;
-        }
-
-        public void CopyFrom(Position o)
-        {
-            Array.Copy(o.B, B, 256);
-            Array.Copy(o.H, H, 16);
-            Turn = o.Turn;
-            King[0] = o.King[0];
-            King[1] = o.King[1];
-            sp = 0;
         }
 
         public void Set(int[] board, int[,] hands, int turn)
@@ -473,7 +463,8 @@ namespace GameExtern
             return r;
         }
 
-        // The move check the board code asks for (DoSS_CheckMoveable): 0, 1 may promote, 2 must promote, or <0.
+        // The move check the board code asks for (DoSS_CheckMoveable), on a position set up with Turn = the mover:
+        // 0, 1 may promote, 2 must promote, or <0.
         public int Check(int src, int dst, int koma)
         {
             int pc = Norm(koma), s = Side(pc), k = pc & 15;
@@ -503,16 +494,10 @@ namespace GameExtern
             }
             else
             {
-                if (B[dst] != 0 && Side(B[dst]) == s)
-                {
-                    return -2;
-                }
-                int save = B[src];
                 B[src] = pc;
-                Turn = s;
+                FindKings();
                 int[] list = new int[1024];
                 int n = Generate(list, true);
-                B[src] = save;
                 m = -1;
                 for (int i = 0; i < n && m < 0; i++)
                 {
@@ -525,10 +510,7 @@ namespace GameExtern
                 {
                     return -2;
                 }
-                B[src] = pc;
             }
-            King[0] = King[1] = 0;
-            FindKings();
             Make(m);
             bool check = InCheck(s);
             Unmake(m);

@@ -315,7 +315,7 @@ namespace GameExtern
         }
 
         // plies to mate for the side to move (the attacker), or NO_MATE if none is found within maxPly and the budget
-        internal int ShortestMate(int maxPly, int ply)
+        int ShortestMate(int maxPly, int ply)
         {
             budgetEnd = nodes + 300000;
             budgetOut = false;

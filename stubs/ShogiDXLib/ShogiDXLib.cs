@@ -3,6 +3,7 @@
 // carry 128 for the UP side, hands are int[8] by kind. "View" members follow the rotation (0xAA-pos, 128 flipped,
 // hands swapped); the record, GetKifuMove, GetMove and the initial board are in fixed space.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Threading;
@@ -126,10 +127,7 @@ namespace GameExtern
 
         public static void DoSS_GetPlayInfo(GameEngine.PLAY_SETTING dst)
         {
-            if (dst != null)
-            {
-                CopySetting(play, dst);
-            }
+            CopySetting(play, dst);
         }
 
         // nNewGame 1 sets up the handicap's starting position with an empty record; 0 and 2 only store.
@@ -175,12 +173,10 @@ namespace GameExtern
         }
 
         // Even game, or a handicap taking pieces from UP (上手), who then moves first.
+        // nTeaiHatu is SS_TEAIHATU_* (0 HIRATE .. 7 KAKUHISYAKYOUKEI, in the order of `removed`).
         static void NewGame(int teai)
         {
-            int[] t = { GameEngine.SS_TEAIHATU_HIRATE, GameEngine.SS_TEAIHATU_KYOU, GameEngine.SS_TEAIHATU_KAKU,
-                GameEngine.SS_TEAIHATU_HISYA, GameEngine.SS_TEAIHATU_HISYAKYOU, GameEngine.SS_TEAIHATU_KAKUHISYA,
-                GameEngine.SS_TEAIHATU_KAKUHISYAKYOU, GameEngine.SS_TEAIHATU_KAKUHISYAKYOUKEI };
-            int h = Array.IndexOf(t, teai);
+            int h = teai > 0 && teai < 8 ? teai : 0;
             int[] b = new int[256], back = { 2, 3, 4, 5, 8, 5, 4, 3, 2 };
             for (int c = 1; c <= 9; c++)
             {
@@ -195,7 +191,7 @@ namespace GameExtern
             b[0x88] = Position.HI;
             int[][] removed = { new int[0], new[] { 0x19 }, new[] { 0x28 }, new[] { 0x22 }, new[] { 0x22, 0x19 },
                 new[] { 0x22, 0x28 }, new[] { 0x22, 0x28, 0x11, 0x19 }, new[] { 0x22, 0x28, 0x11, 0x19, 0x12, 0x18 } };
-            foreach (int sq in removed[Math.Max(h, 0)])
+            foreach (int sq in removed[h])
             {
                 b[sq] = 0;
             }
@@ -209,8 +205,8 @@ namespace GameExtern
 
         // ---- sides and view space ----
         static int SS(int side) { return side == 1 ? GameEngine.SS_UP : GameEngine.SS_DOWN; }
-        static int FromSS(int v) { return v == GameEngine.SS_UP && v != GameEngine.SS_DOWN ? 1 : 0; }
-        static int VSq(int s) { return rotated != 0 && (uint)s < 256 && Position.OnBoard[s] ? 0xAA - s : s; }
+        static int FromSS(int v) { return v == GameEngine.SS_UP ? 1 : 0; }
+        static int VSq(int s) { return rotated != 0 ? 0xAA - s : s; }
         static int VPc(int p) { return rotated != 0 && p > 0 ? p ^ 128 : p; }
 
         static void Export()
@@ -298,12 +294,9 @@ namespace GameExtern
         }
 
         // ---- initial position, turn and record ----
+        // The caller then starts the record with DoSS_InitMoveKifu, which sets up the position.
         public static void DoSS_SetIniBoard(int[] board, int[] upDai, int[] downDai)
         {
-            if (board == null || board.Length < 256)
-            {
-                return;
-            }
             lock (lk)
             {
                 for (int s = 0; s < 256; s++)
@@ -312,19 +305,9 @@ namespace GameExtern
                 }
                 for (int k = 0; k < 8; k++)
                 {
-                    kifu.IniH[1, k] = upDai != null && k < upDai.Length ? upDai[k] : 0;
-                    kifu.IniH[0, k] = downDai != null && k < downDai.Length ? downDai[k] : 0;
+                    kifu.IniH[1, k] = upDai[k];
+                    kifu.IniH[0, k] = downDai[k];
                 }
-                IniChanged();
-            }
-        }
-
-        static void IniChanged()
-        {
-            if (kifu.Recs.Count == 0)
-            {
-                kifu.GoTo(0);
-                Export();
             }
         }
 
@@ -332,32 +315,16 @@ namespace GameExtern
         {
             lock (lk)
             {
-                for (int s = 0; board != null && s < board.Length && s < 256; s++)
-                {
-                    board[s] = kifu.IniB[s];
-                }
+                Array.Copy(kifu.IniB, board, 256);
                 for (int k = 0; k < 8; k++)
                 {
-                    if (upDai != null && k < upDai.Length)
-                    {
-                        upDai[k] = kifu.IniH[1, k];
-                    }
-                    if (downDai != null && k < downDai.Length)
-                    {
-                        downDai[k] = kifu.IniH[0, k];
-                    }
+                    upDai[k] = kifu.IniH[1, k];
+                    downDai[k] = kifu.IniH[0, k];
                 }
             }
         }
 
-        public static void DoSS_SetIniTurn(int nTurn)
-        {
-            lock (lk)
-            {
-                kifu.IniTurn = FromSS(nTurn);
-                IniChanged();
-            }
-        }
+        public static void DoSS_SetIniTurn(int nTurn) { kifu.IniTurn = FromSS(nTurn); }
 
         public static int DoSS_GetIniTurn() { return SS(kifu.IniTurn); }
         public static int DoSS_GetTurn() { return SS(kifu.Pos.Turn); }
@@ -372,24 +339,18 @@ namespace GameExtern
             }
         }
 
-        // SS_INIT_KIFU clears every move; SS_DEL_KIFU cuts the record after nPos (the current position if negative).
+        // SS_INIT_KIFU clears every move and shows the initial position; SS_DEL_KIFU cuts the record after nPos.
         public static void DoSS_InitMoveKifu(int nMode, int nPos)
         {
             lock (lk)
             {
-                if (nMode == GameEngine.SS_DEL_KIFU && nMode != GameEngine.SS_INIT_KIFU)
-                {
-                    if (nPos >= 0)
-                    {
-                        kifu.GoTo(nPos);
-                    }
-                    kifu.Cut();
-                }
-                else
+                if (nMode != GameEngine.SS_DEL_KIFU)
                 {
                     kifu.Recs.Clear();
-                    kifu.GoTo(0);
+                    nPos = 0;
                 }
+                kifu.GoTo(nPos);
+                kifu.Cut();
                 Export();
             }
         }
@@ -419,10 +380,6 @@ namespace GameExtern
         // the edited position becomes the initial position of an empty record.
         public static void DoSS_PlayEditMove(int[] move)
         {
-            if (move == null || move.Length < 4)
-            {
-                return;
-            }
             int src = move[0], dst = move[1], pc = Position.Norm(move[3]), k = Position.Base(pc & 15);
             if (k == 0)
             {
@@ -465,26 +422,18 @@ namespace GameExtern
             }
         }
 
-        // SS_KIFU_NUM counts the result record too, SS_KIFU_ONLY the real moves, SS_KIFU_INDEX is the current position.
+        // SS_KIFU_NUM counts the result record too, SS_KIFU_ONLY the real moves.
         public static int DoSS_GetKifuSize(int nKind)
         {
             lock (lk)
             {
-                if (nKind == GameEngine.SS_KIFU_NUM)
-                {
-                    return kifu.Recs.Count;
-                }
-                return nKind == GameEngine.SS_KIFU_INDEX ? kifu.Cur : kifu.Real;
+                return nKind == GameEngine.SS_KIFU_NUM ? kifu.Recs.Count : kifu.Real;
             }
         }
 
         // Record number nIndex (from 1) in fixed space; zeroed when out of range.
         public static int DoSS_GetKifuMove(GameEngine.MOVE move, int nIndex, int a2, int a3)
         {
-            if (move == null)
-            {
-                return -1;
-            }
             lock (lk)
             {
                 bool ok = nIndex >= 1 && nIndex <= kifu.Recs.Count;
@@ -496,10 +445,6 @@ namespace GameExtern
         // The move that led to the current position, in view space; zeroed at position 0.
         public static void DoSS_GetLastMove(GameEngine.MOVE move, int nMode = 0)
         {
-            if (move == null)
-            {
-                return;
-            }
             lock (lk)
             {
                 int[] r = kifu.Last != null ? (int[])kifu.Last.Clone() : new int[11];
@@ -527,7 +472,7 @@ namespace GameExtern
         {
             lock (lk)
             {
-                kifu.GoTo((int)Math.Max(int.MinValue, Math.Min(int.MaxValue, (long)kifu.Cur + nDelta)));
+                kifu.GoTo(kifu.Cur + nDelta);
                 Export();
                 return kifu.Cur;
             }
@@ -569,15 +514,11 @@ namespace GameExtern
         // Checks a move on the given view-space arrays: 0, SS_NARUABLE, SS_MUSTNARU, or SS_CANTMOVE / SS_NIHU / SS_OTE.
         public static int DoSS_CheckMoveable(int[] board, int[] upDai, int[] downDai, int nSrcPos, int nDstPos, int nKoma)
         {
-            if (board == null || board.Length < 256)
-            {
-                return GameEngine.SS_CANTMOVE;
-            }
             int[,] h = new int[2, 8];
             for (int k = 0; k < 8; k++)
             {
-                h[1, k] = upDai != null && k < upDai.Length ? upDai[k] : 0;
-                h[0, k] = downDai != null && k < downDai.Length ? downDai[k] : 0;
+                h[1, k] = upDai[k];
+                h[0, k] = downDai[k];
             }
             Position p = new Position();
             p.Set(board, h, Position.Side(nKoma));
@@ -647,36 +588,36 @@ namespace GameExtern
 
         public static int DoSS_CheckBeforeThink(int a0, int a1, ref int nResult)
         {
-            nResult = Judge();
-            return nResult;
-        }
-
-        public static int DoSS_BeforeThink(int a0, int a1, ref int nResult)
-        {
-            nResult = Judge();
-            return nResult;
+            return DoSS_BeforeThink(a0, a1, ref nResult);
         }
 
         // GAME_RESULT of the position reached: mate, mate by a dropped pawn, perpetual check, repetition, or none.
-        static int Judge()
+        public static int DoSS_BeforeThink(int a0, int a1, ref int nResult)
         {
             lock (lk)
             {
-                Position p = kifu.Pos;
-                if (!p.HasLegal(true))
+                int who, r;
+                if (!kifu.Pos.HasLegal(true))
                 {
-                    int[] last = kifu.Last;
-                    bool pawnDrop = last != null && last[0] == Position.DROP && (last[3] & 15) == Position.FU && p.InCheck();
-                    return (int)(pawnDrop ? GameEngine.GAME_RESULT.UTIFU_TUMI : GameEngine.GAME_RESULT.TUMI);
+                    nResult = (int)(PawnDropMated(kifu.Last, kifu.Pos) ? GameEngine.GAME_RESULT.UTIFU_TUMI : GameEngine.GAME_RESULT.TUMI);
                 }
-                int who, r = kifu.Repetition(out who);
-                if (r == 3)
+                else if ((r = kifu.Repetition(out who)) == 3)
                 {
                     contOuteSide = who;
-                    return (int)GameEngine.GAME_RESULT.CONTINUE_OUTE;
+                    nResult = (int)GameEngine.GAME_RESULT.CONTINUE_OUTE;
                 }
-                return (int)(r == 2 ? GameEngine.GAME_RESULT.SENNICHITE : GameEngine.GAME_RESULT.NONE);
+                else
+                {
+                    nResult = (int)(r == 2 ? GameEngine.GAME_RESULT.SENNICHITE : GameEngine.GAME_RESULT.NONE);
+                }
+                return nResult;
             }
+        }
+
+        // The side to move, having no move, is in check from a pawn just dropped (uchifuzume).
+        static bool PawnDropMated(int[] last, Position p)
+        {
+            return last != null && last[0] == Position.DROP && (last[3] & 15) == Position.FU && p.InCheck();
         }
 
         // ---- thinking ----
@@ -686,9 +627,9 @@ namespace GameExtern
         {
             Position pos;
             Search s;
-            System.Collections.Generic.List<ulong> keys;
-            System.Collections.Generic.List<bool> checks;
-            System.Collections.Generic.List<int> movers;
+            List<ulong> keys;
+            List<bool> checks;
+            List<int> movers;
             int[] last;
             int level, rand, type;
             lock (lk)
@@ -701,9 +642,9 @@ namespace GameExtern
                 abortReq = false;
                 thinkDone = false;
                 pos = kifu.Pos.Clone();
-                keys = new System.Collections.Generic.List<ulong>(kifu.Keys);
-                checks = new System.Collections.Generic.List<bool>(kifu.Checks);
-                movers = new System.Collections.Generic.List<int>(kifu.Movers);
+                keys = new List<ulong>(kifu.Keys);
+                checks = new List<bool>(kifu.Checks);
+                movers = new List<int>(kifu.Movers);
                 last = kifu.Last;
                 level = pos.Turn == 1 ? play.nUpLevel : play.nDownLevel;
                 rand = play.nRandomize;
@@ -739,18 +680,17 @@ namespace GameExtern
             return code == GameEngine.SS_TUMI_ONCOM ? 3 : 0;
         }
 
-        static int Think(Search s, Position pos, System.Collections.Generic.List<ulong> keys, System.Collections.Generic.List<bool> checks,
-            System.Collections.Generic.List<int> movers, int[] last, int level, int rand, int type, out int move, out int score)
+        static int Think(Search s, Position pos, List<ulong> keys, List<bool> checks, List<int> movers, int[] last,
+            int level, int rand, int type, out int move, out int score)
         {
             move = -1;
             score = 0;
             int side = pos.Turn, who;
-            System.Collections.Generic.List<int> moves = pos.Legal(false);
+            List<int> moves = pos.Legal(false);
             if (moves.Count == 0)
             {
-                bool pawnDrop = last != null && last[0] == Position.DROP && (last[3] & 15) == Position.FU && pos.InCheck();
                 score = -Search.MATE;
-                return pawnDrop ? GameEngine.SS_UTIHU_TUME : GameEngine.SS_TUMI_ONCOM;
+                return PawnDropMated(last, pos) ? GameEngine.SS_UTIHU_TUME : GameEngine.SS_TUMI_ONCOM;
             }
             int rep = Kifu.Repetition(keys, checks, movers, out who);
             if (rep == 3)
@@ -761,10 +701,7 @@ namespace GameExtern
                 }
                 return GameEngine.SS_SENITITE_OTE;
             }
-            bool defend = type != GameEngine.SS_ENGINE_NORM && pos.InCheck() &&
-                (type == GameEngine.SS_ENGINE_TSUMETAISEN || type == GameEngine.SS_ENGINE_HITSITAISEN ||
-                 type == GameEngine.SS_ENGINE_TSUMETAISEN_COM || type == GameEngine.SS_ENGINE_HITSITAISEN_COM);
-            if (defend)
+            if (type != GameEngine.SS_ENGINE_NORM && pos.InCheck())   // tsume: the callers set NORM or HITSITAISEN
             {
                 move = s.Defend(pos.Legal(true), 13, 8000, out score);
             }
@@ -811,8 +748,7 @@ namespace GameExtern
             return code;
         }
 
-        static int RepAfter(Position pos, System.Collections.Generic.List<ulong> keys, System.Collections.Generic.List<bool> checks,
-            System.Collections.Generic.List<int> movers, int side, out int who)
+        static int RepAfter(Position pos, List<ulong> keys, List<bool> checks, List<int> movers, int side, out int who)
         {
             keys.Add(pos.Key());
             checks.Add(pos.InCheck());
@@ -852,21 +788,15 @@ namespace GameExtern
         {
             lock (lk)
             {
-                if (moves != null)
-                {
-                    Array.Clear(moves, 0, moves.Length);
-                }
-                if (state != null)
-                {
-                    Array.Clear(state, 0, state.Length);
-                }
+                Array.Clear(moves, 0, moves.Length);
+                Array.Clear(state, 0, state.Length);
                 nMoveAttr = 0;
                 if (!thinkDone)
                 {
                     return GameEngine.SS_ERROR;
                 }
                 nThinkRet = thinkScore;
-                if (thinkMove != null && moves != null && moves.Length >= 22)
+                if (thinkMove != null)
                 {
                     moves[0] = 1;
                     Array.Copy(thinkMove, 0, moves, 11, 11);
@@ -912,19 +842,12 @@ namespace GameExtern
             return text.Length > 0 ? 0 : -1;
         }
 
+        // The caller decodes the buffers as CP932 itself, so the encoding is there.
         static void Write(byte[] buf, string s)
         {
-            if (buf == null)
-            {
-                return;
-            }
             Array.Clear(buf, 0, buf.Length);
-            Encoding enc = Sjis();
-            if (enc != null && buf.Length > 0)
-            {
-                byte[] b = enc.GetBytes(s);
-                Array.Copy(b, buf, Math.Min(b.Length, buf.Length - 1));
-            }
+            byte[] b = Sjis().GetBytes(s);
+            Array.Copy(b, buf, Math.Min(b.Length, buf.Length - 1));
         }
     }
 }
