@@ -61,6 +61,16 @@ public class GameTests
         Assert.True(EngineHost.Exceptions == 0, log.ToString());
     }
 
+    // On the board from the settings: the human's 7六歩 (the pawn on 7七, row 7 col 3), then the computer's reply.
+    static void FirstMoveAndReply(StringWriter log)
+    {
+        OpenBoard();
+        Assert.True(WaitHumanTurn(), log.ToString());
+        Click(0x73);
+        Click(0x63);
+        Assert.True(WaitHumanTurn(), log.ToString());
+    }
+
     internal static void End()
     {
         ShogiDXLib.DoSS_StopThink(0, 1);
@@ -94,11 +104,7 @@ public class GameTests
         StringWriter log = Start(Global.GAME_MODE.MODE_CPU_NEW);
         Global.g_playRule.n1PHaveTime = 1;  // no main time
         Global.g_playRule.n1PBoyomi = 1;    // 10 seconds a move
-        OpenBoard();
-        Assert.True(WaitHumanTurn(), log.ToString());
-        Click(0x73);
-        Click(0x63);
-        Assert.True(WaitHumanTurn(), log.ToString());
+        FirstMoveAndReply(log);
         int mode = 0;
         Player.Wait(8f);
         Assert.Equal(GameEngine.SS_MOVE, ShogiDXLib.DoSS_GetStatus(ref mode));
@@ -120,11 +126,7 @@ public class GameTests
         Global.g_playRule.n1PHaveTime = 1;  // no main time
         Global.g_playRule.n1PBoyomi = 1;    // 10 seconds a move
         Global.g_playRule.n1PTimeCount = 1; // one 考慮 unit of 60 seconds
-        OpenBoard();
-        Assert.True(WaitHumanTurn(), log.ToString());
-        Click(0x73);
-        Click(0x63);
-        Assert.True(WaitHumanTurn(), log.ToString());
+        FirstMoveAndReply(log);
         int mode = 0;
         Player.Wait(13f);
         Assert.Equal(GameEngine.SS_MOVE, ShogiDXLib.DoSS_GetStatus(ref mode));
@@ -189,11 +191,7 @@ public class GameTests
     public void UndoTakesBackTheHumansMoveAndTheReply()
     {
         StringWriter log = Start(Global.GAME_MODE.MODE_CPU_NEW);
-        OpenBoard();
-        Assert.True(WaitHumanTurn(), log.ToString());
-        Click(0x73);
-        Click(0x63);
-        Assert.True(WaitHumanTurn(), log.ToString());
+        FirstMoveAndReply(log);
         Assert.Equal(2, ShogiDXLib.DoSS_GetCurrentPos());
         GameEngine.onMataBtnClicked();
         Assert.True(WaitHumanTurn(), log.ToString());
@@ -242,11 +240,7 @@ public class GameTests
     public void AnalysisKeyJudgesEachPositionIntoTheTableAndGraph()
     {
         StringWriter log = Start(Global.GAME_MODE.MODE_CPU_NEW);
-        OpenBoard();
-        Assert.True(WaitHumanTurn(), log.ToString());
-        Click(0x73);
-        Click(0x63);
-        Assert.True(WaitHumanTurn(), log.ToString());
+        FirstMoveAndReply(log);
         Player.Play("L");
         Player.Wait(0.5f);
         Assert.True(GameRes.g_GameRes.analysis_Root.activeSelf, log.ToString());
@@ -278,11 +272,7 @@ public class GameTests
     public void SavedRecordLoadsBackAndReplays()
     {
         StringWriter log = Start(Global.GAME_MODE.MODE_CPU_NEW);
-        OpenBoard();
-        Assert.True(WaitHumanTurn(), log.ToString());
-        Click(0x73);
-        Click(0x63);
-        Assert.True(WaitHumanTurn(), log.ToString());
+        FirstMoveAndReply(log);
         GameEngine.MOVE reply = new GameEngine.MOVE();
         ShogiDXLib.DoSS_GetKifuMove(reply, 2, 0, 0);
         // the menu's save: Y, down to 棋譜保存, A; then A on the first slot
@@ -388,11 +378,7 @@ public class GameTests
     public void RecordStepsWithTheReplayKeysAfterTheGame()
     {
         StringWriter log = Start(Global.GAME_MODE.MODE_CPU_NEW);
-        OpenBoard();
-        Assert.True(WaitHumanTurn(), log.ToString());
-        Click(0x73);
-        Click(0x63);
-        Assert.True(WaitHumanTurn(), log.ToString());
+        FirstMoveAndReply(log);
         Resign(4);
         Player.Play("Return");
         Player.Wait(1f);
