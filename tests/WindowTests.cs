@@ -141,14 +141,17 @@ public class WindowTests
     }
 
     [Fact]
-    public void TsumeListsProblemsAndOpensOne()
+    public void TsumeListsProblemsAndOneIsSolvedWithTheBoardKeys()
     {
         TestHost.CopyData();
         ToMainMenu();
         Keys("RightArrow Return", "wait 2");
         Assert.Contains("label TR_Qwin_text: 1手詰め", Text);
-        Keys("DownArrow", "Return", "wait 2");
+        Keys("Return", "wait 2");
         Assert.True(ShogiWndMgr.Instance.gameBoard.GetComponent<GameRes>().tr_Root.activeSelf);
+        // Problem 1: the cursor from 5九 to the pawn on 1三, picked, put on 1二 and promoted.
+        Keys("RightArrow RightArrow RightArrow RightArrow", "UpArrow UpArrow UpArrow UpArrow UpArrow UpArrow", "Return", "UpArrow", "Return", "wait 2", "Return", "wait 2");
+        Assert.True(TR_Root.Instance.m_bCorrectFlag, Text);
         Shown("TumeWnd");
     }
 

@@ -502,11 +502,13 @@ public static partial class Player
         Make("cpuThinkStatus", res.cpuStatus_Root, typeof(UIWidget), typeof(ShowCpuStatus)).transform.localPosition = new Vector3(1200f, -29f, 0f);
         res.gameMes_Root = res.gameMesRoot = Blank(board, "gameMes_Root");
         BuildPrefabs(res);
-        // The board's parts are hidden until a game shows them.
+        // The board's parts are hidden until a game shows them, its menu and analysis panels until they are opened.
         res.boardBG.SetActive(false);
         res.board_Root.SetActive(false);
         res.cpuStatus_Root.SetActive(false);
         res.gameMes_Root.SetActive(false);
+        res.menu_Root.SetActive(false);
+        res.analysis_Root.SetActive(false);
         res.kifuRoot = Blanks(board, "kifuRoot", 2);
         res.playerInfoRoots = Blanks(board, "playerInfoRoots", 2);
         res.boardNum = Blanks(board, "boardNum", 2);
