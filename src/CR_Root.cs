@@ -2477,8 +2477,8 @@ public class CR_Root : MonoBehaviour, MessageControlEvent
 	// 終了確認ウィンドウ(MessageControlで呼ばれる)
 	public void OnClick_MessageControl(int messageID, int btnIndex)
 	{
-		// Acts only on dialog 1000, the exit confirmation, and only on button 0 ("Yes"); any other
-		// answer does nothing here.
+		// Acts only on dialog 1000, the exit confirmation: button 0 ("Yes") leaves the lesson, button 1
+		// ("No") gives back the keys that were turned off before asking.
 		switch (messageID)
 		{
 		case 1000:
@@ -2488,6 +2488,10 @@ public class CR_Root : MonoBehaviour, MessageControlEvent
 			case 0:
 				// 「はい」
 				MyDestroy();
+				break;
+			case 1:
+				// 「いいえ」
+				GameRes.g_GameRes.EnableKey(true);
 				break;
 			}
 			break;

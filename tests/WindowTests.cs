@@ -187,12 +187,14 @@ public class WindowTests
     }
 
     [Fact]
-    public void LessonRoomTalksAndExitsToTheSchoolMenu()
+    public void LessonRoomGoesOnAfterNoAndExitsToTheSchoolMenuAfterYes()
     {
         TestHost.CopyData();
         ToMainMenu();
         Keys("RightArrow RightArrow RightArrow Return", "wait 2", Top, "X", "wait 6");
         Assert.Contains("label msgText: ようこそ、将棋教室へ。", Text);
+        Keys("Y", "wait 1", "Return", "wait 2", "Return", "wait 6");
+        Assert.Contains("label msgText: じゃあオレいっちばーん！", Text);
         Keys("Y", "wait 1", "LeftArrow Return", "wait 2");
         Assert.True(ShogiWndMgr.Instance.schoolObj.activeSelf);
         Shown("CR_Root");
