@@ -249,6 +249,7 @@ public class WindowTests
         EngineHost.FeedMouse(new Vector3(100f, 100f, 0f));
         Player.Wait(0.1f);
         Transform panel = GameObject.Find("TouchEffectPanel").transform;
+        Assert.Same(MainGlobal.me.transform, panel.parent);
         Assert.Equal(1, panel.childCount);
         Assert.NotNull(panel.GetChild(0).GetComponent<TouchEffect>());
         Player.Wait(1f);

@@ -140,6 +140,9 @@ public static partial class Player
             touch.AddComponent<TouchEffect>();
         }
         ui.GetComponent<MainGlobal>().touchEffectObj = touch;
+        // The UI camera and the panel that MainGlobal puts each click's effect under.
+        ui.GetComponent<MainGlobal>().uiCamera = Make("uiCamera", ui, typeof(Camera)).GetComponent<Camera>();
+        Make("TouchEffectPanel", ui, typeof(UIPanel));
 
         GameObject go = Window("MessageControl", ui);
         Blank(go, "msgWnd_BG");
