@@ -140,9 +140,11 @@ public class Menu_Root : MonoBehaviour, MessageControlEvent
 			GameExtern.ShogiDXLib.DoSS_RotateBoard();
 			Game.GameEngine.UpdateBoard(Game.GameEngine.DRAW_TYPE.ALL_BOARD);
 			break;
-		case MENU_ITEM.TORYO:			// 手番の側の投了（1P から見た勝ち負け）; type 1 = 投了
+		case MENU_ITEM.TORYO:			// 手番の側の投了（1P から見た勝ち負け）; type 1 = 投了。対局中のみ
 			MyDestroy(true);
-			Game.GameEngine.GameEnd(Game.GameEngine.MM_GetTurn_1P2P() == Game.GameEngine.MM_TURN_1P2P.MM_TURN_2P ? Game.GameEngine.SS_GAMEWIN : Game.GameEngine.SS_GAMELOSE, 1, Game.GameEngine.SS_TUMI_ONCOM);
+			int nPlayMode = 0;
+			if (GameExtern.ShogiDXLib.DoSS_GetStatus(ref nPlayMode) == Game.GameEngine.SS_MOVE)
+				Game.GameEngine.GameEnd(Game.GameEngine.MM_GetTurn_1P2P() == Game.GameEngine.MM_TURN_1P2P.MM_TURN_2P ? Game.GameEngine.SS_GAMEWIN : Game.GameEngine.SS_GAMELOSE, 1, Game.GameEngine.SS_TUMI_ONCOM);
 			break;
 		case MENU_ITEM.PAUSE:
 			Game.GameEngine.ExportPauseData(Global.IsDojoMode() ? (int)Game.GameEngine.PauseData.WSD_DOJO_DATA : 0);

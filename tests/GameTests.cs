@@ -375,7 +375,7 @@ public class GameTests
     }
 
     [Fact]
-    public void RecordStepsWithTheReplayKeysAfterTheGame()
+    public void RecordStepsWithTheReplayKeysAfterTheGameAndResignIsNoLongerTaken()
     {
         StringWriter log = Start(Global.GAME_MODE.MODE_CPU_NEW);
         FirstMoveAndReply(log);
@@ -398,6 +398,11 @@ public class GameTests
         Player.Wait(5f);
         Assert.Equal(2, ShogiDXLib.DoSS_GetCurrentPos());
         Assert.Equal(GameEngine.FU, ShogiDXLib.koma_Board[0x63]);
+        // the menu's resign once the game is over takes nothing: no second lose message nor 投了
+        int nSize = ShogiDXLib.DoSS_GetKifuSize(GameEngine.SS_KIFU_NUM);
+        Resign(4);
+        Assert.True(GameRes.g_GameRes.gameMes_Root.transform.childCount == 0, log.ToString());
+        Assert.Equal(nSize, ShogiDXLib.DoSS_GetKifuSize(GameEngine.SS_KIFU_NUM));
         NoException(log);
     }
 
