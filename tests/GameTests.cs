@@ -120,7 +120,7 @@ public class GameTests
     }
 
     [Fact]
-    public void KouryoUnitExtendsTheByoyomiOnceThenTheGameIsLostOnTime()
+    public void KouryoUnitCountsDownAndExtendsTheByoyomiOnceThenTheGameIsLostOnTime()
     {
         StringWriter log = Start(Global.GAME_MODE.MODE_CPU_NEW);
         Global.g_playRule.n1PHaveTime = 1;  // no main time
@@ -131,9 +131,13 @@ public class GameTests
         Player.Wait(13f);
         Assert.Equal(GameEngine.SS_MOVE, ShogiDXLib.DoSS_GetStatus(ref mode));
         Assert.Equal(0, GameEngine.MM_GetTurnPlayer().m_nRemainKouryoCount);
+        // the human's 考慮 label (bottom) counts the unit down, as the byoyomi label counts its own
+        UILabel kouryo = GameRes.g_GameRes.playerInfoRoots[1].transform.Find("playerKouryo").GetComponent<UILabel>();
+        Assert.Equal((70 - GameRes.g_GameRes.nCountSec).ToString("D2"), kouryo.text);
         Player.Wait(60f);
         Assert.Equal(GameEngine.SS_INPUT, ShogiDXLib.DoSS_GetStatus(ref mode));
         Assert.Equal(GameEngine.IDS_TIMEOUT_MAKE, GameEngine.pdoc_m_InfoGame_sGameResult);
+        Assert.Equal("00", kouryo.text);
         NoException(log);
         End();
     }

@@ -885,7 +885,6 @@ namespace Game
         public static IEnumerator TimeCountProc()
         {
             GameRes.g_GameRes.nCountSec = 0;
-            int nKouryo = 0;    // 考慮 units taken on this move
             while (true)
             {
                 yield return new WaitForSeconds(1f);
@@ -893,16 +892,16 @@ namespace Game
                 if (m_bTimerEvent == FALSE || ShogiDXLib.DoSS_GetStatus(ref nMode) != SS_MOVE)
                     continue;
                 if (++GameRes.g_GameRes.nCountSec == 1)
-                    nKouryo = 0;
+                    m_nKouryoTaken = 0;
                 SHOGI_PLAYER_INFO player = MM_GetTurnPlayer();
                 UpdateBoard(MM_GetTurn_Updown() == MM_TURN_UPDOWN.MM_TURN_UP ? DRAW_TYPE.UP_INFO : DRAW_TYPE.DOWN_INFO);
                 if (player.m_cMainTime < 0)
                     continue;
-                int nRemain = player.m_cMainTime + player.m_cByoyomi + nKouryo * player.m_cKouryoTime - GameRes.g_GameRes.nCountSec;
+                int nRemain = player.m_cMainTime + player.m_cByoyomi + m_nKouryoTaken * player.m_cKouryoTime - GameRes.g_GameRes.nCountSec;
                 if (nRemain < 0 && player.m_nRemainKouryoCount > 0)
                 {
                     player.m_nRemainKouryoCount--;
-                    nKouryo++;
+                    m_nKouryoTaken++;
                     nRemain += player.m_cKouryoTime;
                 }
                 ProcByoyomiYomiage(null, player.m_cMainTime, nRemain);

@@ -144,9 +144,14 @@ namespace Game
                 return Math.Max(0, m_info.m_cByoyomi - Math.Max(0, over)).ToString("D2");
             }
 
+            // the units left; past the byoyomi, the time left of the 考慮 unit that covers t (00 once none does)
             public string GetKoryoTimeText(TimeSpan t)
             {
-                return m_info.m_nRemainKouryoCount.ToString("D2");
+                int over = (int)t.TotalSeconds - Math.Max(0, m_info.m_cMainTime) - m_info.m_cByoyomi;
+                if (over <= 0 || m_info.m_cKouryoTime <= 0)
+                    return m_info.m_nRemainKouryoCount.ToString("D2");
+                int nUnits = (over + m_info.m_cKouryoTime - 1) / m_info.m_cKouryoTime;
+                return (nUnits > m_nKouryoTaken + m_info.m_nRemainKouryoCount ? 0 : nUnits * m_info.m_cKouryoTime - over).ToString("D2");
             }
         }
 

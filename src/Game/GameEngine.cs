@@ -1115,6 +1115,7 @@ public static int m_bShowGameMessageStart;
 public static int m_nStartStatus;
 public static GAME_STATE m_state;
 public static int m_bKifuReplayMode;
+public static int m_nKouryoTaken;    // 考慮 units taken on the move in progress (TimeCountProc)
 public static int m_bDontShowMes;
 public static int m_bFirstInited;
 public static int m_bSwitching;
