@@ -327,6 +327,14 @@ public class ControlButton_Root : MonoBehaviour	// 全ボタンの親
 				StartCoroutine (HideGameBoard (0.5f));
 				ShogiWndMgr.Instance.SwitchWindow(1, 3);
 			}
+			else if (Input.GetKeyUp(KeyCode.LeftArrow))		// 前の指し手へ
+			{
+				Game.GameEngine.OnController (2, true);
+			}
+			else if (Input.GetKeyUp(KeyCode.RightArrow))		// 先の指し手へ
+			{
+				Game.GameEngine.OnController (6, true);
+			}
 		}
 		else if (selectedRoot == BUTTON_ROOT.DOJO)	// 道場対戦中
 		{

@@ -71,6 +71,15 @@ public class GameTests
         Assert.True(WaitHumanTurn(), log.ToString());
     }
 
+    // A record loaded to continue shows on the SELECT row at its end: A there, then the focused answer, play on
+    internal static void PlayOn()
+    {
+        Player.Play("Return");
+        Player.Wait(1f);
+        Player.Play("Return");
+        Player.Wait(1f);
+    }
+
     internal static void End()
     {
         ShogiDXLib.DoSS_StopThink(0, 1);
@@ -173,6 +182,7 @@ public class GameTests
         GameEngine.OnMenu_LoadKifuForReplay(MateRecord(Global.GAME_MODE.MODE_CPU_NEW));
         Player.Wait(1.5f);
         Assert.Equal(Global.GAME_MODE.MODE_CPU_CONT, Global.g_userInfo.GetGameMode());
+        PlayOn();
         Assert.True(WaitHumanTurn(), log.ToString());
         GameEngine.TouchKomaBoard(KomaBoard.getObject(GameEngine.POS_DAI, GameEngine.KI).gameObject);
         Click(0x25);
@@ -273,7 +283,7 @@ public class GameTests
     }
 
     [Fact]
-    public void SavedRecordLoadsBackAndReplays()
+    public void SavedRecordLoadsBackToReplayOrToPlayOnFromAChosenMove()
     {
         StringWriter log = Start(Global.GAME_MODE.MODE_CPU_NEW);
         FirstMoveAndReply(log);
@@ -289,6 +299,7 @@ public class GameTests
         Player.Play("Return");
         string path = SavePanelManager.Instance.GetKifuFileName(1);
         Assert.True(File.Exists(path), log.ToString());
+        Player.Play("B");
         End();
 
         // loaded back for replay (OpenPanelManager's first code)
@@ -309,7 +320,32 @@ public class GameTests
         Assert.Equal(1, GameEngine.OnController(2, true));
         Player.Wait(0.5f);
         Assert.Equal(1, ShogiDXLib.DoSS_GetCurrentPos());
+
+        // loaded back to continue (the second code): stepped on the SELECT row, A asks how to go on
+        GameEngine.OnMenu_LoadKifuForReplay(path);
+        Player.Wait(1.5f);
+        Assert.Equal(ControlButton_Root.BUTTON_ROOT.SELECT, ControlButton_Root.Instance.selectedRoot);
+        Assert.Equal(2, ShogiDXLib.DoSS_GetCurrentPos());
+        Player.Play("LeftArrow");
+        Player.Play("LeftArrow");
+        Assert.Equal(0, ShogiDXLib.DoSS_GetCurrentPos());
+        Player.Play("Return");
+        Player.Wait(1f);
+        Assert.True(MessageControl.ME.IsActivated(), log.ToString());
+        // back (the first answer) to the stepping; then play on from the first move (the third answer, focused)
+        Player.Play("LeftArrow LeftArrow Return");
+        Player.Wait(1f);
+        Assert.False(MessageControl.ME.IsActivated(), log.ToString());
+        Player.Play("RightArrow");
+        Assert.Equal(1, ShogiDXLib.DoSS_GetCurrentPos());
+        PlayOn();
+        Assert.True(WaitHumanTurn(), log.ToString());
+        Assert.Equal(2, ShogiDXLib.DoSS_GetKifuSize(GameEngine.SS_KIFU_ONLY));
+        Assert.Equal(GameEngine.FU, ShogiDXLib.koma_Board[0x63]);
+        Assert.Equal(ControlButton_Root.BUTTON_ROOT.VSCPU, ControlButton_Root.Instance.selectedRoot);
+        Assert.True(ControlButton_Root.Instance.gameObject.activeSelf, log.ToString());
         NoException(log);
+        End();
     }
 
     [Fact]

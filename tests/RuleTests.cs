@@ -35,6 +35,7 @@ public class RuleTests
         GameSettingWnd.Instance.MyDestroy();
         GameEngine.OnMenu_LoadKifuForReplay(path);
         Player.Wait(1.5f);
+        GameTests.PlayOn();
         return log;
     }
 

@@ -129,15 +129,18 @@ namespace Game
                 return;
             }
             ShowGameBoard();
-            if (Global.g_userInfo.GetGameMode() == Global.GAME_MODE.MODE_KIFU_REPLAY)
+            // a record loaded to continue is stepped on the SELECT row, and played on from the move chosen there (OnRestart)
+            bool bSelect = Global.IsContinueGame() && Global.IsGeneralMode();
+            if (Global.g_userInfo.GetGameMode() == Global.GAME_MODE.MODE_KIFU_REPLAY || bSelect)
             {
                 LoadStopData();
                 m_bKifuReplayMode = ENABLE;
                 SS_SetStatus(SS_INPUT, PM_NORMAL, 0);
                 SetRotateBoard(null);
                 ShowKifuToList();
-                SetKifuPos(0);
-                ControlButton_Root.Instance.ShowSelctedButtonRoot(ControlButton_Root.BUTTON_ROOT.REPLAY);
+                SetKifuPos(bSelect ? ShogiDXLib.DoSS_GetCurrentPos(0) : 0);
+                ControlButton_Root.Instance.ShowSelctedButtonRoot(bSelect ? ControlButton_Root.BUTTON_ROOT.SELECT : ControlButton_Root.BUTTON_ROOT.REPLAY);
+                ControlButton_Root.Instance.ActivateButtons();
                 PlayBGM_ByState(true);
             }
             else if (Global.IsContinueGame())
@@ -345,6 +348,7 @@ namespace Game
                 root = ControlButton_Root.BUTTON_ROOT.VSPAIR;
             else if (Global.Is2PGame())
                 root = ControlButton_Root.BUTTON_ROOT.VS2P;
+            GameRes.g_GameRes.controlButton_Root.SetActive(true);    // hidden while a game restarts (GameRes dialog 1002)
             ControlButton_Root.Instance.ShowSelctedButtonRoot(root);
             GameRes.g_GameRes.EnableKey(true);
             PlayBGM_ByState(true);
