@@ -344,6 +344,20 @@ public class GameTests
         Assert.Equal(GameEngine.FU, ShogiDXLib.koma_Board[0x63]);
         Assert.Equal(ControlButton_Root.BUTTON_ROOT.VSCPU, ControlButton_Root.Instance.selectedRoot);
         Assert.True(ControlButton_Root.Instance.gameObject.activeSelf, log.ToString());
+        End();
+
+        // or, loaded again, through the settings (the second answer) the game goes on at the record's end
+        GameEngine.OnMenu_LoadKifuForReplay(path);
+        Player.Wait(1.5f);
+        Player.Play("Return");
+        Player.Wait(1f);
+        Player.Play("LeftArrow Return");
+        Player.Wait(2f);
+        Player.Play("Return");
+        Player.Wait(2f);
+        Player.Play("Return");
+        Assert.True(WaitHumanTurn(), log.ToString());
+        Assert.Equal(2, ShogiDXLib.DoSS_GetCurrentPos());
         NoException(log);
         End();
     }

@@ -235,6 +235,7 @@ namespace Game
 			{
 				// update keep cursor move
 				int nCur = ShogiDXLib.DoSS_GetCurrentPos(0);
+				ShowKifuToList();    // the list emptied above for a game that stood still
 				SetKifuPos(nCur);
 			}
 
