@@ -201,6 +201,32 @@ public class GameTests
         End();
     }
 
+    // Each handicap of the rule page's list (RuleConfig.ruleSetContent_3) in record input: the pieces it takes from UP
+    // (rows 1 and 2), and the name the saved record's label gives it.
+    [Fact]
+    public void EachHandicapOfTheRuleListSetsUpItsPositionAndLabel()
+    {
+        int[][] taken = { new int[0], new[] { 0x19 }, new[] { 0x11 }, new[] { 0x28 }, new[] { 0x22 }, new[] { 0x19, 0x22 },
+            new[] { 0x22, 0x28 }, new[] { 0x11, 0x19, 0x22, 0x28 } };
+        string[] names = { "平手", "香落ち", "右香落ち", "角落ち", "飛車落ち", "飛香落ち", "二枚落ち", "四枚落ち" };
+        for (int i = 0; i < 8; i++)
+        {
+            StringWriter log = Start(Global.GAME_MODE.MODE_KIFU_INPUT);
+            Global.g_playRule.nTeaihatsu = i;
+            OpenBoard();
+            int[] empty = Array.FindAll(new[] { 0x11, 0x12, 0x13, 0x14, 0x15, 0x16, 0x17, 0x18, 0x19, 0x22, 0x28 }, sq => ShogiDXLib.koma_Board[sq] == 0);
+            Assert.Equal(taken[i], empty);
+            // the menu's save: Y, down to 棋譜保存, A; then A on the first slot
+            Player.Play("Y");
+            Player.Play("DownArrow Return");
+            Player.Wait(2f);
+            Player.Play("Return");
+            Assert.Contains(": " + names[i] + " ", log.ToString());
+            NoException(log);
+            End();
+        }
+    }
+
     [Fact]
     public void UndoTakesBackTheHumansMoveAndTheReply()
     {

@@ -511,7 +511,7 @@ namespace Game
             FileWriter.Close();
 
             //SaveData UI
-            string[] teai_name = { "平手", "香落ち", "角落ち", "飛車落ち", "飛香落ち", "二枚落ち", "四枚落ち", "六枚落ち" };
+            string[] teai_name = { "平手", "香落ち", "右香落ち", "角落ち", "飛車落ち", "飛香落ち", "二枚落ち", "四枚落ち" };
             bool flag2p = false;
             if (m_stopData.m_gameMode == Global.GAME_MODE.MODE_2P_NEW || m_stopData.m_gameMode == Global.GAME_MODE.MODE_2P_CONT)
                 flag2p = true;

@@ -255,7 +255,8 @@ namespace Game
             Global.StRuleSetInfo rule = Global.g_playRule;
             SHOGI_PLAY_SETTING s = new SHOGI_PLAY_SETTING();
             s.nFirstPlayer = rule.GetFirstPlayer(m_setInfo.nFirstPlayer == 1 ? 1 : 0);
-            s.nTeaiHatu = rule.GetTeaihatsu();
+            s.nTeaiHatu = new[] { SS_TEAIHATU_HIRATE, SS_TEAIHATU_KYOU, SS_TEAIHATU_MIGIKYOU, SS_TEAIHATU_KAKU, SS_TEAIHATU_HISYA,
+                SS_TEAIHATU_HISYAKYOU, SS_TEAIHATU_KAKUHISYA, SS_TEAIHATU_KAKUHISYAKYOU }[rule.GetTeaihatsu()];    // the list of RuleConfig.ruleSetContent_3
             s.nPlayToEnd = SS_PLAY_TO_END;
             s.nUseJoseki = Global.g_optionSetInfo.IsUseJoseki() ? SS_USE_JOSEKI : SS_NO_JOSEKI;
             s.nPatternUse = SS_NO_PATTERN;

@@ -918,8 +918,8 @@ public static int SS_MOST_LEVEL;
 public static int KCC_LEVEL_MAX;
 
 /// <summary>
-/// 0 to 7 in the order of the handicap names; g_nTeaihatsu further down copies SS_TEAIHATU_HIRATE
-/// at type initialization, so later assignments here do not change that copy.
+/// 0 to 7 in the order of the handicap names, 8 the right lance; g_nTeaihatsu further down copies
+/// SS_TEAIHATU_HIRATE at type initialization, so later assignments here do not change that copy.
 /// </summary>
 public static int SS_TEAIHATU_HIRATE = 0;
 public static int SS_TEAIHATU_KYOU = 1;
@@ -929,6 +929,7 @@ public static int SS_TEAIHATU_HISYAKYOU = 4;
 public static int SS_TEAIHATU_KAKUHISYA = 5;
 public static int SS_TEAIHATU_KAKUHISYAKYOU = 6;
 public static int SS_TEAIHATU_KAKUHISYAKYOUKEI = 7;
+public static int SS_TEAIHATU_MIGIKYOU = 8;
 
 public static int SS_UP = 1;
 public static int SS_DOWN = 0;

@@ -173,10 +173,10 @@ namespace GameExtern
         }
 
         // Even game, or a handicap taking pieces from UP (上手), who then moves first.
-        // nTeaiHatu is SS_TEAIHATU_* (0 HIRATE .. 7 KAKUHISYAKYOUKEI, in the order of `removed`).
+        // nTeaiHatu is SS_TEAIHATU_* (0 HIRATE .. 7 KAKUHISYAKYOUKEI, 8 MIGIKYOU, in the order of `removed`).
         static void NewGame(int teai)
         {
-            int h = teai > 0 && teai < 8 ? teai : 0;
+            int h = teai > 0 && teai < 9 ? teai : 0;
             int[] b = new int[256], back = { 2, 3, 4, 5, 8, 5, 4, 3, 2 };
             for (int c = 1; c <= 9; c++)
             {
@@ -190,7 +190,7 @@ namespace GameExtern
             b[0x82] = Position.KA;
             b[0x88] = Position.HI;
             int[][] removed = { new int[0], new[] { 0x19 }, new[] { 0x28 }, new[] { 0x22 }, new[] { 0x22, 0x19 },
-                new[] { 0x22, 0x28 }, new[] { 0x22, 0x28, 0x11, 0x19 }, new[] { 0x22, 0x28, 0x11, 0x19, 0x12, 0x18 } };
+                new[] { 0x22, 0x28 }, new[] { 0x22, 0x28, 0x11, 0x19 }, new[] { 0x22, 0x28, 0x11, 0x19, 0x12, 0x18 }, new[] { 0x11 } };
             foreach (int sq in removed[h])
             {
                 b[sq] = 0;
