@@ -46,6 +46,7 @@ public class GameMenuTab : MonoBehaviour
 
 	public void OnShowWindow()
 	{
+		menuBtnRoot.GetComponent<UIWidget>().alpha = 1;	// a record loaded for replay hides them (GameEngine.InitForLoadKifu)
 		SetBtnInitStatus();
 		UpdateComment();
 		FadeInAnim();

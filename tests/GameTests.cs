@@ -227,6 +227,30 @@ public class GameTests
         }
     }
 
+    // The settings' first page, 棋譜読込（再生）: the record replays; back in the main menu, the settings window shows
+    // its first page's buttons again and they work.
+    [Fact]
+    public void SettingsWindowAfterARecordIsLoadedForReplayShowsItsButtons()
+    {
+        StringWriter log = Start(Global.GAME_MODE.MODE_CPU_NEW);
+        MateRecord(Global.GAME_MODE.MODE_CPU_NEW);
+        Player.Play("DownArrow Return");
+        Player.Wait(2f);
+        Player.Play("Return");
+        Player.Wait(2f);
+        Assert.Equal(Global.GAME_MODE.MODE_KIFU_REPLAY, Global.g_userInfo.GetGameMode());
+        Resign(5);  // the menu's last item, メインメニューへ
+        Player.Wait(2f);
+        Assert.True(ShogiWndMgr.Instance.mainMenuObj.activeSelf, log.ToString());
+        Player.Play("Return");
+        Player.Wait(2f);
+        Assert.Equal(1f, GameMenuTab.ME.menuBtnRoot.GetComponent<UIWidget>().alpha);
+        Player.Play("UpArrow Return");
+        Player.Wait(2f);
+        Assert.Equal(GameSettingWnd.WND_LIST.WND_SELOPP, GameSettingWnd.Instance.m_wndSelect);
+        NoException(log);
+    }
+
     [Fact]
     public void UndoTakesBackTheHumansMoveAndTheReply()
     {
