@@ -12,7 +12,7 @@ public class GameMenuTab : MonoBehaviour
 
 	public GameObject menuBtnRoot;		// 子：MenuBtn_1～MenuBtn_4
 
-	public int g_nMainMenuSelect = 0;	// 0:対局 1:棋譜読込（続きから） 2:棋譜読込（再生） 3:棋譜入力
+	public int g_nMainMenuSelect = 0;	// 0:対局 1:棋譜読込（再生） 2:棋譜読込（続きから） 3:棋譜入力
 
 	private const int MENU_COUNT = 4;
 
