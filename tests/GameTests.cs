@@ -227,10 +227,10 @@ public class GameTests
         }
     }
 
-    // The settings' first page, 棋譜読込（再生）: the record replays; back in the main menu, the settings window shows
-    // its first page's buttons again and they work.
+    // The settings' first page, 棋譜読込（再生）: the record replays with its players (the computer UP, at the top);
+    // back in the main menu, the settings window shows its first page's buttons again and they work.
     [Fact]
-    public void SettingsWindowAfterARecordIsLoadedForReplayShowsItsButtons()
+    public void RecordLoadedForReplayShowsItsPlayersAndTheSettingsWindowItsButtonsAfter()
     {
         StringWriter log = Start(Global.GAME_MODE.MODE_CPU_NEW);
         MateRecord(Global.GAME_MODE.MODE_CPU_NEW);
@@ -239,6 +239,8 @@ public class GameTests
         Player.Play("Return");
         Player.Wait(2f);
         Assert.Equal(Global.GAME_MODE.MODE_KIFU_REPLAY, Global.g_userInfo.GetGameMode());
+        Assert.Equal("CPU 入門", GameRes.g_GameRes.playerInfoRoots[0].transform.Find("playerName").GetComponent<UILabel>().text);
+        Assert.Equal(GameEngine.GetUserName(), GameRes.g_GameRes.playerInfoRoots[1].transform.Find("playerName").GetComponent<UILabel>().text);
         Resign(5);  // the menu's last item, メインメニューへ
         Player.Wait(2f);
         Assert.True(ShogiWndMgr.Instance.mainMenuObj.activeSelf, log.ToString());

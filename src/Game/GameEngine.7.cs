@@ -355,7 +355,7 @@ public partial class GameEngine
 					szPlayerName = SZ_COMP + string.Empty + Global.g_playRule.GetCpuLevelText();
 				break;
 			case 0: // Human
-				if (Global.IsCpuGame())
+				if (Global.IsCpuGame() || m_Player1.GetInfo().m_nPlayerType != m_Player2.GetInfo().m_nPlayerType)	// or its record, replayed
 					szPlayerName = GetUserName();
 				else if (nPlayerNum == 0)
 					szPlayerName = SZ_PLAYER1;
@@ -769,13 +769,9 @@ public partial class GameEngine
 					PlayerInfoRootControl.ME.SetPlayer1Name(player.GetPlayerName());
 				}
 			}
-			else if (player.GetInfo().m_nPlayerNum == 0)
-			{
-				PlayerInfoRootControl.ME.SetPlayer1Name(SZ_PLAYER1);
-			}
 			else
 			{
-				PlayerInfoRootControl.ME.SetPlayer1Name(SZ_PLAYER2);
+				PlayerInfoRootControl.ME.SetPlayer1Name(MakePlayerName(player.GetInfo().m_nPlayerType, player.GetInfo().m_nPlayerNum));
 			}
 
 			int nSenteGote = player.GetSenGoTe(settingPlayInfo.nTeaiHatu == GameEngine.SS_TEAIHATU_HIRATE);
@@ -817,13 +813,9 @@ public partial class GameEngine
 					PlayerInfoRootControl.ME.SetPlayer2Name(player.GetPlayerName());
 				}
 			}
-			else if (player.GetInfo().m_nPlayerNum == 0)
-			{
-				PlayerInfoRootControl.ME.SetPlayer2Name(SZ_PLAYER1);
-			}
 			else
 			{
-				PlayerInfoRootControl.ME.SetPlayer2Name(SZ_PLAYER2);
+				PlayerInfoRootControl.ME.SetPlayer2Name(MakePlayerName(player.GetInfo().m_nPlayerType, player.GetInfo().m_nPlayerNum));
 			}
 
 			int nSenteGote = player.GetSenGoTe(settingPlayInfo.nTeaiHatu == GameEngine.SS_TEAIHATU_HIRATE);
