@@ -609,7 +609,7 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 		{
 			TR_Root.Instance.EnableKey(false);
 		}
-		MessageControl.OnShowWindow(Game.GameEngine.IDS_SURENARU, 0, 1001, this, 0, true);
+		MessageControl.OnShowWindow(Game.GameEngine.IDS_SURENARU.Replace("%s", Game.GameEngine.g_sKomaName_Brd[Game.GameEngine.m_byKomaPick & 15]), 0, 1001, this, 0, true);
 	}
 
 	public void InitMenuRoot()

@@ -117,8 +117,8 @@ public class RuleTests
         GameTests.End();
     }
 
-    // A silver entering the zone may promote: the game asks, and "no" keeps it a silver. A pawn to the last rank
-    // could never move again: no question, it promotes.
+    // A silver entering the zone may promote: the game asks, naming it, and "no" keeps it a silver. A pawn to the last
+    // rank could never move again: no question, it promotes.
     [Fact]
     public void PromotionIsAskedInTheZoneAndForcedOnTheLastRank()
     {
@@ -126,7 +126,7 @@ public class RuleTests
         Assert.True(GameTests.WaitHumanTurn(), log.ToString());
         GameTests.Click(0x47);
         GameTests.Click(0x37);
-        Assert.Equal(GameEngine.IDS_SURENARU, Message());
+        Assert.Equal("銀は成りますか？", Message());
         Player.Wait(1f);
         Player.Play("RightArrow Return");
         Player.Wait(1f);
