@@ -253,6 +253,43 @@ public class GameTests
         NoException(log);
     }
 
+    // The clips the voice (SoundManager's fifth source, m_voice) starts in the given time, in turn.
+    static string VoiceClips(float seconds)
+    {
+        AudioSource voice = SoundManager.m_pYomiSound.GetComponents<AudioSource>()[4];
+        string clips = "";
+        AudioClip last = null;
+        for (float t = 0; t < seconds; t += 0.1f)
+        {
+            if (voice.isPlaying && voice.clip != last)
+                clips += (last = voice.clip).name + " ";
+            Player.Wait(0.1f);
+        }
+        return clips;
+    }
+
+    // With the option on (IsYomiEnable) a move is read aloud: 先手, its square and its piece; with it off, nothing is.
+    [Fact]
+    public void MovesAreReadAloudWithTheOptionOnAndNotWithItOff()
+    {
+        StringWriter log = Start(Global.GAME_MODE.MODE_2P_NEW);
+        Global.g_optionSetInfo.nYomi = 1;
+        OpenBoard();
+        Assert.True(WaitHumanTurn(), log.ToString());
+        Click(0x73);
+        Click(0x63);
+        // ７六: IDR_WAVE_POS[(7 - 1) * 9 + 6 - 1], loaded as WSD_DATA_064; 歩: IDR_WAVE_GOMA[0], WSD_DATA_087
+        Assert.Equal("IDR_WAVE_SENTE_1 WSD_DATA_064 WSD_DATA_087 ", VoiceClips(4f));
+        Global.g_optionSetInfo.nYomi = 0;
+        Assert.True(WaitHumanTurn(), log.ToString());
+        Click(0x37);
+        Click(0x47);
+        Assert.Equal("", VoiceClips(4f));
+        Assert.Equal(2, ShogiDXLib.DoSS_GetCurrentPos());
+        NoException(log);
+        End();
+    }
+
     [Fact]
     public void UndoTakesBackTheHumansMoveAndTheReply()
     {

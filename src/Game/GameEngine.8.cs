@@ -513,7 +513,7 @@ namespace Game
             int Y1 = 0;
             int idx = 0;
              strSenGoTe = IDS_SENTEKOMA;
-            pos = strKifuJpn.IndexOf(strSenGoTe);
+            pos = strKifuJpn.IndexOf(senteChar);
 
             char[] kifu = strKifuJpn.ToCharArray();
             PLAY_SETTING setting = new PLAY_SETTING();
@@ -528,7 +528,7 @@ namespace Game
             else
             {
                 strSenGoTe = IDS_GOTEKOMA;
-                pos = strKifuJpn.IndexOf(strSenGoTe);
+                pos = strKifuJpn.IndexOf(goteChar);
                 if (GetPosFromCharArray(kifu, goteChar) != -1)
                 {
                     if (setting.nTeaiHatu == SS_TEAIHATU_HIRATE)
@@ -561,7 +561,7 @@ namespace Game
                 X1 = 1;
                 for (; X1 <= 9; X1++)
                 {
-                    if (strSenGoTe.Equals(g_sArabiNum1[X1 - 1]))
+                    if (strSenGoTe.Equals(g_sKifuY[X1]))
                         break;
                 }
 
@@ -569,7 +569,7 @@ namespace Game
                 Y1 = 1;
                 for (; Y1 <= 9; Y1++)
                 {
-                    if (strSenGoTe.Equals(g_sKanjiNumJP[Y1 - 1]))
+                    if (strSenGoTe.Equals(g_sKanjiNumJP[Y1]))
                         break;
                 }
 
@@ -594,7 +594,7 @@ namespace Game
             X = 1;
             for (; X < ComConst.KOMA_MAX; X++)
             {
-                if (strSenGoTe.Equals(g_sKomaName[X]))
+                if (strSenGoTe.Equals(g_sKomaNameKifu[X]))
                     break;
             }
 

@@ -799,10 +799,11 @@ namespace Game
             GameRes.g_GameRes.UpdateKifuInfo(ShogiDXLib.DoSS_GetCurrentPos(0));
         }
 
-        // The move just played, into the record list
+        // The move just played, into the record list and read aloud
         public static void AddKifuList(bool bUpdate)
         {
             ShowKifuToList();
+            PlayVoiceKifuString(m_sKifuStrings[m_sKifuStrings.Count - 1]);
             if (bUpdate)
                 GameRes.g_GameRes.UpdateKifuInfo(ShogiDXLib.DoSS_GetCurrentPos(0));
         }

@@ -1265,6 +1265,8 @@ public static string[] g_sKomaName = new string[]{			// Shogi piece representati
 /* EM_KA_NAR */  "6",	// 馬
 /* EM_HI_NAR */  "7",	// 竜
 };
+// The pieces as the engine's move text names them (PlayVoiceKifuString), by the index of g_sKomaName
+public static string[] g_sKomaNameKifu = { "", "歩", "香", "桂", "銀", "金", "角", "飛", "玉", "と", "成香", "成桂", "成銀", "", "馬", "龍" };
 /// <summary>
 /// The entries are HTML fragments, beginning with a non-breaking-space entity, so they display as
 /// intended only where HTML is interpreted. Valid indices run from 0 to 15, as in g_sKomaName.
