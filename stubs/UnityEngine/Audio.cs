@@ -1,4 +1,5 @@
-// Stand-in for the game engine's audio: clips and sources that keep their state; no sound device.
+// Stand-in for the game engine's audio: clips and sources that keep their state; no sound device (a source
+// logs the clip it starts).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -25,6 +26,7 @@ namespace UnityEngine
             if (clip == null) return;
             time = 0f;
             isPlaying = true;
+            EngineHost.Log.WriteLine("audio: " + clip.name);
         }
 
         public void Stop()
