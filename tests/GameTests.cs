@@ -45,13 +45,22 @@ public class GameTests
     internal static bool WaitHumanTurn(float seconds = 30f)
     {
         int mode = 0;
+        return Until(() => ShogiDXLib.DoSS_GetStatus(ref mode) == GameEngine.SS_MOVE && GameEngine.MM_IsMyTurn() != 0 &&
+            GameEngine.m_eEngineUserMsg == GameEngine.EngineUserMessage.WM_NONE && !GameEngine.blockTouch &&
+            GameEngine.m_nStartStatus == 0 && GameRes.g_GameRes.gameMes_Root.transform.childCount == 0, seconds);
+    }
+
+    // Runs frames until done, at most the given game time. The engine thinks on its own thread in real time, so
+    // while it thinks the frames keep to real time, as in the player.
+    internal static bool Until(Func<bool> done, float seconds = 30f)
+    {
         for (float t = 0; t < seconds; t += 0.1f)
         {
             Player.Wait(0.1f);
-            if (ShogiDXLib.DoSS_GetStatus(ref mode) == GameEngine.SS_MOVE && GameEngine.MM_IsMyTurn() != 0 &&
-                GameEngine.m_eEngineUserMsg == GameEngine.EngineUserMessage.WM_NONE && !GameEngine.blockTouch &&
-                GameEngine.m_nStartStatus == 0 && GameRes.g_GameRes.gameMes_Root.transform.childCount == 0)
+            if (done())
                 return true;
+            if (ShogiDXLib.DoSS_IsThinking() != 0)
+                System.Threading.Thread.Sleep(100);
         }
         return false;
     }
@@ -348,8 +357,7 @@ public class GameTests
         Player.Wait(0.5f);
         Assert.True(GameRes.g_GameRes.analysis_Root.activeSelf, log.ToString());
         Player.Play("Return");
-        for (float t = 0; t < 30f && AnalyticsButton.Instance.isAnalysing; t += 0.1f)
-            Player.Wait(0.1f);
+        Until(() => !AnalyticsButton.Instance.isAnalysing);
         Assert.False(AnalyticsButton.Instance.isAnalysing, log.ToString());
         Assert.Equal(2, ShogiDXLib.DoSS_GetCurrentPos());
         Transform dots = AnalysisGraph.Instance.graphRoot.transform;

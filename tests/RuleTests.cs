@@ -52,8 +52,7 @@ public class RuleTests
     static bool WaitEnd()
     {
         int mode = 0;
-        for (float t = 0; t < 30f && ShogiDXLib.DoSS_GetStatus(ref mode) != GameEngine.SS_INPUT; t += 0.1f)
-            Player.Wait(0.1f);
+        GameTests.Until(() => ShogiDXLib.DoSS_GetStatus(ref mode) == GameEngine.SS_INPUT);
         Player.Wait(0.5f);
         return ShogiDXLib.DoSS_GetStatus(ref mode) == GameEngine.SS_INPUT;
     }
@@ -238,8 +237,7 @@ public class RuleTests
         Assert.Equal(1, TR_Root.Instance.m_nMaxKifu);
         Hand(GameEngine.KI);
         GameTests.Click(0x16);
-        for (float t = 0; t < 20f && Message() == null; t += 0.1f)
-            Player.Wait(0.1f);
+        GameTests.Until(() => Message() != null, 20f);
         Assert.Equal(2, ShogiDXLib.DoSS_GetCurrentPos());
         Assert.NotEqual(GameEngine.OU + G, ShogiDXLib.koma_Board[0x15]);
         Assert.Contains("制限手数を超え", Message());
