@@ -147,6 +147,7 @@ public class Menu_Root : MonoBehaviour, MessageControlEvent
 				Game.GameEngine.GameEnd(Game.GameEngine.MM_GetTurn_1P2P() == Game.GameEngine.MM_TURN_1P2P.MM_TURN_2P ? Game.GameEngine.SS_GAMEWIN : Game.GameEngine.SS_GAMELOSE, 1, Game.GameEngine.SS_TUMI_ONCOM);
 			break;
 		case MENU_ITEM.PAUSE:
+			Game.GameEngine.PreSaveGameState();
 			Game.GameEngine.ExportPauseData(Global.IsDojoMode() ? (int)Game.GameEngine.PauseData.WSD_DOJO_DATA : 0);
 			ShogiSaveData.g_shogiSaveData.SaveSysData();
 			ExitToMainMenu();

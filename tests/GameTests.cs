@@ -625,6 +625,49 @@ public class GameTests
         End();
     }
 
+    // Four moves, paused from the in-game menu (its item 中断, はい), then the mode's window from the main menu and
+    // its resume offer (はい): the same moves stand, the level and the clock's rules are the paused game's, play goes on.
+    [Theory]
+    [InlineData(Global.GAME_MODE.GAME_MODE_DOJO_NEW, "RightArrow RightArrow Return")]
+    [InlineData(Global.GAME_MODE.GAME_MODE_PAIR_NEW, "LeftArrow LeftArrow Return")]
+    public void PausedDojoOrPairGameResumesWithItsMovesAndRules(Global.GAME_MODE mode, string window)
+    {
+        StringWriter log = Start(mode, 0, 1);
+        Global.g_playRule.n1PHaveTime = 7;  // 10 minutes
+        FirstMoveAndReply(log);
+        if (Global.IsDojoMode())
+        {
+            Click(0x77);
+            Click(0x67);
+            Assert.True(WaitHumanTurn(), log.ToString());
+        }
+        Assert.Equal(4, ShogiDXLib.DoSS_GetCurrentPos());
+        GameEngine.MOVE last = new GameEngine.MOVE();
+        ShogiDXLib.DoSS_GetKifuMove(last, 4, 0, 0);
+        Resign(4);
+        Assert.True(ShogiWndMgr.Instance.mainMenuObj.activeSelf, log.ToString());
+        Global.g_playRule = new Global.StRuleSetInfo();
+        Player.Wait(2f);
+        Player.Play(window);
+        Player.Wait(3f);
+        Player.Play("LeftArrow Return");
+        Player.Wait(3f);
+        Assert.True(WaitHumanTurn(60f), log.ToString());
+        Assert.Equal(4, ShogiDXLib.DoSS_GetCurrentPos());
+        GameEngine.MOVE move = new GameEngine.MOVE();
+        ShogiDXLib.DoSS_GetKifuMove(move, 4, 0, 0);
+        Assert.Equal(new[] { last.nSrcPos, last.nDstPos, last.nSrcKind }, new[] { move.nSrcPos, move.nDstPos, move.nSrcKind });
+        Assert.Equal(GameEngine.FU, ShogiDXLib.koma_Board[0x63]);
+        Assert.Equal(1, Global.g_playRule.nCpuLevel);
+        Assert.Equal(7, Global.g_playRule.n1PHaveTime);
+        Click(0x75);
+        Click(0x65);
+        Assert.True(WaitHumanTurn(60f), log.ToString());
+        Assert.True(ShogiDXLib.DoSS_GetCurrentPos() >= 6, log.ToString());
+        NoException(log);
+        End();
+    }
+
     [Fact]
     public void TsumeProblemSolvedThroughTRRoot()
     {
