@@ -181,6 +181,8 @@ public class ShogiSaveData : MonoBehaviour
         Global.g_ruleSetInfo.Reset();
         Global.g_userInfo.Reset();
         Global.g_ratingInfo.Reset();
+        PlayerPrefs.SetInt("m_bPauseData0", 0);
+        PlayerPrefs.SetInt("m_bPauseData1", 0);
         SaveAllUserData();
     }
     public bool CheckAllUserData()

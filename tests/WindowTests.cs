@@ -128,6 +128,22 @@ public class WindowTests
     }
 
     [Fact]
+    public void FromTheStartDropsThePausedDojoGamesResumeOffer()
+    {
+        ToMainMenu();
+        // a dojo game paused from its menu (Y, down to 中断, A, はい)
+        Keys("RightArrow RightArrow Return", "wait 2", "Return", "wait 2", "Return", "wait 4", "Return", "wait 10",
+            "Y", "DownArrow DownArrow DownArrow DownArrow Return", "wait 1", "LeftArrow Return", "wait 3");
+        Assert.True(Game.GameEngine.IsPauseData((int)Game.GameEngine.PauseData.WSD_DOJO_DATA) == 1, Text);
+        // back to the title (B, はい), はじめから and its overwrite (はい), OK; then the dojo again
+        Keys("B", "wait 1", "LeftArrow Return", "wait 3", "LeftArrow Return", "wait 1", "LeftArrow Return", "wait 1",
+            "Return", "wait 3", "Return", "wait 3");
+        Assert.Equal(0, Game.GameEngine.IsPauseData((int)Game.GameEngine.PauseData.WSD_DOJO_DATA));
+        Assert.True(Text.LastIndexOf("label msgText: 中断データがあります") < Text.LastIndexOf("show DojoSettingWnd"), Text);
+        Shown("DojoSettingWnd");
+    }
+
+    [Fact]
     public void PairStartsWithTheStoryScene()
     {
         ToMainMenu();
