@@ -565,9 +565,13 @@ public class GameTests
         OpenBoard();
         Assert.True(WaitHumanTurn(), log.ToString());
         Assert.Equal(ControlButton_Root.BUTTON_ROOT.DOJO, ControlButton_Root.Instance.selectedRoot);
+        // the opponent greets at the start, then speaks of the even score after its reply
+        UILabel line = GameRes.g_GameRes.dojoT_chrText.GetComponent<UILabel>();
+        Assert.Equal(GameEngine.g_sz_dojo_talk[0, 0, 0], line.text);
         Click(0x73);
         Click(0x63);
         Assert.True(WaitHumanTurn(), log.ToString());
+        Assert.Equal(GameEngine.g_sz_dojo_talk[0, (int)GameEngine.MOVE_RESULT.DRAW, 0], line.text);
         Resign(3);
         Assert.Equal(1, GameEngine.m_nEndResult);
         Assert.Equal(GameEngine.IDS_TORYO, GameEngine.pdoc_m_InfoGame_sGameResult);
@@ -614,6 +618,7 @@ public class GameTests
         OpenBoard();
         Assert.True(WaitHumanTurn(), log.ToString());
         Player.Play("X");
+        Assert.Contains(": " + GameEngine.IDS_PAIR_PASS, log.ToString());
         // the partner plays the human's move, then the computer, the partner and the second computer
         Assert.True(WaitHumanTurn(60f), log.ToString());
         Assert.Equal(4, ShogiDXLib.DoSS_GetCurrentPos());

@@ -351,6 +351,7 @@ namespace Game
                 root = ControlButton_Root.BUTTON_ROOT.VS2P;
             GameRes.g_GameRes.controlButton_Root.SetActive(true);    // hidden while a game restarts (GameRes dialog 1002)
             ControlButton_Root.Instance.ShowSelctedButtonRoot(root);
+            SetFace((int)GameSceneFaceType.FACE_NORMAL, true);
             GameRes.g_GameRes.EnableKey(true);
             PlayBGM_ByState(true);
             if (GameRes.g_GameRes.cTimeProc == null)
@@ -557,6 +558,7 @@ namespace Game
             int nNextMoveCount, int nMoveAttr, MM_TURN_1P2P curTurn)
         {
             UpdateBoard(DRAW_TYPE.ALL_BOARD);
+            SetFace(curTurn == MM_TURN_1P2P.MM_TURN_1P ? nThinkRet : -nThinkRet, false);
             GameRes.g_GameRes.nRetCodeForComMove = nRetCode;
             GameRes.g_GameRes.curTurnForComMove = curTurn;
             if (nRetCode == SS_OTE_ONOPP || nRetCode == SS_TUMI_ONOPP)
@@ -580,6 +582,10 @@ namespace Game
                 GameEnd_SenititeOte(2);
             else
             {
+                if (Global.IsDojoMode())
+                    Dojo_SetFaceStatus();
+                else if (Global.IsPairMode())
+                    Pair_SetFaceStatus();
                 ChangeCursorPos();
                 PostMessage(EngineUserMessage.WM_CHANGE_TURN, 0, 0);
             }
@@ -638,7 +644,7 @@ namespace Game
             if (ShogiDXLib.DoSS_GetStatus(ref nMode) != SS_MOVE || MM_GetPairTurn() != MM_PAIR_TURN.ID_PAIR_TURN_HUMAN ||
                 m_eEngineUserMsg == EngineUserMessage.WM_STARTTHINK)
                 return;
-            m_bPass2Pair = true;
+            Pair_SetFace_Pass();
             StartThinkThread(THINK_TYPE.THINK_NONE);
         }
         #endregion
