@@ -576,10 +576,13 @@ public class GameTests
         Assert.Equal(1, GameEngine.m_nEndResult);
         Assert.Equal(GameEngine.IDS_TORYO, GameEngine.pdoc_m_InfoGame_sGameResult);
         Assert.NotNull(GameRes.g_GameRes.gameMes_Root.GetComponentInChildren<GameMesLosePrefab>());
+        string face = WindowTests.Texture(GameRes.g_GameRes.dojoT_chrAvatar), result = line.text;
         Player.Play("Return");
         Player.Wait(1f);
         Assert.True(GameRes.g_GameRes.dMenu_Root.activeSelf, log.ToString());
         Assert.Equal(GameRes.GAME_WND_ID.GAME_WND_DMENU, GameRes.g_GameRes.eGameWndId);
+        // the result's face and line stay
+        Assert.Equal(new[] { face, result }, new[] { WindowTests.Texture(GameRes.g_GameRes.dojoT_chrAvatar), line.text });
         Assert.Equal(nLose + 1, Global.g_userInfo.GetDojoLose(Global.g_userInfo.GetDojoChara()));
         NoException(log);
         End();
@@ -603,10 +606,13 @@ public class GameTests
         Assert.Equal(0, partner.nSrcKind & GameEngine.MASK_GOTE);
         Assert.Equal(GameEngine.MM_PAIR_TURN.ID_PAIR_TURN_HUMAN, GameEngine.MM_GetPairTurn());
         Resign(3);
+        // the partner's result face stays
+        string face = WindowTests.Texture(GameRes.g_GameRes.pairT_chrAvatar);
         Player.Play("Return");
         Player.Wait(1f);
         Assert.True(GameRes.g_GameRes.pMenu_Root.activeSelf, log.ToString());
         Assert.Equal(GameRes.GAME_WND_ID.GAME_WND_PMENU, GameRes.g_GameRes.eGameWndId);
+        Assert.Equal(face, WindowTests.Texture(GameRes.g_GameRes.pairT_chrAvatar));
         NoException(log);
         End();
     }

@@ -39,7 +39,7 @@ public class WindowTests
         Assert.True(EngineHost.Exceptions == 0, Text);
     }
 
-    static string Texture(GameObject go)
+    internal static string Texture(GameObject go)
     {
         return go.GetComponent<UITexture>().mainTexture.name;
     }

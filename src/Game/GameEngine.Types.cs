@@ -418,9 +418,9 @@ namespace Game
             FACE_YOU_WIN = 2,
             FACE_YOU_LOSE = 3,
             FACE_YOU_DRAW = 4,
-            FACE_PAIR_YOU_WIN = 5,
-            FACE_PAIR_YOU_LOSE = 6,
-            FACE_PAIR_YOU_DRAW = 7,
+            FACE_PAIR_YOU_WIN = 2,
+            FACE_PAIR_YOU_LOSE = 3,
+            FACE_PAIR_YOU_DRAW = 4,
         }
 
         // text columns of g_sz_dojo_talk
