@@ -565,13 +565,13 @@ public class GameTests
         OpenBoard();
         Assert.True(WaitHumanTurn(), log.ToString());
         Assert.Equal(ControlButton_Root.BUTTON_ROOT.DOJO, ControlButton_Root.Instance.selectedRoot);
-        // the opponent greets at the start, then speaks of the even score after its reply
+        // the opponent greets at the start, then speaks of the even score after its reply (its third variant has no line)
         UILabel line = GameRes.g_GameRes.dojoT_chrText.GetComponent<UILabel>();
         Assert.Equal(GameEngine.g_sz_dojo_talk[0, 0, 0], line.text);
         Click(0x73);
         Click(0x63);
         Assert.True(WaitHumanTurn(), log.ToString());
-        Assert.Equal(GameEngine.g_sz_dojo_talk[0, (int)GameEngine.MOVE_RESULT.DRAW, 0], line.text);
+        Assert.Contains(line.text, new[] { GameEngine.g_sz_dojo_talk[0, (int)GameEngine.MOVE_RESULT.DRAW, 0], "" });
         Resign(3);
         Assert.Equal(1, GameEngine.m_nEndResult);
         Assert.Equal(GameEngine.IDS_TORYO, GameEngine.pdoc_m_InfoGame_sGameResult);
@@ -606,8 +606,9 @@ public class GameTests
         Assert.Equal(0, partner.nSrcKind & GameEngine.MASK_GOTE);
         Assert.Equal(GameEngine.MM_PAIR_TURN.ID_PAIR_TURN_HUMAN, GameEngine.MM_GetPairTurn());
         Resign(3);
-        // the partner's result face stays
+        // the partner's result face; its line falls outside the talk table, so none is shown
         string face = WindowTests.Texture(GameRes.g_GameRes.pairT_chrAvatar);
+        Assert.Equal("", GameRes.g_GameRes.pairT_chrText.GetComponent<UILabel>().text);
         Player.Play("Return");
         Player.Wait(1f);
         Assert.True(GameRes.g_GameRes.pMenu_Root.activeSelf, log.ToString());

@@ -73,10 +73,12 @@ namespace Game
             return new Vector3(move.nDstPos & 0xf, (move.nDstPos >> 4) & 0xf, 0);
         }
 
-        // A line of the talk tables; they hold fewer characters, lines and variants than their callers pick from
+        // A line of the talk tables, or none where an index falls outside them
         private static string Talk(string[,,] table, int nChara, int nLine, int nVariant)
         {
-            return table[nChara % table.GetLength(0), nLine % table.GetLength(1), nVariant % table.GetLength(2)];
+            if (nChara >= table.GetLength(0) || nLine >= table.GetLength(1) || nVariant >= table.GetLength(2))
+                return string.Empty;
+            return table[nChara, nLine, nVariant];
         }
 
         // The exhibition game: computer against computer (see GetGameMode)
