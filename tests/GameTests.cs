@@ -183,6 +183,7 @@ public class GameTests
         return path;
     }
 
+    // The win message stays after the mating key's release, until a key pressed after it shows.
     [Fact]
     public void MateFromALoadedRecordEndsTheGameWithItsResult()
     {
@@ -193,11 +194,11 @@ public class GameTests
         Assert.Equal(Global.GAME_MODE.MODE_CPU_CONT, Global.g_userInfo.GetGameMode());
         PlayOn();
         Assert.True(WaitHumanTurn(), log.ToString());
-        GameEngine.TouchKomaBoard(KomaBoard.getObject(GameEngine.POS_DAI, GameEngine.KI).gameObject);
-        Click(0x25);
-        Player.Wait(1f);
-        int mode = 0;
-        Assert.Equal(GameEngine.SS_INPUT, ShogiDXLib.DoSS_GetStatus(ref mode));
+        // with the keys: R (to the hand), over to 金, A; back on the board, down to 5二, A; the check message, then the end
+        foreach (string keys in new[] { "R", "LeftArrow LeftArrow UpArrow", "Return", "LeftArrow LeftArrow LeftArrow LeftArrow LeftArrow DownArrow", "Return", "wait 2" })
+            Player.Play(keys);
+        int nMode = 0;
+        Assert.Equal(GameEngine.SS_INPUT, ShogiDXLib.DoSS_GetStatus(ref nMode));
         Assert.True(GameEngine.m_nEndResult == 0, log.ToString());
         Assert.Equal(GameEngine.IDS_TUMI, GameEngine.pdoc_m_InfoGame_sGameResult);
         Assert.Equal(2, ShogiDXLib.DoSS_GetKifuSize(GameEngine.SS_KIFU_NUM));

@@ -537,8 +537,6 @@ namespace Game
             move.nTime = GameRes.g_GameRes.nCountSec;
             MoveKoma(PLACE_TYPE.PLACE_MOVE, move, 1, 0);
             GameRes.g_GameRes.StartCoroutine(MoveKomaAniForHuman(move, false));
-            if (!CheckBoard())
-                return;
             if (ShogiDXLib.DoSS_CheckOute() != 0)
             {
                 GameRes.g_GameRes.movePlayForHumanMove = move;
@@ -548,9 +546,11 @@ namespace Game
             ProcHumanMove1(move);
         }
 
-        // After the human's move (and its check message): the other side's turn
+        // After the human's move (and its check message): the end, or the other side's turn
         public static void ProcHumanMove1(MOVE pMove)
         {
+            if (!CheckBoard())
+                return;
             ChangeCursorPos();
             PostMessage(EngineUserMessage.WM_CHANGE_TURN, 0, 0);
         }
