@@ -437,12 +437,20 @@ public class GameTests
         Player.Play("RightArrow");
         Assert.Equal(1, ShogiDXLib.DoSS_GetCurrentPos());
         PlayOn();
+        // at once the game stands at the chosen move: the later move is gone, and a save keeps the record up to it
+        Assert.Equal(1, ShogiDXLib.DoSS_GetKifuSize(GameEngine.SS_KIFU_ONLY));
+        string path2 = SavePanelManager.Instance.GetKifuFileName(2);
+        GameEngine.OnMenu_Save(path2);
         Assert.True(WaitHumanTurn(), log.ToString());
         Assert.Equal(2, ShogiDXLib.DoSS_GetKifuSize(GameEngine.SS_KIFU_ONLY));
         Assert.Equal(GameEngine.FU, ShogiDXLib.koma_Board[0x63]);
         Assert.Equal(ControlButton_Root.BUTTON_ROOT.VSCPU, ControlButton_Root.Instance.selectedRoot);
         Assert.True(ControlButton_Root.Instance.gameObject.activeSelf, log.ToString());
         End();
+        // that save, loaded for replay, holds the chosen move alone
+        GameEngine.OnMenu_LoadKifu(path2);
+        Player.Wait(1.5f);
+        Assert.Equal(1, ShogiDXLib.DoSS_GetKifuSize(GameEngine.SS_KIFU_ONLY));
 
         // or, loaded again, through the settings (the second answer) the game goes on at the record's end
         GameEngine.OnMenu_LoadKifuForReplay(path);

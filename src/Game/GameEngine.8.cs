@@ -238,6 +238,11 @@ namespace Game
 				ShowKifuToList();    // the list emptied above for a game that stood still
 				SetKifuPos(nCur);
 			}
+			else
+			{
+				OnController(SS_KIFU_CUT, false);
+				ShowKifuToList();
+			}
 
 			m_nStartStatus = 3;
             if (!ShowStartAnim())
