@@ -665,6 +665,7 @@ public class GameTests
         Assert.Equal(4, ShogiDXLib.DoSS_GetCurrentPos());
         GameEngine.MOVE last = new GameEngine.MOVE();
         ShogiDXLib.DoSS_GetKifuMove(last, 4, 0, 0);
+        int[] board = (int[])ShogiDXLib.koma_Board.Clone();
         Resign(4);
         Assert.True(ShogiWndMgr.Instance.mainMenuObj.activeSelf, log.ToString());
         Global.g_playRule = new Global.StRuleSetInfo();
@@ -678,11 +679,14 @@ public class GameTests
         GameEngine.MOVE move = new GameEngine.MOVE();
         ShogiDXLib.DoSS_GetKifuMove(move, 4, 0, 0);
         Assert.Equal(new[] { last.nSrcPos, last.nDstPos, last.nSrcKind }, new[] { move.nSrcPos, move.nDstPos, move.nSrcKind });
-        Assert.Equal(GameEngine.FU, ShogiDXLib.koma_Board[0x63]);
+        Assert.Equal(board, ShogiDXLib.koma_Board);
         Assert.Equal(1, Global.g_playRule.nCpuLevel);
         Assert.Equal(7, Global.g_playRule.n1PHaveTime);
-        Click(0x75);
-        Click(0x65);
+        // a pawn's step on, where the computers' random replies left one free
+        int sq = Array.Find(new[] { 0x75, 0x74, 0x76, 0x73, 0x77, 0x72, 0x78, 0x71, 0x79 },
+            s => ShogiDXLib.koma_Board[s] == GameEngine.FU && ShogiDXLib.koma_Board[s - 0x10] == 0);
+        Click(sq);
+        Click(sq - 0x10);
         Assert.True(WaitHumanTurn(60f), log.ToString());
         Assert.True(ShogiDXLib.DoSS_GetCurrentPos() >= 6, log.ToString());
         NoException(log);
