@@ -683,8 +683,9 @@ public class GameTests
         Assert.Equal(1, Global.g_playRule.nCpuLevel);
         Assert.Equal(7, Global.g_playRule.n1PHaveTime);
         // a pawn's step on, where the computers' random replies left one free
-        int sq = Array.Find(new[] { 0x75, 0x74, 0x76, 0x73, 0x77, 0x72, 0x78, 0x71, 0x79 },
-            s => ShogiDXLib.koma_Board[s] == GameEngine.FU && ShogiDXLib.koma_Board[s - 0x10] == 0);
+        int sq = 0x71;
+        while (ShogiDXLib.koma_Board[sq] != GameEngine.FU || ShogiDXLib.koma_Board[sq - 0x10] != 0)
+            sq++;
         Click(sq);
         Click(sq - 0x10);
         Assert.True(WaitHumanTurn(60f), log.ToString());
