@@ -351,6 +351,9 @@ public class AnimationElement : MonoBehaviour
 		isSelected = false;
 
 		StopAllCoroutines();
+		TweenScale.Begin(this.gameObject, 0f ,Vector3.one*0.95f);
+		TweenAlpha.Begin(this.gameObject, 0f ,0.5f);
+		TweenAlpha.Begin(this.gameObject.transform.GetChild(0).gameObject, 0f ,0f);
 		this.gameObject.transform.localScale = Vector3.one*0.95f;
 		this.gameObject.GetComponent<UITexture>().alpha = 0.5f;
 		this.gameObject.transform.GetChild(0).GetComponent<UITexture>().alpha = 0;
@@ -380,7 +383,7 @@ public class AnimationElement : MonoBehaviour
 					TweenScale.Begin((Param["btn_trans"] as Transform).gameObject, 0.1f ,Vector3.one*0.9f);
 				}
 				,delegate(Dictionary<string, object> Param) {
-					(Param["btn_trans"] as Transform).localScale = (Vector3.one *0.8f);
+					(Param["btn_trans"] as Transform).localScale = (Vector3.one *0.9f);
 					TweenScale.Begin((Param["btn_trans"] as Transform).gameObject, 0.1f ,Vector3.one*1f);
 				}
 			)
