@@ -630,12 +630,27 @@ public class AnimationSolver : MonoBehaviour {
     }
 
     /// <summary>
+    /// Halts the scale and alpha tweens on this object and the alpha tween on the glow child;
+    /// the next Begin call enables them again.
+    /// </summary>
+    private void StopTweens()
+    {
+        TweenScale ts = this.GetComponent<TweenScale>();
+        if (ts != null) ts.enabled = false;
+        TweenAlpha ta = this.GetComponent<TweenAlpha>();
+        if (ta != null) ta.enabled = false;
+        TweenAlpha ga = this.transform.GetChild(0).GetComponent<TweenAlpha>();
+        if (ga != null) ga.enabled = false;
+    }
+
+    /// <summary>
     /// Disabled look, applied at once: scale 0.95, button alpha 0.5 and no glow. Clearing
     /// isSelected and stopping coroutines keeps a running pulse from overwriting these values.
     /// </summary>
     public void SetDisable() {
         isSelected = false;
         StopAllCoroutines();
+        StopTweens();
         this.gameObject.transform.localScale  = Vector3.one * 0.95f;
         this.gameObject.GetComponent<UITexture> ().alpha = 0.5f;
 
@@ -648,6 +663,7 @@ public class AnimationSolver : MonoBehaviour {
     /// </summary>
     public void SetEnable() {
         StopAllCoroutines();
+        StopTweens();
         this.gameObject.transform.localScale  = Vector3.one;
         this.gameObject.GetComponent<UITexture> ().alpha = 1.0f;
         this.gameObject.transform.GetChild (0).GetComponent<UITexture> ().alpha = 0;
