@@ -34,14 +34,16 @@ public class ButtonAnimation : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (Input.GetKey(KeyCode.A))
+#if UNITY_EDITOR
+        if (Input.GetKeyDown(KeyCode.A))
         {
             this.ActiveAnimation();
         }
-        else if (Input.GetKey(KeyCode.B))
+        else if (Input.GetKeyDown(KeyCode.B))
         {
             this.DeactiveAnimation();
         }
+#endif
     }
 
     public void ActiveAnimation()
