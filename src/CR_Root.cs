@@ -1733,7 +1733,7 @@ public class CR_Root : MonoBehaviour, MessageControlEvent
 			m_bDrawTalk = true;
 			
 			// Setting the cursor equal to the length marks the restored line as complete.
-			m_nTalkLen = i;
+			m_nTalkLen = m_szTalk.Length;
 			m_nTalkCur = m_nTalkLen;
 			
 			msgText.GetComponent<UILabel>().text =m_szTalk;
@@ -1744,7 +1744,7 @@ public class CR_Root : MonoBehaviour, MessageControlEvent
 			chStr = g_szCommand[SchoolMenuWnd.g_nRoom, cntAcChaBkChg];
 			szLocalStrTemp = strstr_(chStr, "BK[");
 			j = chStr.IndexOf(szLocalStrTemp);
-			j =3;// strlen("BK[");
+			j += 3;// strlen("BK[");
 			szLocalStrTemp = strstr_(chStr.Substring(j), "]");
 			k = chStr.IndexOf(szLocalStrTemp);
 			i = k - j;
