@@ -896,6 +896,9 @@ public class ControlButton_Root : MonoBehaviour	// 全ボタンの親
 		m_isReplaying = true;
 		yield return new WaitForSeconds (0.3f);
 
+		// 待機中に停止された場合は開始しない
+		if (!m_isReplaying)	yield break;
+
 		// 指すスピードを決める
 		float timeIntervalAutoPlay = 1.2f;	// 自動再生時のコマの移動時間
 
