@@ -135,6 +135,8 @@ public class DojoRuleTab : MonoBehaviour
 		n2PHaveTime = rule_dojo.n2PHaveTime;
 		n2PBoyomi = rule_dojo.n2PBoyomi;
 		n2PTimeCount = rule_dojo.n2PTimeCount;
+		state4 = n1PHaveTime == 0;
+		state7 = n2PHaveTime == 0 || n2PHaveTime == 17;
 	}
 
 	public void SetparamsToRuleSetInfo()
@@ -794,6 +796,7 @@ public class DojoRuleTab : MonoBehaviour
 
 	public void MyDestroy()
 	{
+		StopAllCoroutines();
 		isEnableKey = false;
 		FadeOutAnim();
 		StartCoroutine(HidePanel(0.33f));
