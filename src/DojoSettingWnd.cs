@@ -548,7 +548,7 @@ public class DojoSettingWnd : MonoBehaviour {
                 m_btnSelect.GetComponent<AnimationSolver>().ClickCmdButton();
                 OnCommand("btnSelect");
             }
-            if (m_wndSelect == Dojo_List.Dojo_Rule)
+            else if (m_wndSelect == Dojo_List.Dojo_Rule)
             {
                 m_btnStart.GetComponent<AnimationSolver>().ClickCmdButton();
                 OnCommand("btnStart");
