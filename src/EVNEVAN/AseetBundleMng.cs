@@ -59,7 +59,7 @@ namespace EVNEVAN
                 string currentScenename = SceneManager.GetActiveScene().name;
                 foreach(string key in assets.Keys)
                 {
-                    if (key == currentScenename)
+                    if (key == currentScenename && gui.assetBundle != null)
                     {
                         Instantiate(gui.assetBundle.LoadAsset(assets[key], typeof(GameObject)));
                     }
