@@ -17,7 +17,7 @@ namespace EVNEVAN.DelayRoutine
     {
         public static IEnumerator Excute(DelayCall_Param p, float delaytime, DelayCall_Func func, bool isRealtime = false)
         {
-            if (isRealtime)
+            if (!isRealtime)
             {
                 yield return new WaitForSeconds(delaytime);
             }
@@ -45,7 +45,7 @@ namespace EVNEVAN.DelayRoutine
             float delay = func(p);
             while ( delay > 0 )
             {
-                if (isRealtime)
+                if (!isRealtime)
                 {
                     yield return new WaitForSeconds(delay);
                 }
