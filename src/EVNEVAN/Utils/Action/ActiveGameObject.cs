@@ -42,7 +42,7 @@ namespace EVNEVAN.Utils.Action
 
         public override void DoAction()
         {
-            if (delayTime > 0)
+            if (delayTime > 0 && gameObject.activeInHierarchy)
                 StartCoroutine(DelayAction());
             else
                 RunAction();
