@@ -39,7 +39,7 @@ namespace EVNEVAN.Utils.Action
         public bool isReverseflag = true;
         public override void DoAction()
         {
-            if (delayTime > 0)
+            if (delayTime > 0 && gameObject.activeInHierarchy)
                 StartCoroutine(DelayAction());
             else
                 RunAction();
