@@ -1,6 +1,6 @@
 /*
  * Reads and writes whole files as byte arrays, and creates the target directory before a save.
- * Paths are built by joining the directory and the file name with a backslash.
+ * Paths are built by joining the directory and the file name with the platform's directory separator.
  */
 using System;
 using System.IO;
@@ -59,7 +59,7 @@ namespace EVNEVAN.Utils
             {
                 Directory.CreateDirectory(directory);
             }
-            fullpath = directory + "\\" + fileName;
+            fullpath = directory + Path.DirectorySeparatorChar + fileName;
             return fullpath;
         }
 
