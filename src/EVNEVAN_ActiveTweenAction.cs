@@ -98,7 +98,7 @@ public class EVNEVAN_ActiveTweenAction : MonoBehaviour {
         }
         if (destoryThisGameObjectDelayTimeWhenStart > 0)
         {
-            StartCoroutine(destroyThisGameObject(destoryThisGameObjectDelayTimeWhenStart));
+            Destroy(this.gameObject, destoryThisGameObjectDelayTimeWhenStart);
         }
 
         Play(isPlayStart);
