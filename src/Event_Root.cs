@@ -1471,6 +1471,10 @@ public class Event_Root : MonoBehaviour
 	/// </summary>
 	public void OnClickSkipBtn()
 	{
+		if (!isEnableKey)
+		{
+			return;
+		}
 		PlayClickedAnim(btnSkip);
 		OnCommand("ID_BTN_EVENT_EXIT");
 	}
