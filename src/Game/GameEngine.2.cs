@@ -581,7 +581,7 @@ namespace Game
                     break;
                 case 2:
                 case 3:
-                    if (m_byRoadPos.Length > 0)
+                    if (m_nRoadCnt > 0)
                     {
                         KomaBoard dstPos = GetXYFromPos(m_byRoadPos[0]);
                         m_ptBackBoardPos_ = dstPos.vPos;
