@@ -436,6 +436,7 @@ namespace Game
             }
             else
             {
+                num = 1;
                 m_bRightKifu = num;
             }
             return num;
@@ -459,6 +460,7 @@ namespace Game
             }
             else
             {
+                return_result = 1;
                 m_bRightKifu = return_result;
             }
 
@@ -537,9 +539,15 @@ namespace Game
             
             BinaryFormatter bf = new BinaryFormatter();
 
-            GameData DataBuffer = (GameData)bf.Deserialize(FileReader);
-
-            FileReader.Close();
+            GameData DataBuffer;
+            try
+            {
+                DataBuffer = (GameData)bf.Deserialize(FileReader);
+            }
+            finally
+            {
+                FileReader.Close();
+            }
 
             m_stopData = DataBuffer.GetGameData();
             m_pKifuData = m_stopData.m_kifuData;
@@ -673,10 +681,10 @@ namespace Game
             pPlaySetting.nUpLevel = (int)m_pKifuData.chUpLevel;
             pPlaySetting.nDownLevel = (int)m_pKifuData.chDownLevel;
             pPlaySetting.nTeaiHatu = (int)m_pKifuData.chTeai;
-            pPlaySetting.nUpTime = (int)((m_pKifuData.chUpTime < 127) ? m_pKifuData.chUpTime : (m_pKifuData.chUpTime - 256));
+            pPlaySetting.nUpTime = (int)((m_pKifuData.chUpTime < 128) ? m_pKifuData.chUpTime : (m_pKifuData.chUpTime - 256));
             pPlaySetting.nUpByoyomi = (int)m_pKifuData.chUpByoyomi;
             pPlaySetting.nUpKouryo = (int)m_pKifuData.chUpKouryo;
-            pPlaySetting.nDownTime = (int)((m_pKifuData.chDownTime < 127) ? m_pKifuData.chDownTime : (m_pKifuData.chDownTime - 256));
+            pPlaySetting.nDownTime = (int)((m_pKifuData.chDownTime < 128) ? m_pKifuData.chDownTime : (m_pKifuData.chDownTime - 256));
             pPlaySetting.nDownByoyomi = (int)m_pKifuData.chDownByoyomi;
             pPlaySetting.nDownKouryo = (int)m_pKifuData.chDownKouryo;
             if (GameExtern.ShogiDXLib.DoSS_IsRotated() == 1)
