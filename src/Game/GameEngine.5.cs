@@ -331,6 +331,7 @@ namespace Game
 		public static int ErasePauseData(int mode)
 		{
 			GameEngine.m_sysData.m_bPauseData[mode] = 0;
+			UnityEngine.PlayerPrefs.SetInt("m_bPauseData" + mode, 0);
 			return 1;
 		}
 
