@@ -317,7 +317,7 @@ namespace Game
                                 nType |= 1;
                             }
                             else
-                                GameRes.g_GameRes.ShowGameWinMes(1, false, false);
+                                GameRes.g_GameRes.ShowGameWinMes(0, false, false);
                             Global.g_userInfo.SetDojoWinType(nType);
                         }
                         else if (Global.IsCpuGame())
@@ -408,9 +408,9 @@ namespace Game
                 else
                 {
                     if (nMoveSz % 2 == 1)
-                        sKoma = IDS_SENTEKOMA;
-                    else
                         sKoma = IDS_GOTEKOMA;
+                    else
+                        sKoma = IDS_SENTEKOMA;
                 }
                 string sMessage = string.Format("%d手 %s%s", nMoveSz, sKoma, sResultText);
 
@@ -418,7 +418,7 @@ namespace Game
                 for (i = m_sKifuStrings.Count; i > nMoveSz; i--)
                 {
                     DeleteItem(i - 2);
-                    m_sKifuStrings.RemoveAt(0);
+                    m_sKifuStrings.RemoveAt(i - 1);
                 }
 
                 m_sKifuStrings.Add(sResultText);
