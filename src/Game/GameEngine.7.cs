@@ -333,10 +333,10 @@ public partial class GameEngine
 		int eType;
 
 		eType = m_Player1.GetInfo().m_nPlayerType;
-		m_Player1.SetPlayerName(MakePlayerName(eType));
+		m_Player1.SetPlayerName(MakePlayerName(eType, m_Player1.GetInfo().m_nPlayerNum));
 
 		eType = m_Player2.GetInfo().m_nPlayerType;
-		m_Player2.SetPlayerName(MakePlayerName(eType));
+		m_Player2.SetPlayerName(MakePlayerName(eType, m_Player2.GetInfo().m_nPlayerNum));
 	}
 
 	public static string MakePlayerName(int nPlayerType, int nPlayerNum = 0)
