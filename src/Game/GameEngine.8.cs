@@ -355,10 +355,10 @@ namespace Game
 
                 ShogiDXLib.DoSS_GetStringFromMove_JP_A3(ii, byMoveNo, byWho, byKifu, byRemain, 1);
 
-                string strNo = encoding.GetString(byMoveNo);
-                string strWho = encoding.GetString(byWho);
-                string strMoves = encoding.GetString(byKifu);
-                string strRemain = encoding.GetString(byRemain);
+                string strNo = encoding.GetString(byMoveNo).TrimEnd('\0');
+                string strWho = encoding.GetString(byWho).TrimEnd('\0');
+                string strMoves = encoding.GetString(byKifu).TrimEnd('\0');
+                string strRemain = encoding.GetString(byRemain).TrimEnd('\0');
 
                 buffer = strNo;
                 m_sKifuStrings.Add(buffer);
