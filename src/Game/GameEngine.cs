@@ -151,7 +151,7 @@ public static int UP_OU = (KOMA_KIND+1)*UP_KOMA+OU;			// 王 King of the upside
 /// one row must also be added to the other.
 /// </summary>
 public static int [,] g_Koma2ImgIndex = new int[,] {
-{0,FU,vFU,KY,vKY,KE,vKE,GI,vGI,KI,vKI,KA,vKA,HI,vHI,OU,vOU,TO,vTO,NY,vNY,NK,vNK,NG,vNG,0,0,UM,vNO,RY,vRY,GY,vGY,},
+{0,FU,vFU,KY,vKY,KE,vKE,GI,vGI,KI,vKI,KA,vKA,HI,vHI,OU,vOU,TO,vTO,NY,vNY,NK,vNK,NG,vNG,0,0,UM,vUM,RY,vRY,GY,vGY,},
 {0,FU,FU,KY,KY,KE,KE,GI,GI,KI,KI,KA,KA,HI,HI,OU,OU,TO,TO,NY,NY,NK,NK,NG,NG,0,0,UM,UM,RY,RY,GY,GY,}
 };
 
