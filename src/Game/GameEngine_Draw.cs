@@ -827,7 +827,7 @@ namespace Game
 
             if (releasedKoma.KomaType == KomaBoard.KomaBoardType.Board)
             {
-                if (m_ptMouseDown == releasedObj)
+                if (m_ptMouseDown == releasedKoma)
                 {
                     int nMainStatus = GameExtern.ShogiDXLib.DoSS_GetStatus(ref nPlayMode);
                     int nKifuSize = GameExtern.ShogiDXLib.DoSS_GetKifuSize(0);
@@ -938,7 +938,7 @@ namespace Game
         public static IEnumerator PlayKomaSound(float delay)
         {
 
-            yield return new WaitForSeconds(0.2f);
+            yield return new WaitForSeconds(delay);
             PlayKomaSound();
         }
     }
