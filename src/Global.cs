@@ -594,7 +594,8 @@ public class Global
             if(m_gameMode == GAME_MODE.MODE_KIFU_INPUT) {
                 mode = GAME_MODE.MODE_KIFU_INPUT;
             } else {
-                mode = GAME_MODE.GAME_MODE_NEW;
+                mode = (GAME_MODE)((int)m_gameMode & unchecked((int)0xfffffff0));
+                mode |= GAME_MODE.GAME_MODE_NEW;
             }
 
             SetGameMode(mode);
@@ -1496,7 +1497,7 @@ public class Global
             m_nIniLevel = nIniLevel;
             m_nCurLevel = nIniLevel;
             m_nHiLevel = nIniLevel;
-            m_nCurPoint = Global.RATING_INIPOINT[m_nIniLevel - 1];
+            m_nCurPoint = Global.RATING_INIPOINT[m_nIniLevel];
             m_nHiPoint = m_nCurPoint;
 
             m_nTotalWin = 0;
