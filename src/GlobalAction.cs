@@ -9,6 +9,9 @@ public class GlobalAction : MonoBehaviour
 	/// <summary>キー ロック中か(全ボタン共通)</summary>
 	static bool		p_isLocked		= false;
 
+	/// <summary>最後にかけたロックの番号</summary>
+	static int		p_lockId		= 0;
+
 	/// <summary>
 	/// インスタンスを取得
 	/// </summary>
@@ -42,9 +45,13 @@ public class GlobalAction : MonoBehaviour
 	/// </summary>
 	static IEnumerator DoLock(float durtime)
 	{
+		int id = ++p_lockId;
 		p_isLocked = true;
 		yield return new WaitForSeconds(durtime);
-		p_isLocked = false;
+		if(id == p_lockId)
+		{
+			p_isLocked = false;
+		}
 	}
 
 	/// <summary>ロック中か</summary>
