@@ -151,7 +151,7 @@ public class MessageControl : MonoBehaviour {
 
 	IEnumerator ChangeLockState(){
 		yield return new WaitForSeconds(0.67f);
-		isEnableKey = true;
+		isEnableKey = m_bIsActivated;
 	}
 
 	public bool IsActivated(){
