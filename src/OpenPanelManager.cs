@@ -348,8 +348,14 @@ public class OpenPanelManager : MonoBehaviour
                 fileStream = File.OpenRead(saveFile);
                 formatter = new BinaryFormatter();
                 formatter.Binder = new StringArrayBinder();
-                saveInfo = (string[])formatter.Deserialize(fileStream);
-                fileStream.Close();
+                try
+                {
+                    saveInfo = (string[])formatter.Deserialize(fileStream);
+                }
+                finally
+                {
+                    fileStream.Close();
+                }
 
                 GameObject obj = NGUITools.AddChild(loadGrid, loadItem);
                 obj.transform.GetChild(1).gameObject.GetComponent<UILabel>().text = saveInfo[0];
