@@ -819,7 +819,7 @@ public class OptionTab : MonoBehaviour
 		        curSelectedItemIdx = curActivePageNum*4+1;
 	        }
 	        if(curSelectedItemIdx > 18 ){
-		        curSelectedItemIdx = 18;
+		        curSelectedItemIdx = curActivePageNum*4+1;
 	        }
 	        GameObject obj = transform.Find("Root"+curActivePageNum.ToString()+"/SetParam_"+curSelectedItemIdx.ToString()).gameObject;
 	        transform.Find("Root"+curActivePageNum.ToString()).GetComponent<SetParamRootAction>().SelectSetParm( obj );
