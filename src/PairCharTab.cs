@@ -220,7 +220,7 @@ public class PairCharTab : MonoBehaviour, MessageControlEvent
     {
         isEnableKey = false;
         FadeOutAnim();
-        HidePanel(0.33f);
+        StartCoroutine(HidePanel(0.33f));
     }
 
     public void SetBtnInitStatus()
