@@ -151,6 +151,8 @@ public class RuleSetTabPVC : MonoBehaviour {
 	{
 		curActivePageNum = 0;
 		curSelectedItemIdx = 1;
+		state4 = false;
+		state7 = false;
 
 		SetParamTex1();
 		SetParamTex2();
