@@ -115,8 +115,17 @@ public class SceneLoad : MonoBehaviour
 
     bool IsGameDoubleLaunch()
     {
-        string processName = Process.GetCurrentProcess().ProcessName;
-        if (Process.GetProcessesByName(processName).GetUpperBound(0) > 0)
+        string processName;
+        using (Process currentProcess = Process.GetCurrentProcess())
+        {
+            processName = currentProcess.ProcessName;
+        }
+        Process[] processes = Process.GetProcessesByName(processName);
+        foreach (Process process in processes)
+        {
+            process.Dispose();
+        }
+        if (processes.GetUpperBound(0) > 0)
         {
             SceneMessage.OnShowWindow("同じアプリがすでに起動しています。");
             return true;
