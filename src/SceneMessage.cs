@@ -10,6 +10,8 @@ public class SceneMessage : MonoBehaviour
 
     public GameObject msgText;
 
+    private Coroutine hideRoutine;
+
     void Awake()
     {
         ME = this;
@@ -46,6 +48,11 @@ public class SceneMessage : MonoBehaviour
 
     public static void OnShowWindow(string msgText)
     {
+        if (ME.hideRoutine != null)
+        {
+            ME.StopCoroutine(ME.hideRoutine);
+            ME.hideRoutine = null;
+        }
         ME.OnInitWindow(msgText);
         ME.StartCoroutine(ME.FadeIn(0f));
     }
@@ -53,7 +60,18 @@ public class SceneMessage : MonoBehaviour
     public void Close()
     {
         FadeOutAnim();
+        if (hideRoutine != null)
+        {
+            StopCoroutine(hideRoutine);
+        }
+        hideRoutine = StartCoroutine(HideAfterFade());
+    }
+
+    private IEnumerator HideAfterFade()
+    {
+        yield return new WaitForSeconds(0.16666667f);
         transform.GetComponent<UIPanel>().alpha = 0;
+        hideRoutine = null;
     }
 
     IEnumerator FadeIn(float delay)
