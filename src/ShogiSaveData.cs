@@ -337,6 +337,8 @@ public class ShogiSaveData : MonoBehaviour
                 return;
             }
 
+            try
+            {
             DataContractSerializer serializer = new DataContractSerializer(typeof(Game.GameEngine.GAME_PAUSE_DATA1[]));
             Game.GameEngine.GAME_PAUSE_DATA1[] pauseData = (Game.GameEngine.GAME_PAUSE_DATA1[])serializer.ReadObject(pauseFile);
             var kifuPause = Game.GameEngine.m_sysData.m_kifuPause;
@@ -394,7 +396,19 @@ public class ShogiSaveData : MonoBehaviour
                     kifuPause[i].m_kifuData.moveData[move].data = pauseData[i].m_kifuData.moveData[move].data;
                 }
             }
-            pauseFile.Close();
+            }
+            catch (System.Exception)
+            {
+                for (int slotNo = 0; slotNo < 2; slotNo++)
+                {
+                    Game.GameEngine.m_sysData.m_bPauseData[slotNo] = 0;
+                    PlayerPrefs.SetInt("m_bPauseData" + slotNo.ToString(), 0);
+                }
+            }
+            finally
+            {
+                pauseFile.Close();
+            }
         }
         else
         {
@@ -415,6 +429,7 @@ public class ShogiSaveData : MonoBehaviour
     {
 #if UNITY_SWITCH
         Swtich_SaveData.GetSlot(1, true).Delete();
+        Swtich_SaveData.GetSlot(1, true).Write(Global.g_optionSetInfo.GetBytes());
 
         if (Swtich_SaveData.GetSlot(1).readCheckFlag)
         {
@@ -431,6 +446,7 @@ public class ShogiSaveData : MonoBehaviour
     {
 #if UNITY_SWITCH
         Swtich_SaveData.GetSlot(2, true).Delete();
+        Swtich_SaveData.GetSlot(2, true).Write(Global.g_ruleSetInfo.GetBytes());
         Debug.Log(Swtich_SaveData.GetSlot(2).readCheckFlag);
         if (Swtich_SaveData.GetSlot(2).readCheckFlag)
         {
@@ -488,6 +504,7 @@ public class ShogiSaveData : MonoBehaviour
     {
 #if UNITY_SWITCH
         Swtich_SaveData.GetSlot(3, true).Delete();
+        Swtich_SaveData.GetSlot(3, true).Write(Global.g_userInfo.GetBytes());
         Debug.Log(Swtich_SaveData.GetSlot(3, true).readCheckFlag);
 
         if (Swtich_SaveData.GetSlot(3, true).readCheckFlag)
