@@ -193,6 +193,8 @@ public class ShogiYomiage : MonoBehaviour
             return;
         }
 
+        YomiAgeStart();
+
         int nPos;
 
         if (100 == nX)
