@@ -37,6 +37,11 @@ public class UISwitchControl : UnityEngine.MonoBehaviour
             return;
         }
 
+        if (items.Length == 0)
+        {
+            return;
+        }
+
         selectIndex = index % items.Length;
         OnUpdateItem();
     }
