@@ -138,6 +138,7 @@ public class VideoPlay : MonoBehaviour
                 {
                     SoundManager.m_pYomiSound.PlaySE(WSD_SE_SYOGI_CANCEL);
 
+                    m_videoPlayer.Stop();
                     MyDestroy();
                     ShogiWndMgr.Instance.SwitchWindow(1, 8);
                     isEnableKey = false;
@@ -195,7 +196,7 @@ public class VideoPlay : MonoBehaviour
         }
 
         //到视频最大帧数之后退回到 MainUI
-        if (m_videoPlayer.frame == (long)m_videoPlayer.frameCount)
+        if (m_videoPlayer.frameCount > 0 && m_videoPlayer.frame == (long)m_videoPlayer.frameCount - 1)
         {
             Debug.Log("===>>> VideoPlay finish playing");
             MyDestroy();
