@@ -21,7 +21,7 @@ public class WindowHandler : MonoBehaviour
         TempString2[3] = "1080";
     }
 
-    private void FixedUpdate()
+    private void Update()
     {
         if (Input.GetKeyDown(KeyCode.T))
         {
