@@ -480,8 +480,15 @@ public class SavePanelManager : MonoBehaviour, MessageControlEvent
 
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new StringArrayBinder();
-                string[] variables = (string[])bf.Deserialize(fs);
-                fs.Close();
+                string[] variables;
+                try
+                {
+                    variables = (string[])bf.Deserialize(fs);
+                }
+                finally
+                {
+                    fs.Close();
+                }
 
                 // 対局履歴データをコピー
                 GameObject currentItemObj = NGUITools.AddChild(saveGrid, saveItem);
