@@ -100,6 +100,8 @@ public class RuleSetTabPVP : MonoBehaviour {
 	{
 		curActivePageNum = 0;
 		curSelectedItemIdx = 2;
+		state4 = false;
+		state7 = false;
 
 		SetParamTex2();
 		SetParamTex3();
