@@ -112,6 +112,7 @@ public class GameTests
         ShogiDXLib.DoSS_GetKifuMove(reply, 2, 0, 0);
         Assert.True((reply.nSrcKind & GameEngine.MASK_GOTE) != 0, "the reply is the computer's (UP) move");
         Assert.Equal(3, GameEngine.m_sKifuStrings.Count);
+        Assert.Equal("▲７六歩", GameEngine.m_sKifuStrings[1]);
         NoException(log);
         End();
     }
@@ -551,6 +552,12 @@ public class GameTests
             Assert.Equal(step.Item2, ShogiDXLib.DoSS_GetCurrentPos());
             Assert.Equal(step.Item2 == 0 ? GameEngine.FU : 0, ShogiDXLib.koma_Board[0x73]);
         }
+        // the auto replay stopped (B) within its start wait does not run
+        Player.Play("UpArrow");
+        Player.Wait(0.5f);
+        Player.Play("Return B");
+        Player.Wait(5f);
+        Assert.Equal(0, ShogiDXLib.DoSS_GetCurrentPos());
         // the auto replay (A) plays on to the end
         Player.Play("UpArrow");
         Player.Wait(0.5f);

@@ -69,6 +69,40 @@ public class WindowTests
         Shown("MainMenuPanel");
     }
 
+    // A pause file cut short (a save stopped mid-write) drops the pause data and the title still loads.
+    [Fact]
+    public void TitleContinueLoadsPastABrokenPauseFile()
+    {
+        ToMainMenu();
+        File.WriteAllText(EngineHost.DataPath + "/UserSaveKifu_1.dat", "<ArrayOfGAME_PAUSE_DATA1");
+        EngineHost.Reset();
+        Player.LoadMainScene();
+        Player.Wait(2f);
+        Keys("Return", "wait 1", "Return", "wait 2");
+        Assert.Contains("label msgText: ロードが完了しました。", Text);
+        Assert.Equal(0, Game.GameEngine.IsPauseData((int)Game.GameEngine.PauseData.WSD_DOJO_DATA));
+        Shown("MainMenuPanel");
+    }
+
+    class NoAnswer : MessageControlEvent
+    {
+        public void OnClick_MessageControl(int messageID, int btnIndex) { }
+    }
+
+    // A dialog closed by a click before its keys unlock takes no key afterwards: the title's new game keeps its
+    // "saved" message open, where the closed dialog's keys would confirm it at once.
+    [Fact]
+    public void DialogClosedByAClickTakesNoKeyAfterwards()
+    {
+        Start();
+        MessageControl.OnShowWindow("", 1, 5, new NoAnswer());
+        Keys("wait 0.2");
+        MessageControl.ME.btns1[0].GetComponent<MessageControlClick>().OnClickButton();
+        Keys("wait 2", "Return", "wait 1");
+        Assert.True(MessageControl.ME.IsActivated(), Text);
+        Assert.DoesNotContain("show MainMenuPanel", Text);
+    }
+
     [Fact]
     public void TitleHelpTurnsPagesAndReturnsToTitle()
     {
@@ -154,6 +188,41 @@ public class WindowTests
         Assert.False(ShogiWndMgr.Instance.gameBoard.GetComponent<GameRes>().event_Root.activeSelf);
         Assert.True(Global.IsPairMode());
         Shown("Event_Root");
+    }
+
+    // The story's skip button clicked again while it closes starts the pair game once.
+    [Fact]
+    public void StorySkipClickedTwiceLeavesOnce()
+    {
+        ToMainMenu();
+        Keys("LeftArrow LeftArrow Return", "wait 2", "Return", "wait 8");
+        int from = Text.Length;
+        Event_Root.Instance.OnClickSkipBtn();
+        Keys("wait 0.2");
+        Event_Root.Instance.OnClickSkipBtn();
+        Keys("wait 6");
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(Text.Substring(from), "audio: WSD_DATA_039"));
+    }
+
+    // Stored main times of 1 and 16 minutes keep their stored byoyomi and count on the dojo, computer and
+    // two-player rule pages.
+    [Theory]
+    [InlineData(0, "RightArrow RightArrow Return,wait 2,Return")]
+    [InlineData(1, "Return,wait 2,Return,wait 2,Return")]
+    [InlineData(2, "Return,wait 2,Return,wait 2,DownArrow Return")]
+    public void RulePageKeepsTheStoredTimes(int page, string keys)
+    {
+        ToMainMenu();
+        Global.StRuleSetInfo[] stored = { Global.g_ruleSetInfo.ruleset_dojo, Global.g_ruleSetInfo.ruleSet_cpu, Global.g_ruleSetInfo.ruleSet_2p };
+        Global.StRuleSetInfo r = stored[page];
+        r.n1PHaveTime = 1; r.n1PBoyomi = 5; r.n1PTimeCount = 2;
+        r.n2PHaveTime = 16; r.n2PBoyomi = 4; r.n2PTimeCount = 6;
+        Keys(keys.Split(','));
+        Keys("wait 2");
+        if (page == 0) DojoRuleTab.Instance.SetparamsToRuleSetInfo();
+        if (page == 1) RuleSetTabPVC.Instance.SetparamsToRuleSetInfo();
+        if (page == 2) RuleSetTabPVP.Instance.SetparamsToRuleSetInfo();
+        Assert.Equal(new[] { 1, 5, 2, 16, 4, 6 }, new[] { r.n1PHaveTime, r.n1PBoyomi, r.n1PTimeCount, r.n2PHaveTime, r.n2PBoyomi, r.n2PTimeCount });
     }
 
     [Fact]
