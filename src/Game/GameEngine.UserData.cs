@@ -10,75 +10,75 @@ namespace Game
 		public static void Load_SS_Interface()
 		{
 			GameEngine.m_pKifuData = GameEngine.m_stopData.m_kifuData;
-			int[] array = new int[GameEngine.SS_EDIT_POS_BOARD];
-			int[] array2 = new int[8];
-			int[] array3 = new int[8];
-			ShogiDXLib.DoSS_GetIniBoard(array, array2, array3);
+			int[] board = new int[GameEngine.SS_EDIT_POS_BOARD];
+			int[] upDai = new int[8];
+			int[] downDai = new int[8];
+			ShogiDXLib.DoSS_GetIniBoard(board, upDai, downDai);
 			for (int i = 0; i < 9; i++)
 			{
 				for (int j = 0; j < 9; j++)
 				{
-					GameEngine.m_pKifuData.byIniBoard(i, j, (byte)array[(i + 1) * 16 + (j + 1)]);
+					GameEngine.m_pKifuData.byIniBoard(i, j, (byte)board[(i + 1) * 16 + (j + 1)]);
 				}
 			}
 			for (int k = 0; k < 8; k++)
 			{
-				GameEngine.m_pKifuData.byIniUpDai[k] = (byte)array2[k];
-				GameEngine.m_pKifuData.byIniDownDai[k] = (byte)array3[k];
+				GameEngine.m_pKifuData.byIniUpDai[k] = (byte)upDai[k];
+				GameEngine.m_pKifuData.byIniDownDai[k] = (byte)downDai[k];
 			}
 			GameEngine.m_pKifuData.byIniTurn = (byte)ShogiDXLib.DoSS_GetIniTurn();
 			GameEngine.m_pKifuData.byUnUsed = ShogiDXLib.DoSS_GetDojoFuri();
-			GameEngine.PLAY_SETTING play_SETTING = new GameEngine.PLAY_SETTING();
-			ShogiDXLib.DoSS_GetPlayInfo(play_SETTING);
+			GameEngine.PLAY_SETTING playSetting = new GameEngine.PLAY_SETTING();
+			ShogiDXLib.DoSS_GetPlayInfo(playSetting);
 			if (Global.IsPairMode())
 			{
 				if (GameEngine.mm_Player1.m_nSenGoTe == 0)
 				{
-					play_SETTING.nDownPlayer = 0;
-					play_SETTING.nUpPlayer = 1;
-					play_SETTING.nDownLevel = GameEngine.m_nPairCom2_Level;
-					play_SETTING.nUpLevel = GameEngine.m_nPairCom2_Level;
+					playSetting.nDownPlayer = 0;
+					playSetting.nUpPlayer = 1;
+					playSetting.nDownLevel = GameEngine.m_nPairCom2_Level;
+					playSetting.nUpLevel = GameEngine.m_nPairCom2_Level;
 					Global.g_playRule.nCpuLevel = GameEngine.m_nPairCom2_Level - 1;
 				}
 				else
 				{
-					play_SETTING.nDownPlayer = 1;
-					play_SETTING.nUpPlayer = 0;
-					play_SETTING.nDownLevel = GameEngine.m_nPairCom2_Level;
-					play_SETTING.nUpLevel = GameEngine.m_nPairCom2_Level;
+					playSetting.nDownPlayer = 1;
+					playSetting.nUpPlayer = 0;
+					playSetting.nDownLevel = GameEngine.m_nPairCom2_Level;
+					playSetting.nUpLevel = GameEngine.m_nPairCom2_Level;
 					Global.g_playRule.nCpuLevel = GameEngine.m_nPairCom2_Level - 1;
 				}
 			}
-			GameEngine.m_pKifuData.chUpPlayer = (byte)play_SETTING.nUpPlayer;
-			GameEngine.m_pKifuData.chDownPlayer = (byte)play_SETTING.nDownPlayer;
-			GameEngine.m_pKifuData.chUpLevel = (byte)play_SETTING.nUpLevel;
-			GameEngine.m_pKifuData.chDownLevel = (byte)play_SETTING.nDownLevel;
-			GameEngine.m_pKifuData.chTeai = (byte)play_SETTING.nTeaiHatu;
-			GameEngine.m_pKifuData.chUpTime = (byte)play_SETTING.nUpTime;
-			GameEngine.m_pKifuData.chUpByoyomi = (byte)play_SETTING.nUpByoyomi;
-			GameEngine.m_pKifuData.chUpKouryo = (byte)play_SETTING.nUpKouryo;
-			GameEngine.m_pKifuData.chDownTime = (byte)play_SETTING.nDownTime;
-			GameEngine.m_pKifuData.chDownByoyomi = (byte)play_SETTING.nDownByoyomi;
-			GameEngine.m_pKifuData.chDownKouryo = (byte)play_SETTING.nDownKouryo;
+			GameEngine.m_pKifuData.chUpPlayer = (byte)playSetting.nUpPlayer;
+			GameEngine.m_pKifuData.chDownPlayer = (byte)playSetting.nDownPlayer;
+			GameEngine.m_pKifuData.chUpLevel = (byte)playSetting.nUpLevel;
+			GameEngine.m_pKifuData.chDownLevel = (byte)playSetting.nDownLevel;
+			GameEngine.m_pKifuData.chTeai = (byte)playSetting.nTeaiHatu;
+			GameEngine.m_pKifuData.chUpTime = (byte)playSetting.nUpTime;
+			GameEngine.m_pKifuData.chUpByoyomi = (byte)playSetting.nUpByoyomi;
+			GameEngine.m_pKifuData.chUpKouryo = (byte)playSetting.nUpKouryo;
+			GameEngine.m_pKifuData.chDownTime = (byte)playSetting.nDownTime;
+			GameEngine.m_pKifuData.chDownByoyomi = (byte)playSetting.nDownByoyomi;
+			GameEngine.m_pKifuData.chDownKouryo = (byte)playSetting.nDownKouryo;
 			GameEngine.m_pKifuData.nMoves = ShogiDXLib.DoSS_GetKifuSize(GameEngine.SS_KIFU_NUM);
-			GameEngine.MOVE[] array4 = new GameEngine.MOVE[GameEngine.m_pKifuData.nMoves];
+			GameEngine.MOVE[] moves = new GameEngine.MOVE[GameEngine.m_pKifuData.nMoves];
 			for (int l = 1; l <= GameEngine.m_pKifuData.nMoves; l++)
 			{
-				array4[l - 1] = new GameEngine.MOVE();
-				ShogiDXLib.DoSS_GetKifuMove(array4[l - 1], l, 0, 0);
+				moves[l - 1] = new GameEngine.MOVE();
+				ShogiDXLib.DoSS_GetKifuMove(moves[l - 1], l, 0, 0);
 				if (GameEngine.m_pKifuData.moveData[l - 1] == null)
 				{
 					GameEngine.m_pKifuData.moveData[l - 1] = new GameEngine.MOVE_DATA();
 				}
-				GameEngine.m_pKifuData.moveData[l - 1].data[0] = (byte)array4[l - 1].nSrcPos;
-				GameEngine.m_pKifuData.moveData[l - 1].data[1] = (byte)array4[l - 1].nDstPos;
-				GameEngine.m_pKifuData.moveData[l - 1].data[2] = (byte)(array4[l - 1].nSrcKind & 15);
-				GameEngine.m_pKifuData.moveData[l - 1].data[2] |= (byte)((array4[l - 1].nNaru == 0) ? 0 : 16);
-				GameEngine.m_pKifuData.moveData[l - 1].data[3] = (byte)(array4[l - 1].nTime & 255);
-				GameEngine.m_pKifuData.moveData[l - 1].data[4] = (byte)(array4[l - 1].nTime >> 8 & 255);
-				if (array4[l - 1].nDstPos == -1)
+				GameEngine.m_pKifuData.moveData[l - 1].data[0] = (byte)moves[l - 1].nSrcPos;
+				GameEngine.m_pKifuData.moveData[l - 1].data[1] = (byte)moves[l - 1].nDstPos;
+				GameEngine.m_pKifuData.moveData[l - 1].data[2] = (byte)(moves[l - 1].nSrcKind & 15);
+				GameEngine.m_pKifuData.moveData[l - 1].data[2] |= (byte)((moves[l - 1].nNaru == 0) ? 0 : 16);
+				GameEngine.m_pKifuData.moveData[l - 1].data[3] = (byte)(moves[l - 1].nTime & 255);
+				GameEngine.m_pKifuData.moveData[l - 1].data[4] = (byte)(moves[l - 1].nTime >> 8 & 255);
+				if (moves[l - 1].nDstPos == -1)
 				{
-					GameEngine.m_pKifuData.moveData[l - 1].data[2] = (byte)array4[l - 1].nDstKind;
+					GameEngine.m_pKifuData.moveData[l - 1].data[2] = (byte)moves[l - 1].nDstKind;
 				}
 			}
 			GameEngine.m_pKifuData.dwCheckSum = 0u;
