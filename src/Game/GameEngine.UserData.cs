@@ -170,8 +170,8 @@ namespace Game
 			GameEngine.m_szkifuContentInfo1 = string.Empty;
 			GameEngine.m_szkifuContentInfo2 = string.Empty;
 			DateTime now = DateTime.Now;
-			string str = new string(new char[100]);
-			str = string.Format("{0:D4}/{1:D2}/{2:D2} {3:D2}:{4:D2}", new object[]
+			string dateText = new string(new char[100]);
+			dateText = string.Format("{0:D4}/{1:D2}/{2:D2} {3:D2}:{4:D2}", new object[]
 			{
 				now.Year,
 				now.Month,
@@ -180,83 +180,83 @@ namespace Game
 				now.Minute
 			});
 			GameEngine.m_pKifuData = GameEngine.m_stopData.m_kifuData;
-			string text;
+			string teaiName;
 			if ((int)GameEngine.m_pKifuData.chTeai == GameEngine.SS_TEAIHATU_HIRATE)
 			{
-				text = "平手";
+				teaiName = "平手";
 			}
 			else if ((int)GameEngine.m_pKifuData.chTeai == GameEngine.SS_TEAIHATU_KYOU)
 			{
-				text = "香落";
+				teaiName = "香落";
 			}
 			else if ((int)GameEngine.m_pKifuData.chTeai == GameEngine.SS_TEAIHATU_KAKU)
 			{
-				text = "角落";
+				teaiName = "角落";
 			}
 			else if ((int)GameEngine.m_pKifuData.chTeai == GameEngine.SS_TEAIHATU_HISYA)
 			{
-				text = "飛車落";
+				teaiName = "飛車落";
 			}
 			else if ((int)GameEngine.m_pKifuData.chTeai == GameEngine.SS_TEAIHATU_HISYAKYOU)
 			{
-				text = "飛車香落";
+				teaiName = "飛車香落";
 			}
 			else if ((int)GameEngine.m_pKifuData.chTeai == GameEngine.SS_TEAIHATU_KAKUHISYA)
 			{
-				text = "二枚落ち";
+				teaiName = "二枚落ち";
 			}
 			else if ((int)GameEngine.m_pKifuData.chTeai == GameEngine.SS_TEAIHATU_KAKUHISYAKYOU)
 			{
-				text = "四枚落ち";
+				teaiName = "四枚落ち";
 			}
 			else if ((int)GameEngine.m_pKifuData.chTeai == GameEngine.SS_TEAIHATU_KAKUHISYAKYOUKEI)
 			{
-				text = "六枚落ち";
+				teaiName = "六枚落ち";
 			}
 			else
 			{
-				text = "平手";
+				teaiName = "平手";
 			}
 			GameEngine.m_szkifuContentInfo1 += szKifu;
-			string str2;
-			string str3;
+			string player1Name;
+			string player2Name;
 			if (Global.IsCpuGame())
 			{
-				str2 = "プレイヤー";
-				str3 = string.Format("{0} {1}", "CPU", GameEngine.m_stopData.m_rule.GetCpuLevelText());
+				player1Name = "プレイヤー";
+				player2Name = string.Format("{0} {1}", "CPU", GameEngine.m_stopData.m_rule.GetCpuLevelText());
 			}
 			else
 			{
-				str2 = "プレイヤー1";
-				str3 = "プレイヤー2";
+				player1Name = "プレイヤー1";
+				player2Name = "プレイヤー2";
 			}
-			string str4;
-			string str5;
+			string goteName;
+			string senteName;
 			if (GameEngine.m_stopData.m_rule.nFirstPlayer == 0 || (GameEngine.m_stopData.m_rule.nFirstPlayer == 2 && GameEngine.m_stopData.m_furikomaResult == GameEngine.MM_SENTE.MM_SENTE_1P))
 			{
-				str5 = str2;
-				str4 = str3;
+				senteName = player1Name;
+				goteName = player2Name;
 			}
 			else
 			{
-				str5 = str3;
-				str4 = str2;
+				senteName = player2Name;
+				goteName = player1Name;
 			}
 			if ((int)GameEngine.m_pKifuData.chTeai == GameEngine.SS_TEAIHATU_HIRATE)
 			{
 				GameEngine.m_szkifuContentInfo2 += "先手:";
-				GameEngine.m_szkifuContentInfo2 += str5;
+				GameEngine.m_szkifuContentInfo2 += senteName;
 				GameEngine.m_szkifuContentInfo2 += " ";
 				GameEngine.m_szkifuContentInfo2 += "後手:";
-				GameEngine.m_szkifuContentInfo2 += str4;
+				GameEngine.m_szkifuContentInfo2 += goteName;
 			}
 			else
 			{
 				GameEngine.m_szkifuContentInfo2 += "上手:";
-				GameEngine.m_szkifuContentInfo2 += str4;
+				GameEngine.m_szkifuContentInfo2 += goteName;
 				GameEngine.m_szkifuContentInfo2 += " ";
 				GameEngine.m_szkifuContentInfo2 += "下手:";
-				GameEngine.m_szkifuContentInfo2 += str5;
+				GameEngine.m_szkifuContentInfo2 += senteName;
 			}
 		}
 
