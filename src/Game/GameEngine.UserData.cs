@@ -456,19 +456,19 @@ namespace Game
 		{
 			get
 			{
-				int num = GameEngine.m_setInfo.nFirstPlayer;
+				int firstPlayer = GameEngine.m_setInfo.nFirstPlayer;
 				if (GameEngine.m_setInfo.nTeaiHatu != GameEngine.SS_TEAIHATU_HIRATE)
 				{
-					if (num == 0)
+					if (firstPlayer == 0)
 					{
-						num = 1;
+						firstPlayer = 1;
 					}
-					else if (num == 1)
+					else if (firstPlayer == 1)
 					{
-						num = 0;
+						firstPlayer = 0;
 					}
 				}
-				switch (num)
+				switch (firstPlayer)
 				{
 				case 0:
 					return GameEngine.m_Player2;
@@ -485,19 +485,19 @@ namespace Game
 		{
 			get
 			{
-				int num = GameEngine.m_setInfo.nFirstPlayer;
+				int firstPlayer = GameEngine.m_setInfo.nFirstPlayer;
 				if (GameEngine.m_setInfo.nTeaiHatu != GameEngine.SS_TEAIHATU_HIRATE)
 				{
-					if (num == 0)
+					if (firstPlayer == 0)
 					{
-						num = 1;
+						firstPlayer = 1;
 					}
-					else if (num == 1)
+					else if (firstPlayer == 1)
 					{
-						num = 0;
+						firstPlayer = 0;
 					}
 				}
-				switch (num)
+				switch (firstPlayer)
 				{
 				case 0:
 					return GameEngine.m_Player1;
