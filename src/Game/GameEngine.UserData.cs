@@ -608,9 +608,9 @@ namespace Game
 					pStopData.m_kifuData.moveData[k].data[l] = pPauseData.m_kifuData.moveData[k].data[l];
 				}
 			}
-			for (int m2 = 0; m2 < pStopData.m_kifuData.nMoves; m2++)
+			for (int m = 0; m < pStopData.m_kifuData.nMoves; m++)
 			{
-				pStopData.m_kifuData.m_MoveArray[m2] = new GameEngine.MOVE_ITEM();
+				pStopData.m_kifuData.m_MoveArray[m] = new GameEngine.MOVE_ITEM();
 			}
 			pStopData.m_kifuData.dwCheckSum = 0u;
 			GameEngine.m_pKifuData.dwCheckSum = pPauseData.m_kifuData.dwCheckSum;
@@ -618,14 +618,14 @@ namespace Game
 			GameEngine.m_pKifuData.byDiverCount = pPauseData.m_kifuData.byDiverCount;
 			GameEngine.m_pKifuData.chUpPlayer = pPauseData.m_kifuData.chUpPlayer;
 			GameEngine.m_pKifuData.chDownPlayer = pPauseData.m_kifuData.chDownPlayer;
-			for (int n = 0; n < 81; n++)
+			for (int i = 0; i < 81; i++)
 			{
-				GameEngine.m_pKifuData.byIniBoardX2[n] = pPauseData.m_kifuData.byIniBoardX2[n];
+				GameEngine.m_pKifuData.byIniBoardX2[i] = pPauseData.m_kifuData.byIniBoardX2[i];
 			}
-			for (int num = 0; num < 8; num++)
+			for (int j = 0; j < 8; j++)
 			{
-				GameEngine.m_pKifuData.byIniUpDai[num] = pPauseData.m_kifuData.byIniUpDai[num];
-				GameEngine.m_pKifuData.byIniDownDai[num] = pPauseData.m_kifuData.byIniDownDai[num];
+				GameEngine.m_pKifuData.byIniUpDai[j] = pPauseData.m_kifuData.byIniUpDai[j];
+				GameEngine.m_pKifuData.byIniDownDai[j] = pPauseData.m_kifuData.byIniDownDai[j];
 			}
 			GameEngine.m_pKifuData.byIniTurn = pPauseData.m_kifuData.byIniTurn;
 			GameEngine.m_pKifuData.chUpLevel = pPauseData.m_kifuData.chUpLevel;
@@ -639,24 +639,24 @@ namespace Game
 			GameEngine.m_pKifuData.chDownKouryo = pPauseData.m_kifuData.chDownKouryo;
 			GameEngine.m_pKifuData.byUnUsed = pPauseData.m_kifuData.byUnUsed;
 			GameEngine.m_pKifuData.nMoves = pPauseData.m_kifuData.nMoves;
-			for (int num2 = 0; num2 < pPauseData.m_kifuData.nMoves; num2++)
+			for (int k = 0; k < pPauseData.m_kifuData.nMoves; k++)
 			{
-				if (GameEngine.m_pKifuData.moveData[num2] == null)
+				if (GameEngine.m_pKifuData.moveData[k] == null)
 				{
-					GameEngine.m_pKifuData.moveData[num2] = new GameEngine.MOVE_DATA();
+					GameEngine.m_pKifuData.moveData[k] = new GameEngine.MOVE_DATA();
 				}
-				if (pPauseData.m_kifuData.moveData[num2] == null)
+				if (pPauseData.m_kifuData.moveData[k] == null)
 				{
-					pPauseData.m_kifuData.moveData[num2] = new GameEngine.MOVE_DATA();
+					pPauseData.m_kifuData.moveData[k] = new GameEngine.MOVE_DATA();
 				}
-				for (int num3 = 0; num3 < 5; num3++)
+				for (int l = 0; l < 5; l++)
 				{
-					GameEngine.m_pKifuData.moveData[num2].data[num3] = pPauseData.m_kifuData.moveData[num2].data[num3];
+					GameEngine.m_pKifuData.moveData[k].data[l] = pPauseData.m_kifuData.moveData[k].data[l];
 				}
 			}
-			for (int m2 = 0; m2 < pStopData.m_kifuData.nMoves; m2++)
+			for (int m = 0; m < pStopData.m_kifuData.nMoves; m++)
 			{
-				GameEngine.m_pKifuData.m_MoveArray[m2] = new GameEngine.MOVE_ITEM();
+				GameEngine.m_pKifuData.m_MoveArray[m] = new GameEngine.MOVE_ITEM();
 			}
 		}
 
@@ -715,19 +715,19 @@ namespace Game
 			pPauseData.m_kifuData.byUnUsed = pStopData.m_kifuData.byUnUsed;
 			pPauseData.m_kifuData.nMoves = pStopData.m_kifuData.nMoves;
 			pPauseData.m_kifuData.moveData = new GameEngine.MOVE_DATA[pStopData.m_kifuData.moveData.Length];
-			for (int num = 0; num < pStopData.m_kifuData.moveData.Length; num++)
+			for (int k = 0; k < pStopData.m_kifuData.moveData.Length; k++)
 			{
-				for (int num2 = 0; num2 < 5; num2++)
+				for (int l = 0; l < 5; l++)
 				{
-					if (pPauseData.m_kifuData.moveData[num] == null)
+					if (pPauseData.m_kifuData.moveData[k] == null)
 					{
-						pPauseData.m_kifuData.moveData[num] = new GameEngine.MOVE_DATA();
+						pPauseData.m_kifuData.moveData[k] = new GameEngine.MOVE_DATA();
 					}
-					if (pStopData.m_kifuData.moveData[num] == null)
+					if (pStopData.m_kifuData.moveData[k] == null)
 					{
-						pStopData.m_kifuData.moveData[num] = new GameEngine.MOVE_DATA();
+						pStopData.m_kifuData.moveData[k] = new GameEngine.MOVE_DATA();
 					}
-					pPauseData.m_kifuData.moveData[num].data[num2] = pStopData.m_kifuData.moveData[num].data[num2];
+					pPauseData.m_kifuData.moveData[k].data[l] = pStopData.m_kifuData.moveData[k].data[l];
 				}
 			}
 		}
