@@ -337,8 +337,7 @@ namespace Game
 
 		public int CheckUserStatus()
 		{
-			int result = 0;
-			return result;
+			return 0;
 		}
 
 		public static int LoadUserData()
