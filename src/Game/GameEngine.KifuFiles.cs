@@ -9,14 +9,14 @@ namespace Game
         public static int MoveKoma(GameEngine.PLACE_TYPE placeMethod, GameEngine.MOVE pMove, int bBlock, int bKomaAnim)
         {
         GameEngine.m_bPick = 0;
-        int num;
+        int bAnim;
         if (GameEngine.m_boardOption.bKomaAnim == 0 || GameEngine.m_boardOption.nKomaAnimFrames == 0)
         {
-            num = 0;
+            bAnim = 0;
         }
         else
         {
-            num = 1;
+            bAnim = 1;
         }
         int nCurrentPos = GameExtern.ShogiDXLib.DoSS_GetCurrentPos(0);
         GameEngine.MOVE move = new GameEngine.MOVE();
@@ -63,14 +63,14 @@ namespace Game
         GameEngine.PLACE_TYPE place_TYPE = placeMethod;
         if (pMove.nSrcPos < 0)
         {
-            GameEngine.PlaceMove(placeMethod, pMove, num != 0);
+            GameEngine.PlaceMove(placeMethod, pMove, bAnim != 0);
             return 1;
         }
-        KomaBoard komaBoard = KomaBoard.getObject(pMove.nSrcPos, -1);
+        KomaBoard ptMovingSrc = KomaBoard.getObject(pMove.nSrcPos, -1);
         KomaBoard hilightKoma = KomaBoard.getObject(pMove.nDstPos, -1);
-        KomaBoard komaBoard2 = KomaBoard.getObject(pMove.nDstPos, -1);
+        KomaBoard ptMovingDai = KomaBoard.getObject(pMove.nDstPos, -1);
         int tmGoal;
-        if (num != 0)
+        if (bAnim != 0)
         {
             tmGoal = GameEngine.m_nKomaPlaceFrames;
         }
@@ -82,32 +82,32 @@ namespace Game
         KomaBoard[] hilight_arr = new KomaBoard[2];
         if (placeMethod != GameEngine.PLACE_TYPE.PLACE_KIFU_BACKWORD)
         {
-            target_arr[0] = komaBoard;
+            target_arr[0] = ptMovingSrc;
             target_arr[1] = hilightKoma;
         }
         else
         {
             target_arr[0] = hilightKoma;
-            target_arr[1] = komaBoard;
+            target_arr[1] = ptMovingSrc;
         }
         if (placeMethod != GameEngine.PLACE_TYPE.PLACE_KIFU_BACKWORD)
         {
             hilight_arr[0] = hilightKoma;
-            hilight_arr[1] = komaBoard2;
+            hilight_arr[1] = ptMovingDai;
         }
         else
         {
-            hilight_arr[0] = komaBoard2;
+            hilight_arr[0] = ptMovingDai;
             hilight_arr[1] = hilightKoma;
         }
         int result = 1;
         if (bBlock != 0)
         {
             GameEngine.m_bMovingKoma = false;
-            GameEngine.PlaceMove(placeMethod, pMove, num != 0);
+            GameEngine.PlaceMove(placeMethod, pMove, bAnim != 0);
             if (IsKomaAte(pMove) != 0)
             {
-                komaBoard2 = KomaBoard.getObject(255, (int)((pMove.nSrcKind < GameEngine.MASK_GOTE) ? ((short)(GameEngine.MASK_GOTE + pMove.nSrcKind)) : (pMove.nSrcKind - GameEngine.MASK_GOTE)));
+                ptMovingDai = KomaBoard.getObject(255, (int)((pMove.nSrcKind < GameEngine.MASK_GOTE) ? ((short)(GameEngine.MASK_GOTE + pMove.nSrcKind)) : (pMove.nSrcKind - GameEngine.MASK_GOTE)));
             }
             GameEngine.m_bMovingKoma = false;
         }
@@ -117,12 +117,12 @@ namespace Game
             {
                 if (bKomaAnim == 0)
                 {
-                    GameEngine.PlaceMove(placeMethod, pMove, num != 0);
+                    GameEngine.PlaceMove(placeMethod, pMove, bAnim != 0);
                 }
             }
             else
             {
-                GameEngine.PlaceMove(placeMethod, pMove, num != 0);
+                GameEngine.PlaceMove(placeMethod, pMove, bAnim != 0);
                 GameEngine.m_bMovingKoma = false;
             }
         }
