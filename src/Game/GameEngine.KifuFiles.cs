@@ -107,7 +107,7 @@ namespace Game
             GameEngine.PlaceMove(placeMethod, pMove, bAnim != 0);
             if (IsKomaAte(pMove) != 0)
             {
-                ptMovingDai = KomaBoard.getObject(255, (int)((pMove.nSrcKind < GameEngine.MASK_GOTE) ? ((short)(GameEngine.MASK_GOTE + pMove.nSrcKind)) : (pMove.nSrcKind - GameEngine.MASK_GOTE)));
+                ptMovingDai = KomaBoard.getObject(255, (pMove.nSrcKind < GameEngine.MASK_GOTE) ? ((short)(GameEngine.MASK_GOTE + pMove.nSrcKind)) : (pMove.nSrcKind - GameEngine.MASK_GOTE));
             }
             GameEngine.m_bMovingKoma = false;
         }
@@ -681,10 +681,10 @@ namespace Game
             pPlaySetting.nUpLevel = (int)m_pKifuData.chUpLevel;
             pPlaySetting.nDownLevel = (int)m_pKifuData.chDownLevel;
             pPlaySetting.nTeaiHatu = (int)m_pKifuData.chTeai;
-            pPlaySetting.nUpTime = (int)((m_pKifuData.chUpTime < 128) ? m_pKifuData.chUpTime : (m_pKifuData.chUpTime - 256));
+            pPlaySetting.nUpTime = (m_pKifuData.chUpTime < 128) ? m_pKifuData.chUpTime : (m_pKifuData.chUpTime - 256);
             pPlaySetting.nUpByoyomi = (int)m_pKifuData.chUpByoyomi;
             pPlaySetting.nUpKouryo = (int)m_pKifuData.chUpKouryo;
-            pPlaySetting.nDownTime = (int)((m_pKifuData.chDownTime < 128) ? m_pKifuData.chDownTime : (m_pKifuData.chDownTime - 256));
+            pPlaySetting.nDownTime = (m_pKifuData.chDownTime < 128) ? m_pKifuData.chDownTime : (m_pKifuData.chDownTime - 256);
             pPlaySetting.nDownByoyomi = (int)m_pKifuData.chDownByoyomi;
             pPlaySetting.nDownKouryo = (int)m_pKifuData.chDownKouryo;
             if (GameExtern.ShogiDXLib.DoSS_IsRotated() == 1)
@@ -694,7 +694,7 @@ namespace Game
             GameExtern.ShogiDXLib.DoSS_SetPlayInfo(pPlaySetting, 2);
             GameExtern.ShogiDXLib.DoSS_InitMoveKifu(SS_INIT_KIFU, -1);
             int num = GameExtern.ShogiDXLib.DoSS_GetIniTurn();
-            for (int k = 0; k < (int)m_pKifuData.nMoves; k++)
+            for (int k = 0; k < m_pKifuData.nMoves; k++)
             {
                 GameEngine.MOVE move = new GameEngine.MOVE();
                 move.byType = 1;
@@ -755,7 +755,7 @@ namespace Game
                 }
             }
             g_nErrorRet = 0;
-            g_nLastPos = (int)m_pKifuData.nMoves;
+            g_nLastPos = m_pKifuData.nMoves;
             m_bRightKifu = 0;
             GameEngine.UpdateBoard(GameEngine.DRAW_TYPE.ALL_BOARD);
         }
