@@ -655,23 +655,23 @@ namespace Game
             {
                 GameExtern.ShogiDXLib.DoSS_RotateBoard();
             }
-            int[] array = new int[SS_EDIT_POS_BOARD];
-            int[] array2 = new int[8];
-            int[] array3 = new int[8];
+            int[] board = new int[SS_EDIT_POS_BOARD];
+            int[] upDai = new int[8];
+            int[] downDai = new int[8];
             for (int i = 0; i <= 8; i++)
             {
                 for (int j = 0; j <= 8; j++)
                 {
-                    array[(i + 1) * 16 + (j + 1)] = m_pKifuData.byIniBoard(i, j);
+                    board[(i + 1) * 16 + (j + 1)] = m_pKifuData.byIniBoard(i, j);
                 }
             }
 
             for (int i = 0; i < 8; i++)
             {
-                array2[i] = m_pKifuData.byIniUpDai[i];
-                array3[i] = m_pKifuData.byIniDownDai[i];
+                upDai[i] = m_pKifuData.byIniUpDai[i];
+                downDai[i] = m_pKifuData.byIniDownDai[i];
             }
-            GameExtern.ShogiDXLib.DoSS_SetIniBoard(array, array2, array3);
+            GameExtern.ShogiDXLib.DoSS_SetIniBoard(board, upDai, downDai);
             GameExtern.ShogiDXLib.DoSS_SetIniTurn(m_pKifuData.byIniTurn);
             GameExtern.ShogiDXLib.DoSS_SetDojoFuri((int)m_pKifuData.byUnUsed);
             PLAY_SETTING pPlaySetting = new PLAY_SETTING();
@@ -693,7 +693,7 @@ namespace Game
             }
             GameExtern.ShogiDXLib.DoSS_SetPlayInfo(pPlaySetting, 2);
             GameExtern.ShogiDXLib.DoSS_InitMoveKifu(SS_INIT_KIFU, -1);
-            int num = GameExtern.ShogiDXLib.DoSS_GetIniTurn();
+            int nTurn = GameExtern.ShogiDXLib.DoSS_GetIniTurn();
             for (int k = 0; k < m_pKifuData.nMoves; k++)
             {
                 GameEngine.MOVE move = new GameEngine.MOVE();
@@ -734,7 +734,7 @@ namespace Game
                     {
                         move.nSrcKind = (short)m_pKifuData.moveData[k].data[2];
                     }
-                    else if (num == GameEngine.SS_DOWN)
+                    else if (nTurn == GameEngine.SS_DOWN)
                     {
                         move.nSrcKind = (short)(m_pKifuData.moveData[k].data[2] & 15);
                     }
@@ -744,14 +744,14 @@ namespace Game
                     }
                 }
                 GameExtern.ShogiDXLib.DoSS_PlayMove(move, 1, 1);
-                int num2 = GameExtern.ShogiDXLib.DoSS_GetKifuSize(0);
-                if (num == 0)
+                int nKifuSize = GameExtern.ShogiDXLib.DoSS_GetKifuSize(0);
+                if (nTurn == 0)
                 {
-                    num = 1;
+                    nTurn = 1;
                 }
                 else
                 {
-                    num = 0;
+                    nTurn = 0;
                 }
             }
             g_nErrorRet = 0;
