@@ -428,7 +428,7 @@ namespace Game
             m_pKifuData = m_stopData.m_kifuData;
             m_bRightKifu = 0;
             m_bRomKifu = 0;
-            int num = 0;
+            int result = 0;
             uint checkSum = GetCheckSum();
             if (checkSum != m_pKifuData.dwCheckSum)
             {
@@ -436,10 +436,10 @@ namespace Game
             }
             else
             {
-                num = 1;
-                m_bRightKifu = num;
+                result = 1;
+                m_bRightKifu = result;
             }
-            return num;
+            return result;
         }
         public static int LoadSlot(string path)
         {
