@@ -638,15 +638,15 @@ namespace Game
                 m_pKifuData.moveData[m_pKifuData.nMoves] = new MOVE_DATA();
             }
 
-            byte m_data = m_pKifuData.moveData[m_pKifuData.nMoves].data[0];
-            uint num = 1114904184u;
-            int num2 = 0;
-            for (byte b = Board2X; b != m_data; b += 1)
+            byte endData = m_pKifuData.moveData[m_pKifuData.nMoves].data[0];
+            uint checkSum = 1114904184u;
+            int step = 0;
+            for (byte b = Board2X; b != endData; b += 1)
             {
-                num += (uint)(b * num2 + num2);
-                num2++;
+                checkSum += (uint)(b * step + step);
+                step++;
             }
-            return num;
+            return checkSum;
         }
 
         public static void Save_SS_Interface()
