@@ -184,8 +184,7 @@ namespace Game
             m_bRightKifu = 0;
             m_bRomKifu = 0;
             m_stopData.Reset();
-            uint checkSum = GetCheckSum();
-            if (checkSum != m_pKifuData.dwCheckSum)
+            if (GetCheckSum() != m_pKifuData.dwCheckSum)
             {
                 m_bRightKifu = 0;
             }
@@ -429,8 +428,7 @@ namespace Game
             m_bRightKifu = 0;
             m_bRomKifu = 0;
             int result = 0;
-            uint checkSum = GetCheckSum();
-            if (checkSum != m_pKifuData.dwCheckSum)
+            if (GetCheckSum() != m_pKifuData.dwCheckSum)
             {
                 m_bRightKifu = 0;
             }
@@ -452,8 +450,7 @@ namespace Game
 
             LoadFile(path);
             
-            uint checkSum = GetCheckSum();
-            if (checkSum != m_pKifuData.dwCheckSum)
+            if (GetCheckSum() != m_pKifuData.dwCheckSum)
             {
                 m_bRightKifu = 0;
                 g_bRightGifu = false;
@@ -626,8 +623,7 @@ namespace Game
         }
         public int DeleteKifu()
         {
-            int num = 0;
-            return num;
+            return 0;
         }
         public static uint GetCheckSum()
         {
