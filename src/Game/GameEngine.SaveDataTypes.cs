@@ -750,26 +750,26 @@ namespace Game
 
         public static void MM_CalcMMSetting(int nFirstPlayer, int bIsMe1P)
         {
-            PLAY_SETTING nP = new PLAY_SETTING();
+            PLAY_SETTING playSetting = new PLAY_SETTING();
 
-            ShogiDXLib.DoSS_GetPlayInfo(nP);
-            m_setInfo.nTeaiHatu = nP.nTeaiHatu;
-            m_setInfo.nWho = nP.nWho;
-            m_setInfo.nPlayToEnd = nP.nPlayToEnd;
-            m_setInfo.nUseJoseki = nP.nUseJoseki;
-            m_setInfo.nPatternUse = nP.nPatternUse;
-            m_setInfo.nViewJongJok = nP.nViewJongJok;
-            m_setInfo.nViewKiki = nP.nViewKiki;
-            m_setInfo.nRandomize = nP.nRandomize;
-            if (nP.nDownPlayer == 0 && nP.nUpPlayer == 0)
+            ShogiDXLib.DoSS_GetPlayInfo(playSetting);
+            m_setInfo.nTeaiHatu = playSetting.nTeaiHatu;
+            m_setInfo.nWho = playSetting.nWho;
+            m_setInfo.nPlayToEnd = playSetting.nPlayToEnd;
+            m_setInfo.nUseJoseki = playSetting.nUseJoseki;
+            m_setInfo.nPatternUse = playSetting.nPatternUse;
+            m_setInfo.nViewJongJok = playSetting.nViewJongJok;
+            m_setInfo.nViewKiki = playSetting.nViewKiki;
+            m_setInfo.nRandomize = playSetting.nRandomize;
+            if (playSetting.nDownPlayer == 0 && playSetting.nUpPlayer == 0)
             {
 
             }
-            else if (nP.nDownPlayer == 0)//瞥旋
+            else if (playSetting.nDownPlayer == 0)//瞥旋
             {
                 nFirstPlayer = 0;
             }
-            else if (nP.nUpPlayer == 0)
+            else if (playSetting.nUpPlayer == 0)
             {
                 nFirstPlayer = 1;
             }
@@ -783,7 +783,7 @@ namespace Game
                 nFirstPlayer = 1 - nFirstPlayer;
             }
 
-            if (nP.nTeaiHatu != SS_TEAIHATU_HIRATE)
+            if (playSetting.nTeaiHatu != SS_TEAIHATU_HIRATE)
             {
                 if (nFirstPlayer == 0)
                 {
@@ -866,38 +866,38 @@ namespace Game
                     }
             }
 
-            m_mUpPlayer.m_nPlayerType = nP.nUpPlayer;
-            m_mUpPlayer.m_nPlayerLevel = nP.nUpLevel;
+            m_mUpPlayer.m_nPlayerType = playSetting.nUpPlayer;
+            m_mUpPlayer.m_nPlayerLevel = playSetting.nUpLevel;
 
-            if (nP.nUpTime < 0)
+            if (playSetting.nUpTime < 0)
             {
-                m_mUpPlayer.m_cMainTime = nP.nUpTime;
+                m_mUpPlayer.m_cMainTime = playSetting.nUpTime;
             }
             else
             {
-                m_mUpPlayer.m_cMainTime = nP.nUpTime * 60;
+                m_mUpPlayer.m_cMainTime = playSetting.nUpTime * 60;
             }
-            m_mUpPlayer.m_cByoyomi = nP.nUpByoyomi;
-            m_mUpPlayer.m_cKouryoCount = nP.nUpKouryo;
-            m_mUpPlayer.m_cTimeSet = nP.nUpTimeSet;
-            m_mUpPlayer.m_nRemainKouryoCount = nP.nUpKouryo;
+            m_mUpPlayer.m_cByoyomi = playSetting.nUpByoyomi;
+            m_mUpPlayer.m_cKouryoCount = playSetting.nUpKouryo;
+            m_mUpPlayer.m_cTimeSet = playSetting.nUpTimeSet;
+            m_mUpPlayer.m_nRemainKouryoCount = playSetting.nUpKouryo;
 
 
-            m_mDownPlayer.m_nPlayerType = nP.nDownPlayer;
-            m_mDownPlayer.m_nPlayerLevel = nP.nDownLevel;
+            m_mDownPlayer.m_nPlayerType = playSetting.nDownPlayer;
+            m_mDownPlayer.m_nPlayerLevel = playSetting.nDownLevel;
 
-            if (nP.nDownTime < 0)
+            if (playSetting.nDownTime < 0)
             {
-                m_mDownPlayer.m_cMainTime = nP.nDownTime;
+                m_mDownPlayer.m_cMainTime = playSetting.nDownTime;
             }
             else
             {
-                m_mDownPlayer.m_cMainTime = nP.nDownTime * 60;
+                m_mDownPlayer.m_cMainTime = playSetting.nDownTime * 60;
             }
-            m_mDownPlayer.m_cByoyomi = nP.nDownByoyomi;
-            m_mDownPlayer.m_cKouryoCount = nP.nDownKouryo;
-            m_mDownPlayer.m_cTimeSet = nP.nDownTimeSet;
-            m_mDownPlayer.m_nRemainKouryoCount = nP.nDownKouryo;
+            m_mDownPlayer.m_cByoyomi = playSetting.nDownByoyomi;
+            m_mDownPlayer.m_cKouryoCount = playSetting.nDownKouryo;
+            m_mDownPlayer.m_cTimeSet = playSetting.nDownTimeSet;
+            m_mDownPlayer.m_nRemainKouryoCount = playSetting.nDownKouryo;
 
             m_bIsMe1P = bIsMe1P;
         }
