@@ -1001,38 +1001,38 @@ namespace Game
 
         public static MM_TURN_1P2P MM_GetContinueOtePlayer_1P2P()
         {
-            int value1;
-            int AA = ShogiDXLib.DoSS_GetContinueOuteTurn();
+            int bPlayer1;
+            int nOuteTurn = ShogiDXLib.DoSS_GetContinueOuteTurn();
 
             if (ShogiDXLib.DoSS_IsRotated() == 1)
             {
-                AA = SS_UP + SS_DOWN - AA;
+                nOuteTurn = SS_UP + SS_DOWN - nOuteTurn;
             }
 
-            if (AA == SS_UP)
+            if (nOuteTurn == SS_UP)
             {
                 if (m_mUpPlayer == m_mPlayer1)
                 {
-                    value1 = 1;
+                    bPlayer1 = 1;
                 }
                 else
                 {
-                    value1 = 0;
+                    bPlayer1 = 0;
                 }
             }
             else
             {
                 if (m_mDownPlayer == m_mPlayer1)
                 {
-                    value1 = 1;
+                    bPlayer1 = 1;
                 }
                 else
                 {
-                    value1 = 0;
+                    bPlayer1 = 0;
                 }
             }
 
-            if (value1 == 1)
+            if (bPlayer1 == 1)
             {
                 return MM_TURN_1P2P.MM_TURN_1P;
             }
