@@ -974,9 +974,9 @@ namespace Game
         public static MM_TURN_TOPBOTTOM MM_GetTurn_TopBottom()
         {
             int turn = ShogiDXLib.DoSS_GetTurn();
-            int ro = ShogiDXLib.DoSS_IsRotated();
+            int rotated = ShogiDXLib.DoSS_IsRotated();
 
-            if ((turn == SS_UP && ro == 0) || (turn == SS_DOWN && ro != 0))
+            if ((turn == SS_UP && rotated == 0) || (turn == SS_DOWN && rotated != 0))
             {
                 return MM_TURN_TOPBOTTOM.MM_TURN_TOP;
             }
@@ -987,16 +987,16 @@ namespace Game
         {
             int cp = ShogiDXLib.DoSS_GetCurrentPlayer();
 
-            MM_PLAYER a = MM_PLAYER.MM_PLAYER_HUMAN;
+            MM_PLAYER player = MM_PLAYER.MM_PLAYER_HUMAN;
 
             switch (cp)
             {
-                case 0: { a = MM_PLAYER.MM_PLAYER_HUMAN; break; }
-                case 1: { a = MM_PLAYER.MM_PLAYER_COM; break; }
-                case 2: { a = MM_PLAYER.MM_PLAYER_NET; break; }
+                case 0: { player = MM_PLAYER.MM_PLAYER_HUMAN; break; }
+                case 1: { player = MM_PLAYER.MM_PLAYER_COM; break; }
+                case 2: { player = MM_PLAYER.MM_PLAYER_NET; break; }
             }
 
-            return a;
+            return player;
         }
 
         public static MM_TURN_1P2P MM_GetContinueOtePlayer_1P2P()
