@@ -943,9 +943,8 @@ namespace Game
         public static MM_TURN_1P2P MM_GetTurn_1P2P()
         {
             MM_TURN_1P2P ret;
-            MM_TURN_UPDOWN x = MM_GetTurn_Updown();
 
-            if (x == MM_TURN_UPDOWN.MM_TURN_UP)
+            if (MM_GetTurn_Updown() == MM_TURN_UPDOWN.MM_TURN_UP)
             {
                 if (m_Player1 == m_pUpPlayer)
                 {
