@@ -229,14 +229,14 @@ namespace Game
             {
                 return;
             }
-            int d = 10 - int.Parse(pt.gameObject.name.Substring(2, 1));
-            int c = 10 - int.Parse(pt.gameObject.name.Substring(3, 1));
+            int v = 10 - int.Parse(pt.gameObject.name.Substring(2, 1));
+            int h = 10 - int.Parse(pt.gameObject.name.Substring(3, 1));
             
-            if(GameRes.g_GameRes.boardObj.transform.Find("b_" + d.ToString() + c.ToString()).gameObject == null){
+            if(GameRes.g_GameRes.boardObj.transform.Find("b_" + v.ToString() + h.ToString()).gameObject == null){
                 return;
             }
 
-            GameObject pRotatedPos = GameRes.g_GameRes.boardObj.transform.Find("b_" + d.ToString() + c.ToString()).gameObject;
+            GameObject pRotatedPos = GameRes.g_GameRes.boardObj.transform.Find("b_" + v.ToString() + h.ToString()).gameObject;
 
             if (pRotatedPos == null)
             {
