@@ -180,8 +180,7 @@ namespace Game
             {
                 return;
             }
-            var komaBoard = pt as KomaBoard;
-            DrawKoma(nKoma, komaBoard);
+            DrawKoma(nKoma, pt);
         }
 
         //駒の描画処理
