@@ -254,8 +254,7 @@ namespace Game
             }
             if (Global.IsPairMode()) //ペア対戦の方に移動した時、操作不可にする
             {
-                MM_PAIR_TURN iPairTurnStatus = MM_GetPairTurn();
-                if (iPairTurnStatus != MM_PAIR_TURN.ID_PAIR_TURN_HUMAN) //自分のターンじゃないので操作不可
+                if (MM_GetPairTurn() != MM_PAIR_TURN.ID_PAIR_TURN_HUMAN) //自分のターンじゃないので操作不可
                 {
                     return;
                 }
@@ -286,9 +285,7 @@ namespace Game
             Vector3 source, target;
             source = GetMoveStartPoint(move);
             target = GetMoveEndPoint(move);
-            Vector3 dist = new Vector3(Mathf.Abs(target.x - source.x), Mathf.Abs(target.y - source.y), 0);
-
-            return dist; //いくつとなりのマスに飛んだかを求めている
+            return new Vector3(Mathf.Abs(target.x - source.x), Mathf.Abs(target.y - source.y), 0); //いくつとなりのマスに飛んだかを求めている
         }
 
         /* 同じ位置を指しているかの判定。打つ場所と種類が一緒なら同位置判定 */
