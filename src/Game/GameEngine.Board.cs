@@ -525,7 +525,7 @@ namespace Game
                 }
                 else if ((nPos & 0x0F) == 0)
                 {
-                    nKomaPick = (int)(MASK_GOTE + (nPos / 0x0F));
+                    nKomaPick = MASK_GOTE + (nPos / 0x0F);
                     nPos = 0xFF;
                 }
                 int nRet = GameExtern.ShogiDXLib.DoSS_CheckMoveable(nBoard, nUpDai, nDownDai, nPos, nToPos, nKomaPick);
