@@ -114,7 +114,7 @@ namespace Game
                 DrawAllBoard_nKikiBoard[i] = 0;
 
             //--- 効き表示 (指してる最中のみ)---//
-            if (status == 2 && Global.g_optionSetInfo.IsShowKiki() && GameRes.g_GameRes.tr_Root.activeSelf == false)
+            if (status == SS_MOVE && Global.g_optionSetInfo.IsShowKiki() && GameRes.g_GameRes.tr_Root.activeSelf == false)
             {
                 int rotateFlag = 0;
                 if (m_boardOption.bShowKiki != 0){
@@ -135,9 +135,9 @@ namespace Game
 
             GameRes.g_GameRes.HideCursor();//カーソルを隠す
             //盤面操作可能な状態ならば、カーソルを描画  //操作不可能なときはカーソルを描画しない
-            if ((status == 2
+            if ((status == SS_MOVE
                     && IsHumanControlable() != 0)
-                || status == 3
+                || status == SS_MATE
             )
             {
                 DrawCellBox(m_ptSelBoxPos);
@@ -558,7 +558,7 @@ namespace Game
 
             SearchMovablePos(nKomaPos, ref m_nRoadCnt, m_byRoadPos);
 
-            if (status == 2
+            if (status == SS_MOVE
                 && m_boardOption.bShowMovablePos != 0)
             {
                 DrawMainBoard(); //盤面を描画する
@@ -588,7 +588,7 @@ namespace Game
             }
 
             //動ける場所を描画
-            if (status == 2
+            if (status == SS_MOVE
                 && m_boardOption.bShowMovablePos != 0)
             {
                 if (pt.gameObject.transform.childCount != 0)
@@ -600,7 +600,7 @@ namespace Game
 
                 DrawMovablePos();
             }
-            if ((status == 2 && IsHumanControlable() != 0) || status == 3)
+            if ((status == SS_MOVE && IsHumanControlable() != 0) || status == SS_MATE)
             {
                 DrawCellBox(m_ptSelBoxPos);
             }
