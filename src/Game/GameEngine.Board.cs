@@ -529,7 +529,7 @@ namespace Game
                     nPos = 0xFF;
                 }
                 int nRet = GameExtern.ShogiDXLib.DoSS_CheckMoveable(nBoard, nUpDai, nDownDai, nPos, nToPos, nKomaPick);
-                if (nRet == 0 || nRet == 2 || nRet == 1)
+                if (nRet == SS_OK || nRet == SS_MUSTNARU || nRet == SS_NARUABLE)
                 {
                     pbyMovePos[pnMoves] = (byte)nToPos; //nPosの駒が動ける場所をpbyMove[]に格納する
                     pnMoves++;
