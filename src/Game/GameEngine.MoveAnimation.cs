@@ -82,34 +82,34 @@ namespace Game
                         {
                             nTemp = ((pMove.nDstKind) % 8) + MASK_GOTE;
                         }
-                        KomaBoard m_ptMovingDai = KomaBoard.getObject(255, nTemp);
+                        KomaBoard ptMovingDai = KomaBoard.getObject(255, nTemp);
 
-                        if (m_ptMovingDai != null)
+                        if (ptMovingDai != null)
                         {
                             tmp.GetComponent<UITexture>().enabled = true;
                             tp.from = tp.transform.parent.InverseTransformPoint(dstObj.transform.position);
-                            tp.to = tp.transform.parent.InverseTransformPoint(m_ptMovingDai.transform.position);
+                            tp.to = tp.transform.parent.InverseTransformPoint(ptMovingDai.transform.position);
                             tmp.mainTexture = dstObj.GetComponent<UITexture>().mainTexture;                            
                             tp.tweenFactor = 0f;
                             tp.ResetToBeginning();
                             tp.PlayForward();
                             dstObj.GetComponent<UITexture>().enabled = false;
-                            int numIdx = int.Parse(m_ptMovingDai.gameObject.name.Substring(3));
-                            if (m_ptMovingDai.gameObject.transform.parent.gameObject.name.Equals("DowndaiRoot")
-                                && m_ptMovingDai.GetComponent<UITexture>().mainTexture.name.Equals("trans")
+                            int numIdx = int.Parse(ptMovingDai.gameObject.name.Substring(3));
+                            if (ptMovingDai.gameObject.transform.parent.gameObject.name.Equals("DowndaiRoot")
+                                && ptMovingDai.GetComponent<UITexture>().mainTexture.name.Equals("trans")
                                 && GameRes.g_GameRes.downDaiNum[numIdx].gameObject.GetComponent<UITexture>().mainTexture.name.Equals("trans"))
                             {
-                                m_ptMovingDai.GetComponent<UITexture>().enabled = false;
+                                ptMovingDai.GetComponent<UITexture>().enabled = false;
                             }
-                            if (m_ptMovingDai.gameObject.transform.parent.gameObject.name.Equals("UpdaiRoot")
-                                && m_ptMovingDai.GetComponent<UITexture>().mainTexture.name.Equals("trans")
+                            if (ptMovingDai.gameObject.transform.parent.gameObject.name.Equals("UpdaiRoot")
+                                && ptMovingDai.GetComponent<UITexture>().mainTexture.name.Equals("trans")
                                 && GameRes.g_GameRes.upDaiNum[numIdx].gameObject.GetComponent<UITexture>().mainTexture.name.Equals("trans"))
                             {
-                                m_ptMovingDai.GetComponent<UITexture>().enabled = false;
+                                ptMovingDai.GetComponent<UITexture>().enabled = false;
                             }
                             yield return new WaitForSeconds(0.2f);
                             dstObj.GetComponent<UITexture>().enabled = true;
-                            m_ptMovingDai.GetComponent<UITexture>().enabled = true;
+                            ptMovingDai.GetComponent<UITexture>().enabled = true;
 							tmp.GetComponent<UITexture>().enabled = false;
                         }
                     }
@@ -160,35 +160,35 @@ namespace Game
                         {
                             nTemp = ((pMove.nDstKind) % 8) + MASK_GOTE;
                         }
-                        KomaBoard m_ptMovingDai = KomaBoard.getObject(255, nTemp);
+                        KomaBoard ptMovingDai = KomaBoard.getObject(255, nTemp);
 
-                        if (m_ptMovingDai != null)
+                        if (ptMovingDai != null)
                         {
                             TweenPosition tp = tmp.GetComponent<TweenPosition>();
                             tmp.GetComponent<UITexture>().enabled = true;
                             tp.from = tp.transform.parent.InverseTransformPoint(dstObj.transform.position);
-                            tp.to = tp.transform.parent.InverseTransformPoint(m_ptMovingDai.transform.position);
+                            tp.to = tp.transform.parent.InverseTransformPoint(ptMovingDai.transform.position);
                             tmp.mainTexture = dstObj.GetComponent<UITexture>().mainTexture;
                             tp.tweenFactor = 0f;
                             tp.ResetToBeginning();
                             tp.PlayForward();
                             dstObj.GetComponent<UITexture>().enabled = false;
-                            int numIdx = int.Parse(m_ptMovingDai.gameObject.name.Substring(3));
-                            if (m_ptMovingDai.gameObject.transform.parent.gameObject.name.Equals("DowndaiRoot")
-                                && m_ptMovingDai.GetComponent<UITexture>().mainTexture.name.Equals("trans")
+                            int numIdx = int.Parse(ptMovingDai.gameObject.name.Substring(3));
+                            if (ptMovingDai.gameObject.transform.parent.gameObject.name.Equals("DowndaiRoot")
+                                && ptMovingDai.GetComponent<UITexture>().mainTexture.name.Equals("trans")
                                 && GameRes.g_GameRes.downDaiNum[numIdx].gameObject.GetComponent<UITexture>().mainTexture.name.Equals("trans"))
                             {
-                                m_ptMovingDai.GetComponent<UITexture>().enabled = false;
+                                ptMovingDai.GetComponent<UITexture>().enabled = false;
                             }
-                            if (m_ptMovingDai.gameObject.transform.parent.gameObject.name.Equals("UpdaiRoot")
-                                && m_ptMovingDai.GetComponent<UITexture>().mainTexture.name.Equals("trans")
+                            if (ptMovingDai.gameObject.transform.parent.gameObject.name.Equals("UpdaiRoot")
+                                && ptMovingDai.GetComponent<UITexture>().mainTexture.name.Equals("trans")
                                 && GameRes.g_GameRes.upDaiNum[numIdx].gameObject.GetComponent<UITexture>().mainTexture.name.Equals("trans"))
                             {
-                                m_ptMovingDai.GetComponent<UITexture>().enabled = false;
+                                ptMovingDai.GetComponent<UITexture>().enabled = false;
                             }
                             yield return new WaitForSeconds(0.2f);
                             dstObj.GetComponent<UITexture>().enabled = true;
-                            m_ptMovingDai.GetComponent<UITexture>().enabled = true;
+                            ptMovingDai.GetComponent<UITexture>().enabled = true;
                             tmp.GetComponent<UITexture>().enabled = false;
                         }
                     }
@@ -441,33 +441,33 @@ namespace Game
                     {
                         nDstKind = ((pMove.nDstKind > 8) ? (pMove.nDstKind - 8 + MASK_GOTE) : (pMove.nDstKind + MASK_GOTE));
                     }
-                    KomaBoard m_ptMovingDai = KomaBoard.getObject(255, nDstKind);
+                    KomaBoard ptMovingDai = KomaBoard.getObject(255, nDstKind);
 
-                    if (m_ptMovingDai != null)
+                    if (ptMovingDai != null)
                     {
                         tmp.GetComponent<UITexture>().enabled = true;
                         tp.from = tp.transform.parent.InverseTransformPoint(dstObj.transform.position);
-                        tp.to = tp.transform.parent.InverseTransformPoint(m_ptMovingDai.transform.position);
+                        tp.to = tp.transform.parent.InverseTransformPoint(ptMovingDai.transform.position);
                         tmp.mainTexture = dstObj.GetComponent<UITexture>().mainTexture;
                         tp.tweenFactor = 0f;
                         tp.ResetToBeginning();
                         tp.PlayForward();
                         dstObj.GetComponent<UITexture>().enabled = false;
-                        int numIdx = int.Parse(m_ptMovingDai.gameObject.name.Substring(3));
-                        if (m_ptMovingDai.gameObject.transform.parent.gameObject.name.Equals("DowndaiRoot")
-                            && m_ptMovingDai.GetComponent<UITexture>().mainTexture.name.Equals("trans")
+                        int numIdx = int.Parse(ptMovingDai.gameObject.name.Substring(3));
+                        if (ptMovingDai.gameObject.transform.parent.gameObject.name.Equals("DowndaiRoot")
+                            && ptMovingDai.GetComponent<UITexture>().mainTexture.name.Equals("trans")
                             && GameRes.g_GameRes.downDaiNum[numIdx].gameObject.GetComponent<UITexture>().mainTexture.name.Equals("trans"))
                         {
-                            m_ptMovingDai.GetComponent<UITexture>().enabled = false;
+                            ptMovingDai.GetComponent<UITexture>().enabled = false;
                         }
-                        if (m_ptMovingDai.gameObject.transform.parent.gameObject.name.Equals("UpdaiRoot")
-                            && m_ptMovingDai.GetComponent<UITexture>().mainTexture.name.Equals("trans")
+                        if (ptMovingDai.gameObject.transform.parent.gameObject.name.Equals("UpdaiRoot")
+                            && ptMovingDai.GetComponent<UITexture>().mainTexture.name.Equals("trans")
                             && GameRes.g_GameRes.upDaiNum[numIdx].gameObject.GetComponent<UITexture>().mainTexture.name.Equals("trans"))
                         {
-                            m_ptMovingDai.GetComponent<UITexture>().enabled = false;
+                            ptMovingDai.GetComponent<UITexture>().enabled = false;
                         }
                         yield return new WaitForSeconds(0.2f);
-                        m_ptMovingDai.GetComponent<UITexture>().enabled = true;
+                        ptMovingDai.GetComponent<UITexture>().enabled = true;
                         tmp.GetComponent<UITexture>().enabled = false;
                     }
                 }
