@@ -73,16 +73,16 @@ namespace Game
                     tmp.GetComponent<UITexture>().enabled = false;
                     if (IsKomaAte(pMove) != 0)
                     {
-                        int nTemp = 0;
+                        int nDaiKind = 0;
                         if (pMove.nDstKind > MASK_GOTE)
                         {
-                            nTemp = ((pMove.nDstKind - MASK_GOTE) % 8);
+                            nDaiKind = ((pMove.nDstKind - MASK_GOTE) % 8);
                         }
                         else
                         {
-                            nTemp = ((pMove.nDstKind) % 8) + MASK_GOTE;
+                            nDaiKind = ((pMove.nDstKind) % 8) + MASK_GOTE;
                         }
-                        KomaBoard ptMovingDai = KomaBoard.getObject(255, nTemp);
+                        KomaBoard ptMovingDai = KomaBoard.getObject(255, nDaiKind);
 
                         if (ptMovingDai != null)
                         {
@@ -151,16 +151,16 @@ namespace Game
                 {
                     if (IsKomaAte(pMove) != 0)
                     {
-                        int nTemp = 0;
+                        int nDaiKind = 0;
                         if (pMove.nDstKind > MASK_GOTE)
                         {
-                            nTemp = ((pMove.nDstKind - MASK_GOTE) % 8);
+                            nDaiKind = ((pMove.nDstKind - MASK_GOTE) % 8);
                         }
                         else
                         {
-                            nTemp = ((pMove.nDstKind) % 8) + MASK_GOTE;
+                            nDaiKind = ((pMove.nDstKind) % 8) + MASK_GOTE;
                         }
-                        KomaBoard ptMovingDai = KomaBoard.getObject(255, nTemp);
+                        KomaBoard ptMovingDai = KomaBoard.getObject(255, nDaiKind);
 
                         if (ptMovingDai != null)
                         {
@@ -233,16 +233,16 @@ namespace Game
 					tmp.GetComponent<UITexture>().enabled = false;
 					if (GameEngine.IsKomaAte(pMove) != 0)
 					{
-						int nTemp = 0;
+						int nDaiKind = 0;
 						if (pMove.nDstKind > MASK_GOTE)
 						{
-							nTemp = (pMove.nDstKind - MASK_GOTE) % 8;
+							nDaiKind = (pMove.nDstKind - MASK_GOTE) % 8;
 						}
 						else
 						{
-							nTemp = pMove.nDstKind % 8 + MASK_GOTE;
+							nDaiKind = pMove.nDstKind % 8 + MASK_GOTE;
 						}
-						KomaBoard ptMovingDai = KomaBoard.getObject(255, nTemp);
+						KomaBoard ptMovingDai = KomaBoard.getObject(255, nDaiKind);
 						if (ptMovingDai != null)
 						{
 							tmp.GetComponent<UITexture>().enabled = true;
