@@ -521,12 +521,12 @@ namespace Game
                 if (nPos <= 7)
                 {
                     nKomaPick = nPos;
-                    nPos = 0xFF;
+                    nPos = POS_DAI;
                 }
                 else if ((nPos & 0x0F) == 0)
                 {
                     nKomaPick = MASK_GOTE + (nPos / 0x0F);
-                    nPos = 0xFF;
+                    nPos = POS_DAI;
                 }
                 int nRet = GameExtern.ShogiDXLib.DoSS_CheckMoveable(nBoard, nUpDai, nDownDai, nPos, nToPos, nKomaPick);
                 if (nRet == SS_OK || nRet == SS_MUSTNARU || nRet == SS_NARUABLE)

@@ -107,7 +107,7 @@ namespace Game
             GameEngine.PlaceMove(placeMethod, pMove, bAnim != 0);
             if (IsKomaAte(pMove) != 0)
             {
-                ptMovingDai = KomaBoard.getObject(255, (pMove.nSrcKind < GameEngine.MASK_GOTE) ? ((short)(GameEngine.MASK_GOTE + pMove.nSrcKind)) : (pMove.nSrcKind - GameEngine.MASK_GOTE));
+                ptMovingDai = KomaBoard.getObject(POS_DAI, (pMove.nSrcKind < GameEngine.MASK_GOTE) ? ((short)(GameEngine.MASK_GOTE + pMove.nSrcKind)) : (pMove.nSrcKind - GameEngine.MASK_GOTE));
             }
             GameEngine.m_bMovingKoma = false;
         }

@@ -82,7 +82,7 @@ namespace Game
                         {
                             nDaiKind = ((pMove.nDstKind) % 8) + MASK_GOTE;
                         }
-                        KomaBoard ptMovingDai = KomaBoard.getObject(255, nDaiKind);
+                        KomaBoard ptMovingDai = KomaBoard.getObject(POS_DAI, nDaiKind);
 
                         if (ptMovingDai != null)
                         {
@@ -160,7 +160,7 @@ namespace Game
                         {
                             nDaiKind = ((pMove.nDstKind) % 8) + MASK_GOTE;
                         }
-                        KomaBoard ptMovingDai = KomaBoard.getObject(255, nDaiKind);
+                        KomaBoard ptMovingDai = KomaBoard.getObject(POS_DAI, nDaiKind);
 
                         if (ptMovingDai != null)
                         {
@@ -206,7 +206,7 @@ namespace Game
             KomaBoard scrObj = KomaBoard.getObject(pMove.nSrcPos, -1);
 			if (scrObj == null && CR_Root.Instance.gameObject.activeSelf)
 			{
-				scrObj = KomaBoard.getObject(255, pMove.nSrcKind);
+				scrObj = KomaBoard.getObject(POS_DAI, pMove.nSrcKind);
 			}
 
 			if (scrObj != null && dstObj != null)
@@ -242,7 +242,7 @@ namespace Game
 						{
 							nDaiKind = pMove.nDstKind % 8 + MASK_GOTE;
 						}
-						KomaBoard ptMovingDai = KomaBoard.getObject(255, nDaiKind);
+						KomaBoard ptMovingDai = KomaBoard.getObject(POS_DAI, nDaiKind);
 						if (ptMovingDai != null)
 						{
 							tmp.GetComponent<UITexture>().enabled = true;
@@ -287,7 +287,7 @@ namespace Game
 						{
 							nDstKind = ((pMove.nDstKind > 8) ? (pMove.nDstKind - 8 + MASK_GOTE) : (pMove.nDstKind + MASK_GOTE));
 						}
-						KomaBoard ptMovingDai = KomaBoard.getObject(255, nDstKind);
+						KomaBoard ptMovingDai = KomaBoard.getObject(POS_DAI, nDstKind);
 						if (ptMovingDai != null)
 						{
 							tmp.GetComponent<UITexture>().enabled = true;
@@ -425,7 +425,7 @@ namespace Game
             KomaBoard scrObj = KomaBoard.getObject(pMove.nSrcPos, -1);
             if (scrObj == null && CR_Root.Instance.gameObject.activeSelf)
             {
-                scrObj = KomaBoard.getObject(255, pMove.nSrcKind);
+                scrObj = KomaBoard.getObject(POS_DAI, pMove.nSrcKind);
             }
 			if (scrObj != null && dstObj != null)
             {
@@ -441,7 +441,7 @@ namespace Game
                     {
                         nDstKind = ((pMove.nDstKind > 8) ? (pMove.nDstKind - 8 + MASK_GOTE) : (pMove.nDstKind + MASK_GOTE));
                     }
-                    KomaBoard ptMovingDai = KomaBoard.getObject(255, nDstKind);
+                    KomaBoard ptMovingDai = KomaBoard.getObject(POS_DAI, nDstKind);
 
                     if (ptMovingDai != null)
                     {
