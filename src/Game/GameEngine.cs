@@ -1341,34 +1341,33 @@ public static string[] g_sCSAKomaName;
 
 /// <summary>
 /// Nine entries with 一 at index 0, so digit d sits at index d-1; unlike g_sKanjiNumJP, it has no
-/// zero or ten. ToString on a char already yields a one-character string, so the casts change
-/// nothing.
+/// zero or ten.
 /// </summary>
 public static string[] g_sKanjiNum = new string[]{
-    (string)('一'.ToString()),
-    (string)('二'.ToString()),
-    (string)('三'.ToString()),
-    (string)('四'.ToString()),
-    (string)('五'.ToString()),
-    (string)('六'.ToString()),
-    (string)('七'.ToString()),
-    (string)('八'.ToString()),
-    (string)('九'.ToString())
+    '一'.ToString(),
+    '二'.ToString(),
+    '三'.ToString(),
+    '四'.ToString(),
+    '五'.ToString(),
+    '六'.ToString(),
+    '七'.ToString(),
+    '八'.ToString(),
+    '九'.ToString()
 };
 
 /// <summary>
 /// Uses the same 9-entry, d-1 layout: g_sArabiNum[6] is "7", whereas g_sArabiNum1[7] is "7".
 /// </summary>
 public static string[] g_sArabiNum = new string[]{
-    (string)('1'.ToString()),
-    (string)('2'.ToString()),
-    (string)('3'.ToString()),
-    (string)('4'.ToString()),
-    (string)('5'.ToString()),
-    (string)('6'.ToString()),
-    (string)('7'.ToString()),
-    (string)('8'.ToString()),
-    (string)('9'.ToString())
+    '1'.ToString(),
+    '2'.ToString(),
+    '3'.ToString(),
+    '4'.ToString(),
+    '5'.ToString(),
+    '6'.ToString(),
+    '7'.ToString(),
+    '8'.ToString(),
+    '9'.ToString()
 };
 
 /// <summary>
