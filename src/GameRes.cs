@@ -161,16 +161,16 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 			this.boardObj.transform.GetChild(i).gameObject.GetComponent<WMG_Node>().objectToScale = this.boardObj.transform.GetChild(i).gameObject;
 			this.boardObj.transform.GetChild(i).gameObject.GetComponent<WMG_Node>().objectToColor = this.boardObj.transform.GetChild(i).gameObject;
 		}
-		GameObject gameObject = this.board_Root.transform.GetChild(0).gameObject;
-		GameObject gameObject2 = this.board_Root.transform.GetChild(1).gameObject;
+		GameObject upDai = this.board_Root.transform.GetChild(0).gameObject;
+		GameObject downDai = this.board_Root.transform.GetChild(1).gameObject;
 		for (int j = 2; j < 9; j++)
 		{
-			gameObject.transform.GetChild(j).gameObject.AddComponent<WMG_Node>();
-			gameObject.transform.GetChild(j).gameObject.GetComponent<WMG_Node>().objectToScale = gameObject.transform.GetChild(j).gameObject;
-			gameObject.transform.GetChild(j).gameObject.GetComponent<WMG_Node>().objectToColor = gameObject.transform.GetChild(j).gameObject;
-			gameObject2.transform.GetChild(j).gameObject.AddComponent<WMG_Node>();
-			gameObject2.transform.GetChild(j).gameObject.GetComponent<WMG_Node>().objectToScale = gameObject2.transform.GetChild(j).gameObject;
-			gameObject2.transform.GetChild(j).gameObject.GetComponent<WMG_Node>().objectToColor = gameObject2.transform.GetChild(j).gameObject;
+			upDai.transform.GetChild(j).gameObject.AddComponent<WMG_Node>();
+			upDai.transform.GetChild(j).gameObject.GetComponent<WMG_Node>().objectToScale = upDai.transform.GetChild(j).gameObject;
+			upDai.transform.GetChild(j).gameObject.GetComponent<WMG_Node>().objectToColor = upDai.transform.GetChild(j).gameObject;
+			downDai.transform.GetChild(j).gameObject.AddComponent<WMG_Node>();
+			downDai.transform.GetChild(j).gameObject.GetComponent<WMG_Node>().objectToScale = downDai.transform.GetChild(j).gameObject;
+			downDai.transform.GetChild(j).gameObject.GetComponent<WMG_Node>().objectToColor = downDai.transform.GetChild(j).gameObject;
 		}
 		this.LoadImg_Koma();
 		this.LoadImg_KomaNum();
