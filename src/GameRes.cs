@@ -264,16 +264,14 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 			Game.GameEngine.OnShowCandiEnd(0);
 			if (!Global.IsPairMode())
 			{
-				Game.GameEngine.SHOGI_PLAYER_INFO sHOGI_PLAYER_INFO = Game.GameEngine.MM_GetTurnPlayer();
-				if (sHOGI_PLAYER_INFO.m_nPlayerType == 0)
+				if (Game.GameEngine.MM_GetTurnPlayer().m_nPlayerType == 0)
 				{
 					ControlButton_Root.Instance.ActivateButtons();
 				}
 			}
 			else
 			{
-				Game.GameEngine.MM_PAIR_TURN mM_PAIR_TURN = Game.GameEngine.MM_GetPairTurn();
-				if (mM_PAIR_TURN == Game.GameEngine.MM_PAIR_TURN.ID_PAIR_TURN_HUMAN)
+				if (Game.GameEngine.MM_GetPairTurn() == Game.GameEngine.MM_PAIR_TURN.ID_PAIR_TURN_HUMAN)
 				{
 					ControlButton_Root.Instance.ActivateButtons();
 				}
@@ -482,8 +480,7 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 			return 0;
 		}
 		int num = -1;
-		string s = Game.GameEngine.m_sKifuStrings[nKifuNum];
-		char[] array = s.ToCharArray();
+		char[] array = Game.GameEngine.m_sKifuStrings[nKifuNum].ToCharArray();
 		num = Game.GameEngine.GetPosFromCharArray(array, Game.GameEngine.senteChar);
 		if (num == -1)
 		{
@@ -580,8 +577,7 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 			this.fadeInPlayInfo[1].GetComponent<UITexture>().alpha = 0f;
 			return;
 		}
-		int num = GameExtern.ShogiDXLib.DoSS_GetTurn();
-		if (num == Game.GameEngine.SS_DOWN)
+		if (GameExtern.ShogiDXLib.DoSS_GetTurn() == Game.GameEngine.SS_DOWN)
 		{
 			index = 0;
 		}
@@ -816,14 +812,12 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 
 	public void ShowGameMesStart()
 	{
-		GameObject gameObject = NGUITools.AddChild(this.gameMesRoot, this.pGameMesStart);
-		gameObject.transform.localPosition = new Vector3(1f, 1f, 1f);
+		NGUITools.AddChild(this.gameMesRoot, this.pGameMesStart).transform.localPosition = new Vector3(1f, 1f, 1f);
 	}
 
 	public void ShowFuriKomaMesStart()
 	{
-		GameObject gameObject = NGUITools.AddChild(this.gameMesRoot, this.pFuriKomaRoot);
-		gameObject.transform.localPosition = new Vector3(1f, 1f, 1f);
+		NGUITools.AddChild(this.gameMesRoot, this.pFuriKomaRoot).transform.localPosition = new Vector3(1f, 1f, 1f);
 	}
 
 	public void ShowWangShouMesForPlayer(int index)
@@ -853,14 +847,12 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 
 	public void ShowGameLoseMes()
 	{
-		GameObject gameObject = NGUITools.AddChild(this.gameMesRoot, this.pGameMesLose);
-		gameObject.transform.localPosition = new Vector3(1f, 1f, 1f);
+		NGUITools.AddChild(this.gameMesRoot, this.pGameMesLose).transform.localPosition = new Vector3(1f, 1f, 1f);
 	}
 
 	public void ShowGameDrawMes()
 	{
-		GameObject gameObject = NGUITools.AddChild(this.gameMesRoot, this.pGameMesDrow);
-		gameObject.transform.localPosition = new Vector3(1f, 1f, 1f);
+		NGUITools.AddChild(this.gameMesRoot, this.pGameMesDrow).transform.localPosition = new Vector3(1f, 1f, 1f);
 	}
 
 	public void CancelKoma(bool bactivebutton = true)
@@ -1023,8 +1015,7 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 			}
 			else if (btnIndex == 2)
 			{
-				int num = GameExtern.ShogiDXLib.DoSS_GetCurrentPos(0);
-				Game.GameEngine.ResetMoveItemPtr(num);
+				Game.GameEngine.ResetMoveItemPtr(GameExtern.ShogiDXLib.DoSS_GetCurrentPos(0));
 				this.controlButton_Root.SetActive(false);
 				Game.GameEngine.GameRestart(true);
 			}
