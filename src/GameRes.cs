@@ -204,12 +204,12 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 		case Game.GameEngine.EngineUserMessage.WM_HINT_TIMEOUTTED:
 			Game.GameEngine.m_eEngineUserMsg = Game.GameEngine.EngineUserMessage.WM_NONE;
 			Game.GameEngine.m_bMustCountTime = 1;
-			Game.GameEngine.GameEnd(this.wParam, this.lParam, -5);
+			Game.GameEngine.GameEnd(this.wParam, this.lParam, Game.GameEngine.SS_TIME_OUT);
 			break;
 		case Game.GameEngine.EngineUserMessage.WM_THINK_TIMEOUTTED:
 			Game.GameEngine.m_eEngineUserMsg = Game.GameEngine.EngineUserMessage.WM_NONE;
 			Game.GameEngine.m_bMustCountTime = 1;
-			Game.GameEngine.GameEnd(this.wParam, this.lParam, -5);
+			Game.GameEngine.GameEnd(this.wParam, this.lParam, Game.GameEngine.SS_TIME_OUT);
 			break;
 		case Game.GameEngine.EngineUserMessage.WM_CHANGE_TURN:
 			Game.GameEngine.m_eEngineUserMsg = Game.GameEngine.EngineUserMessage.WM_NONE;
@@ -223,7 +223,7 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 			Game.GameEngine.m_eEngineUserMsg = Game.GameEngine.EngineUserMessage.WM_NONE;
 			if (this.wParam == 2)
 			{
-				Game.GameEngine.GameEnd(2, 0, 4);
+				Game.GameEngine.GameEnd(Game.GameEngine.SS_GAMEDRAW, 0, Game.GameEngine.SS_SENITITE);
 			}
 			else if (this.wParam == 3)
 			{
@@ -238,7 +238,7 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 			Game.GameEngine.m_eEngineUserMsg = Game.GameEngine.EngineUserMessage.WM_NONE;
 			if (this.wParam == 2)
 			{
-				TR_Root.Instance.GameEnd(2, 0, 4);
+				TR_Root.Instance.GameEnd(Game.GameEngine.SS_GAMEDRAW, 0, Game.GameEngine.SS_SENITITE);
 			}
 			else if (this.wParam == 3)
 			{
