@@ -415,14 +415,14 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 
 	public void InitPlayerInfo(int playerIdx, string playerName)
 	{
-		int num = (Game.GameEngine.MM_GetTurn_1P2P() != Game.GameEngine.MM_TURN_1P2P.ID_TURN_1P) ? 1 : 0;
-		if (num == 0)
+		int turnIdx = (Game.GameEngine.MM_GetTurn_1P2P() != Game.GameEngine.MM_TURN_1P2P.ID_TURN_1P) ? 1 : 0;
+		if (turnIdx == 0)
 		{
-			num |= playerIdx;
+			turnIdx |= playerIdx;
 		}
 		else
 		{
-			num &= playerIdx;
+			turnIdx &= playerIdx;
 		}
 		Game.GameEngine.UpdatePlayerInfo_MotiJikan(null);
 	}
@@ -479,10 +479,10 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 		{
 			return 0;
 		}
-		int num = -1;
-		char[] array = Game.GameEngine.m_sKifuStrings[nKifuNum].ToCharArray();
-		num = Game.GameEngine.GetPosFromCharArray(array, Game.GameEngine.senteChar);
-		if (num == -1)
+		int sentePos = -1;
+		char[] kifuChars = Game.GameEngine.m_sKifuStrings[nKifuNum].ToCharArray();
+		sentePos = Game.GameEngine.GetPosFromCharArray(kifuChars, Game.GameEngine.senteChar);
+		if (sentePos == -1)
 		{
 			return 1;
 		}
@@ -491,15 +491,15 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 
 	private string GetKifuStringFromArray(int nKifuNum)
 	{
-		int num = -1;
-		string text = Game.GameEngine.m_sKifuStrings[nKifuNum];
-		char[] array = text.ToCharArray();
-		num = Game.GameEngine.GetPosFromCharArray(array, Game.GameEngine.senteChar);
-		if (num == -1)
+		int markPos = -1;
+		string kifuString = Game.GameEngine.m_sKifuStrings[nKifuNum];
+		char[] kifuChars = kifuString.ToCharArray();
+		markPos = Game.GameEngine.GetPosFromCharArray(kifuChars, Game.GameEngine.senteChar);
+		if (markPos == -1)
 		{
-			num = Game.GameEngine.GetPosFromCharArray(array, Game.GameEngine.goteChar);
+			markPos = Game.GameEngine.GetPosFromCharArray(kifuChars, Game.GameEngine.goteChar);
 		}
-		return text.Substring(num + 1);
+		return kifuString.Substring(markPos + 1);
 	}
 
 	private void ShowKifuInfo(int kifuNum)
@@ -670,47 +670,47 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 		for (int i = 0; i < 10; i++)
 		{
 			string arg = string.Format("{0:D2}", i + 1);
-			GameObject gameObject = this.containerObjs[i].transform.GetChild(0).gameObject;
+			GameObject iconObj = this.containerObjs[i].transform.GetChild(0).gameObject;
 			if (i + startIdx < Game.GameEngine.m_sKifuStrings.Count)
 			{
-				int num = i + startIdx;
-				this.containerObjs[i].transform.GetChild(1).gameObject.GetComponent<UILabel>().text = Game.GameEngine.m_MoveArray[num].szNo;
-				this.containerObjs[i].transform.GetChild(2).gameObject.GetComponent<UILabel>().text = Game.GameEngine.m_MoveArray[num].szMoves;
-				this.containerObjs[i].transform.GetChild(3).gameObject.GetComponent<UILabel>().text = Game.GameEngine.m_MoveArray[num].szProp;
-				this.containerObjs[i].transform.GetChild(4).gameObject.GetComponent<UILabel>().text = Game.GameEngine.m_MoveArray[num].szBranch;
+				int moveIdx = i + startIdx;
+				this.containerObjs[i].transform.GetChild(1).gameObject.GetComponent<UILabel>().text = Game.GameEngine.m_MoveArray[moveIdx].szNo;
+				this.containerObjs[i].transform.GetChild(2).gameObject.GetComponent<UILabel>().text = Game.GameEngine.m_MoveArray[moveIdx].szMoves;
+				this.containerObjs[i].transform.GetChild(3).gameObject.GetComponent<UILabel>().text = Game.GameEngine.m_MoveArray[moveIdx].szProp;
+				this.containerObjs[i].transform.GetChild(4).gameObject.GetComponent<UILabel>().text = Game.GameEngine.m_MoveArray[moveIdx].szBranch;
 				if (i == 0 && startIdx == 0)
 				{
-					gameObject.GetComponent<UITexture>().enabled = false;
+					iconObj.GetComponent<UITexture>().enabled = false;
 				}
 				else
 				{
-					gameObject.gameObject.GetComponent<UITexture>().enabled = true;
-					string text = string.Empty;
-					if (Game.GameEngine.m_MoveArray[num].szMoves != null)
+					iconObj.gameObject.GetComponent<UITexture>().enabled = true;
+					string moves = string.Empty;
+					if (Game.GameEngine.m_MoveArray[moveIdx].szMoves != null)
 					{
-						text = Game.GameEngine.m_MoveArray[num].szMoves.Replace("\0", string.Empty);
+						moves = Game.GameEngine.m_MoveArray[moveIdx].szMoves.Replace("\0", string.Empty);
 					}
-					if (text.Equals(string.Empty))
+					if (moves.Equals(string.Empty))
 					{
-						gameObject.GetComponent<UITexture>().enabled = false;
+						iconObj.GetComponent<UITexture>().enabled = false;
 					}
 					else
 					{
-						char c = Game.GameEngine.m_MoveArray[num].szWho.ToCharArray()[0];
+						char c = Game.GameEngine.m_MoveArray[moveIdx].szWho.ToCharArray()[0];
 						if (c == Game.GameEngine.senteChar)
 						{
-							gameObject.GetComponent<UITexture>().mainTexture = (Resources.Load("UI/I1/" + this.kifuWindKomaIcon[0]) as Texture);
+							iconObj.GetComponent<UITexture>().mainTexture = (Resources.Load("UI/I1/" + this.kifuWindKomaIcon[0]) as Texture);
 						}
 						else
 						{
-							gameObject.GetComponent<UITexture>().mainTexture = (Resources.Load("UI/I1/" + this.kifuWindKomaIcon[1]) as Texture);
+							iconObj.GetComponent<UITexture>().mainTexture = (Resources.Load("UI/I1/" + this.kifuWindKomaIcon[1]) as Texture);
 						}
 					}
 				}
 			}
 			else
 			{
-				gameObject.GetComponent<UITexture>().enabled = false;
+				iconObj.GetComponent<UITexture>().enabled = false;
 			}
 		}
 	}
@@ -719,12 +719,12 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 	{
 		for (int i = 0; i < 10; i++)
 		{
-			string text = string.Format("{0:D2}", i + 1);
-			this.containerObjs[i].transform.Find("AnaText_" + text + "_1").gameObject.GetComponent<UILabel>().text = string.Empty;
-			this.containerObjs[i].transform.Find("AnaText_" + text + "_2").gameObject.GetComponent<UILabel>().text = string.Empty;
-			this.containerObjs[i].transform.Find("AnaText_" + text + "_3").gameObject.GetComponent<UILabel>().text = string.Empty;
-			this.containerObjs[i].transform.Find("AnaText_" + text + "_4").gameObject.GetComponent<UILabel>().text = string.Empty;
-			this.containerObjs[i].transform.Find("AnaIcon_" + text + "_1").gameObject.GetComponent<UITexture>().enabled = false;
+			string rowNo = string.Format("{0:D2}", i + 1);
+			this.containerObjs[i].transform.Find("AnaText_" + rowNo + "_1").gameObject.GetComponent<UILabel>().text = string.Empty;
+			this.containerObjs[i].transform.Find("AnaText_" + rowNo + "_2").gameObject.GetComponent<UILabel>().text = string.Empty;
+			this.containerObjs[i].transform.Find("AnaText_" + rowNo + "_3").gameObject.GetComponent<UILabel>().text = string.Empty;
+			this.containerObjs[i].transform.Find("AnaText_" + rowNo + "_4").gameObject.GetComponent<UILabel>().text = string.Empty;
+			this.containerObjs[i].transform.Find("AnaIcon_" + rowNo + "_1").gameObject.GetComponent<UITexture>().enabled = false;
 		}
 	}
 
@@ -823,26 +823,26 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 	public void ShowWangShouMesForPlayer(int index)
 	{
 		g_GameRes.EnableKey(false);
-		GameObject gameObject = NGUITools.AddChild(this.gameMesRoot, this.pGameMesOuteP);
-		gameObject.GetComponent<GameMesOuteP>().outTextNum = index;
-		gameObject.transform.localPosition = new Vector3(1f, 1f, 1f);
+		GameObject mesObj = NGUITools.AddChild(this.gameMesRoot, this.pGameMesOuteP);
+		mesObj.GetComponent<GameMesOuteP>().outTextNum = index;
+		mesObj.transform.localPosition = new Vector3(1f, 1f, 1f);
 	}
 
 	public void ShowWangShouMesForCpu(int index)
 	{
 		g_GameRes.EnableKey(false);
-		GameObject gameObject = NGUITools.AddChild(this.gameMesRoot, this.pGameMesOute);
-		gameObject.GetComponent<GameMesOute>().outTextNum = index;
-		gameObject.transform.localPosition = new Vector3(1f, 1f, 1f);
+		GameObject mesObj = NGUITools.AddChild(this.gameMesRoot, this.pGameMesOute);
+		mesObj.GetComponent<GameMesOute>().outTextNum = index;
+		mesObj.transform.localPosition = new Vector3(1f, 1f, 1f);
 	}
 
 	public void ShowGameWinMes(int isPlayer = 0, bool isHint = false, bool isMata = false)
 	{
-		GameObject gameObject = NGUITools.AddChild(this.gameMesRoot, this.pGameMesWin);
-		gameObject.transform.localPosition = new Vector3(1f, 1f, 1f);
-		gameObject.GetComponent<GameMesWinPrefab>().isPlayer = isPlayer;
-		gameObject.GetComponent<GameMesWinPrefab>().isHint = isHint;
-		gameObject.GetComponent<GameMesWinPrefab>().isMata = isMata;
+		GameObject mesObj = NGUITools.AddChild(this.gameMesRoot, this.pGameMesWin);
+		mesObj.transform.localPosition = new Vector3(1f, 1f, 1f);
+		mesObj.GetComponent<GameMesWinPrefab>().isPlayer = isPlayer;
+		mesObj.GetComponent<GameMesWinPrefab>().isHint = isHint;
+		mesObj.GetComponent<GameMesWinPrefab>().isMata = isMata;
 	}
 
 	public void ShowGameLoseMes()
@@ -907,13 +907,13 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 
 	public void DrawArrow(KomaBoard start, KomaBoard end, Color32 color)
 	{
-		GameObject gameObject = NGUITools.AddChild(this.arrow_root, this.arrowPrefab);
-		gameObject.GetComponent<WMG_Link>().fromNode = start.gameObject;
-		gameObject.GetComponent<WMG_Link>().toNode = end.gameObject;
-		gameObject.transform.GetChild(0).gameObject.GetComponent<UISprite>().color = color;
-		gameObject.transform.GetChild(1).gameObject.GetComponent<UISprite>().color = color;
-		gameObject.GetComponent<WMG_Link>().Reposition();
-		gameObject.SetActive(true);
+		GameObject arrowObj = NGUITools.AddChild(this.arrow_root, this.arrowPrefab);
+		arrowObj.GetComponent<WMG_Link>().fromNode = start.gameObject;
+		arrowObj.GetComponent<WMG_Link>().toNode = end.gameObject;
+		arrowObj.transform.GetChild(0).gameObject.GetComponent<UISprite>().color = color;
+		arrowObj.transform.GetChild(1).gameObject.GetComponent<UISprite>().color = color;
+		arrowObj.GetComponent<WMG_Link>().Reposition();
+		arrowObj.SetActive(true);
 	}
 
 	public void RemoveArrow()
