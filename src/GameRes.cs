@@ -669,7 +669,6 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 		this.InitAnalysisKifuInfo();
 		for (int i = 0; i < 10; i++)
 		{
-			string arg = string.Format("{0:D2}", i + 1);
 			GameObject iconObj = this.containerObjs[i].transform.GetChild(0).gameObject;
 			if (i + startIdx < Game.GameEngine.m_sKifuStrings.Count)
 			{
