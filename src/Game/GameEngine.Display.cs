@@ -11,10 +11,10 @@ public partial class GameEngine
 	{
 		bool showTextTemp = showText;
 		string string_resource_name = string.Empty;
-		int new_nkouf = -1;
-		int chara_id = 0;
-		int chara_id2 = 0;
-		int nRandom = Global.g_userInfo.GetPairChara();
+		int nFace = -1;
+		int nTextCol = 0;
+		int nRand = 0;
+		int nPairChara = Global.g_userInfo.GetPairChara();
 		MM_PAIR_TURN nTurn = MM_GetPairTurn();
 		int nCharaID = 0;
 		switch (nTurn)
@@ -26,10 +26,10 @@ public partial class GameEngine
 				nCharaID = 7 + 0;
 				break;
 			case MM_PAIR_TURN.ID_PAIR_TURN_COMl:
-				nCharaID = nRandom;
+				nCharaID = nPairChara;
 				break;
 			case MM_PAIR_TURN.ID_PAIR_TURN_COM2:
-				nCharaID = nRandom + 1;
+				nCharaID = nPairChara + 1;
 				break;
 		}
 
@@ -41,10 +41,10 @@ public partial class GameEngine
 			switch (nScore)
 			{
 				case 1:
-					if (new_nkouf == -1)
+					if (nFace == -1)
 						m_nPairBackScoreFace = 2;
-					else m_nPairBackScoreFace = new_nkouf;
-					new_nkouf = 7;
+					else m_nPairBackScoreFace = nFace;
+					nFace = 7;
 					showTextTemp = false;
 					break;
 				case 0:
@@ -52,87 +52,87 @@ public partial class GameEngine
 						SHOGI_PLAY_SETTING settingPlayInfo = new SHOGI_PLAY_SETTING();
 						MM_GetPlayInfo(ref settingPlayInfo);
 						bool bHirate = settingPlayInfo.nFirstPlayer == 0;
-						new_nkouf = 2;
-						chara_id = 0;
-						nCharaID = bHirate ? 7 + 1 : nRandom;
+						nFace = 2;
+						nTextCol = 0;
+						nCharaID = bHirate ? 7 + 1 : nPairChara;
 						break;
 					}
 				case 2:
 					if (nTurn == MM_PAIR_TURN.ID_PAIR_TURN_COMl || nTurn == MM_PAIR_TURN.ID_PAIR_TURN_COM2)
-						new_nkouf = 5;
-					else new_nkouf = 6;
-					chara_id = 2;
+						nFace = 5;
+					else nFace = 6;
+					nTextCol = 2;
 					nCharaID = 7 + 0;
 					break;
 				case 3:
 					if (nTurn == MM_PAIR_TURN.ID_PAIR_TURN_COMl || nTurn == MM_PAIR_TURN.ID_PAIR_TURN_COM2)
-						new_nkouf = 5;
-					else new_nkouf = 6;
-					chara_id = 1;
+						nFace = 5;
+					else nFace = 6;
+					nTextCol = 1;
 					nCharaID = 7 + 0;
 					break;
 				case 4:
-					new_nkouf = 2;
-					chara_id = 3;
+					nFace = 2;
+					nTextCol = 3;
 					nCharaID = 7 + 0;
 					break;
 				case 7:
 					if (nTurn == MM_PAIR_TURN.ID_PAIR_TURN_COMl || nTurn == MM_PAIR_TURN.ID_PAIR_TURN_COM2)
-						new_nkouf = 5;
-					else new_nkouf = 6;
-					chara_id = 4;
-					chara_id2 = (UnityEngine.Random.Range(0, 100) % 3);
+						nFace = 5;
+					else nFace = 6;
+					nTextCol = 4;
+					nRand = (UnityEngine.Random.Range(0, 100) % 3);
 					nCharaID = 7 + 0;
 					break;
 				case 8:
 					if (nTurn == MM_PAIR_TURN.ID_PAIR_TURN_COMl || nTurn == MM_PAIR_TURN.ID_PAIR_TURN_COM2)
-						new_nkouf = 5;
-					else new_nkouf = 6;
-					chara_id = 5;
-					chara_id2 = (UnityEngine.Random.Range(0, 100) % 3);
+						nFace = 5;
+					else nFace = 6;
+					nTextCol = 5;
+					nRand = (UnityEngine.Random.Range(0, 100) % 3);
 					nCharaID = 7 + 0;
 					break;
 				case 9:
-					new_nkouf = UnityEngine.Random.Range(0, 100) % 3;
-					chara_id = 6;
+					nFace = UnityEngine.Random.Range(0, 100) % 3;
+					nTextCol = 6;
 					nCharaID = 7 + 0;
 					break;
 				case 5:
-					new_nkouf = 0;
+					nFace = 0;
 					if (m_bPass2Pair)
                     {
 						nCharaID = 7 + 0;
 					}
 					else nCharaID = nCharaIDPRev;
-					chara_id = 12;
-					chara_id2 = (UnityEngine.Random.Range(0, 100) % 3);
+					nTextCol = 12;
+					nRand = (UnityEngine.Random.Range(0, 100) % 3);
 					break;
 				case 6:
-					new_nkouf = 0;
+					nFace = 0;
 					nCharaID = nCharaIDPRev;
-					chara_id = 12;
-					chara_id2 = (UnityEngine.Random.Range(0, 100) % 3);
+					nTextCol = 12;
+					nRand = (UnityEngine.Random.Range(0, 100) % 3);
 					break;
 				case 10:
-					new_nkouf = m_nPairBackScoreFace;
+					nFace = m_nPairBackScoreFace;
 					nCharaID = nCharaIDPRev;
-					if (chara_id == 0) showTextTemp = false;
+					if (nTextCol == 0) showTextTemp = false;
 					break;
 				default:
-					new_nkouf = 2;
-					chara_id = 0;
+					nFace = 2;
+					nTextCol = 0;
 					break;
 			}
 
 		}
 		else
 		{
-			if (nScore >= 1000) { new_nkouf = 0; chara_id = 10; }
-			else if (nScore >= 300) { new_nkouf = 1; chara_id = 9; }
-			else if (nScore >= -300) { new_nkouf = 2; chara_id = 11; }
-			else if (nScore >= -1000) { new_nkouf = 3; chara_id = 7; }
-			else { new_nkouf = 4; chara_id = 8; }
-			chara_id2 = (UnityEngine.Random.Range(0, 100) % 3);
+			if (nScore >= 1000) { nFace = 0; nTextCol = 10; }
+			else if (nScore >= 300) { nFace = 1; nTextCol = 9; }
+			else if (nScore >= -300) { nFace = 2; nTextCol = 11; }
+			else if (nScore >= -1000) { nFace = 3; nTextCol = 7; }
+			else { nFace = 4; nTextCol = 8; }
+			nRand = (UnityEngine.Random.Range(0, 100) % 3);
 			if (nScore > 3000) nScore = 3000;
 			else if (nScore < -3000) nScore = -3000;
 		}
@@ -141,29 +141,29 @@ public partial class GameEngine
 		switch (nCharaID)
 		{
 			case 0:
-				string_resource_name = "COMN_chr01_act" + ((new_nkouf + 1));
+				string_resource_name = "COMN_chr01_act" + ((nFace + 1));
 				break;
 			case 1:
-				string_resource_name = "COMN_chr02_act" + (new_nkouf + 1);
+				string_resource_name = "COMN_chr02_act" + (nFace + 1);
 				break;
 			case 2:
-				string_resource_name = "COMN_chr03_act" + (new_nkouf + 1);
+				string_resource_name = "COMN_chr03_act" + (nFace + 1);
 				break;
 			case 3:
-				string_resource_name = "COMN_chr04_act" + (new_nkouf + 1);
+				string_resource_name = "COMN_chr04_act" + (nFace + 1);
 				break;
 			case 4:
-				string_resource_name = "COMN_chr05_act" + (new_nkouf + 1);
+				string_resource_name = "COMN_chr05_act" + (nFace + 1);
 				break;
 			case 5:
-				string_resource_name = "COMN_chr06_act" + (new_nkouf + 1);
+				string_resource_name = "COMN_chr06_act" + (nFace + 1);
 				break;
 			case 6:
-				string_resource_name = "COMN_chr07_act" + (new_nkouf + 1);
+				string_resource_name = "COMN_chr07_act" + (nFace + 1);
 				break;
 			case 7:
 			case 8:
-				string_resource_name = "COMN_chr08_act" + (new_nkouf + 1);
+				string_resource_name = "COMN_chr08_act" + (nFace + 1);
 				break;
 		}
 		GameRes.g_GameRes.pairT_chrAvatar.GetComponent<UITexture>().mainTexture = Resources.Load("UI/COMMON/" + string_resource_name) as Texture;
@@ -173,9 +173,9 @@ public partial class GameEngine
 		{
 			ShowText();
 			if (bException && nScore == 5 && Pair_GetPrevCharaIndex() == 8)
-				GameRes.g_GameRes.pairT_chrText.GetComponent<UILabel>().text = Talk(g_sz_pair_talk, 7, chara_id, chara_id2);
+				GameRes.g_GameRes.pairT_chrText.GetComponent<UILabel>().text = Talk(g_sz_pair_talk, 7, nTextCol, nRand);
 			else
-				GameRes.g_GameRes.pairT_chrText.GetComponent<UILabel>().text = Talk(g_sz_pair_talk, nCharaID, chara_id, chara_id2);
+				GameRes.g_GameRes.pairT_chrText.GetComponent<UILabel>().text = Talk(g_sz_pair_talk, nCharaID, nTextCol, nRand);
 
 			// 最善手の読み上げ
 			if (nCharaID == 7 || nCharaID == 8)
@@ -183,32 +183,32 @@ public partial class GameEngine
 
 				if (Global.g_optionSetInfo.IsGameVoiceOn())
 				{
-					if (chara_id == 0 || !playVoice)
+					if (nTextCol == 0 || !playVoice)
 						return;
 
 					if (!bException)
 					{
-						if (m_nPairPrevScoreFace != new_nkouf)
+						if (m_nPairPrevScoreFace != nFace)
 						{
 							if (nCharaID == 7)
-								SoundManager.m_pYomiSound.PlayPairFriend(chara_id, chara_id2);
+								SoundManager.m_pYomiSound.PlayPairFriend(nTextCol, nRand);
 							else if (nCharaID == 8)
-								SoundManager.m_pYomiSound.PlayPairPlayer(chara_id, chara_id2);
-							m_nPairPrevScoreFace = new_nkouf;
+								SoundManager.m_pYomiSound.PlayPairPlayer(nTextCol, nRand);
+							m_nPairPrevScoreFace = nFace;
 						}
 					}
-					else if (chara_id > 0 && chara_id < 7)
-						SoundManager.m_pYomiSound.PlayPairFriend(chara_id, chara_id2);
-					else if (chara_id == 12 || chara_id == 13)
+					else if (nTextCol > 0 && nTextCol < 7)
+						SoundManager.m_pYomiSound.PlayPairFriend(nTextCol, nRand);
+					else if (nTextCol == 12 || nTextCol == 13)
 					{
 						if (Global.g_optionSetInfo.IsShowOuteDjWarn() != 0)
 						{
 							if (!bTumi)
 							{
 								if (nCharaID == 7)
-									SoundManager.m_pYomiSound.PlayPairFriend(chara_id, chara_id2);
+									SoundManager.m_pYomiSound.PlayPairFriend(nTextCol, nRand);
 								else if (nCharaID == 8)
-									SoundManager.m_pYomiSound.PlayPairPlayer(chara_id, chara_id2);
+									SoundManager.m_pYomiSound.PlayPairPlayer(nTextCol, nRand);
 							}
 						}
 					}
@@ -223,7 +223,7 @@ public partial class GameEngine
 				return;// 読み取り直後を避けます。
 
 			// 「ナイスー！今の手。！！」発声。
-			if (chara_id == 0)
+			if (nTextCol == 0)
 				if (nCharaID == 8 && playVoice)
 					if (Global.g_optionSetInfo.IsGameVoiceOn())
 						SoundManager.m_pYomiSound.PlayPairFriend(0, 0);
