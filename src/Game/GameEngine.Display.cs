@@ -384,91 +384,91 @@ public partial class GameEngine
 
 		switch (nDstOpe)
 		{
-			case 0:
+			case RESULT_STRING_TUMI:
 				szMessage = IDS_TUMI;
 				break;
-			case 1:
+			case RESULT_STRING_BANCHIK_MAKE:
 				szMessage = IDS_BANCHIK_MAKE;
 				break;
-			case 2:
+			case RESULT_STRING_SENICHITE:
 				szMessage = IDS_SENICHITE;
 				break;
-			case 3:
+			case RESULT_STRING_JISHOGI:
 				szMessage = IDS_JISHOGI;
 				break;
-			case 4:
+			case RESULT_STRING_TIMEOUT_MAKE:
 				szMessage = IDS_TIMEOUT_MAKE;
 				break;
-			case 5:
+			case RESULT_STRING_TORYO:
 				szMessage = IDS_TORYO;
 				break;
-			case 25:
+			case RESULT_STRING_FUZUMI:
 				szMessage = IDS_FUZUMI;
 				break;
-			case 26:
+			case RESULT_STRING_ERROR:
 				szMessage = IDS_ERROR;
 				break;
-			case 27:
+			case RESULT_STRING_KACHI:
 				szMessage = IDS_KACHI;
 				break;
-			case 28:
+			case RESULT_STRING_HIKIWAKE:
 				szMessage = IDS_HIKIWAKE;
 				break;
-			case 6:
+			case RESULT_STRING_J_TORYO:
 				szMessage = "投了";
 				break;
-			case 7:
+			case RESULT_STRING_J_BANCHIK:
 				szMessage = "反則負け";
 				break;
-			case 8:
+			case RESULT_STRING_J_TIMEOUT:
 				szMessage = "切れ負け";
 				break;
-			case 9:
+			case RESULT_STRING_J_TUMI:
 				szMessage = "詰み";
 				break;
-			case 10:
+			case RESULT_STRING_J_WIN:
 				szMessage = "勝ち";
 				break;
-			case 11:
+			case RESULT_STRING_J_DRAW:
 				szMessage = "引き分け";
 				break;
-			case 12:
+			case RESULT_STRING_J_SENI:
 				szMessage = IDS_SENNITITE;
 				break;
-			case 13:
+			case RESULT_STRING_J_JISHOGI:
 				szMessage = "持将棋";
 				break;
-			case 14:
+			case RESULT_STRING_J_BREAK:
 				szMessage = "中断";
 				break;
-			case 15:
+			case RESULT_STRING_J_LOSE:
 				szMessage = "負け";
 				break;
-			case 16:
+			case RESULT_STRING_E_TORYO:
 				szMessage = "TORYO";
 				break;
-			case 17:
+			case RESULT_STRING_E_BANCHIK:
 				szMessage = "HANSOKUMAKE";
 				break;
-			case 18:
+			case RESULT_STRING_E_TIMEOUT:
 				szMessage = "TIMEOUTMAKE";
 				break;
-			case 19:
+			case RESULT_STRING_E_TUMI:
 				szMessage = "TSUMI";
 				break;
-			case 20:
+			case RESULT_STRING_E_WIN:
 				szMessage = "KACHI";
 				break;
-			case 21:
+			case RESULT_STRING_E_DRAW:
 				szMessage = "HIKIWAKE";
 				break;
-			case 22:
+			case RESULT_STRING_E_SENI:
 				szMessage = "SENNICHITE";
 				break;
-			case 23:
+			case RESULT_STRING_E_JISHOGI:
 				szMessage = "JISHOGI";
 				break;
-			case 24:
+			case RESULT_STRING_E_BREAK:
 				szMessage = "CHUDAN";
 				break;
 			default:
