@@ -715,11 +715,11 @@ namespace Game
                     break;
                 case 2: // SEK_FACE_WIN_YOU: // 勝ち
                     nFace = 5;  // SEK_FACE_WIN_YOU;
-                    nTextCol = 2;// GN_RESULT_WIN;
+                    nTextCol = (int)MOVE_RESULT.WIN;// GN_RESULT_WIN;
                     break;
                 case 3: // SEK_FACE_LOS_YOU: // 負け
                     nFace = 6;  // SEK_FACE_LOS_YOU;
-                    nTextCol = 1;// GN_RESULT_LOSE;
+                    nTextCol = (int)MOVE_RESULT.LOSE;// GN_RESULT_LOSE;
                     break;
                 case 4: // SEK_VS_OTTHER:
                     nFace = 2;  // SEK_FACE_NORMAL;
@@ -727,17 +727,17 @@ namespace Game
                     break;
                 case 5: // SEK_FACE_WIN_KATI:// 勝ち
                     nFace = 0;  // SEK_FACE_WIN_SENSEI;
-                    nTextCol = 12; // GN_RESULT_WIN_1;
+                    nTextCol = (int)MOVE_RESULT.WIN_1; // GN_RESULT_WIN_1;
                     nRand = UnityEngine.Random.Range(0, 100) % 3;
                     break;
                 case 6: // SEK_FACE_LOS_KATI:// 負け
                     nFace = 4;  // SEK_FACE_LOS_SENSEI;
-                    nTextCol = 13; // GN_RESULT_LOSE_1;
+                    nTextCol = (int)MOVE_RESULT.LOSE_1; // GN_RESULT_LOSE_1;
                     nRand = UnityEngine.Random.Range(0, 100) % 3;
                     break;
                 case 7: // SEK_FACE_ESC_YOU:// 逃げ
                     nFace = 5;  // SEK_FACE_WIN_YOU;
-                    nTextCol = 4; // GN_RESULT_DRAW;
+                    nTextCol = (int)MOVE_RESULT.DRAW; // GN_RESULT_DRAW;
                     nRand = UnityEngine.Random.Range(0, 100) % 3;
                     break;
                 case 8: // SEK_FACE_MOV_OTTHER:
@@ -841,7 +841,7 @@ namespace Game
                 {
                     SoundManager.m_pYomiSound.PlayDojo(nTextCol, nRand);
                 }
-                else if (nTextCol == 12 /*GN_RESULT_WIN_1*/ || nTextCol == 13 /*GN_RESULT_LOSE_1*/)
+                else if (nTextCol == (int)MOVE_RESULT.WIN_1 /*GN_RESULT_WIN_1*/ || nTextCol == (int)MOVE_RESULT.LOSE_1 /*GN_RESULT_LOSE_1*/)
                 {
                     if (Global.g_optionSetInfo.IsShowOuteDjWarn() != 0)
                     {
