@@ -55,9 +55,9 @@ namespace Game
             play_setting.nPlayToEnd = 1;
             ShogiDXLib.DoSS_SetPlayInfo(play_setting, 0);
             int nMax = ShogiDXLib.DoSS_GetKifuSize(0);
-            int n = MoveReplay_Rel(g_nKifuCurNumber);
+            int nPos = MoveReplay_Rel(g_nKifuCurNumber);
             UpdateKifuPos(g_nKifuCurNumber);
-            SetKifuPos(n);            
+            SetKifuPos(nPos);            
             if (g_nKifuCurNumber >= nMax)
             {
                 OnKaisekiEnd();
@@ -91,7 +91,7 @@ namespace Game
             bool bRet = false;
             Global.GAME_MODE emGameMode = Global.g_userInfo.GetGameMode();
             int nMax = ShogiDXLib.DoSS_GetKifuSize(0);
-            int n = ShogiDXLib.DoSS_GetCurrentPos(0);
+            int nCurPos = ShogiDXLib.DoSS_GetCurrentPos(0);
             int iRet = 0;
 
             if (Global.IsKifuInput())
@@ -107,7 +107,7 @@ namespace Game
             switch (iRet)
             {
                 case SS_DIALOG_RESTART:
-                    ResetMoveItemPtr(n);
+                    ResetMoveItemPtr(nCurPos);
                     if(!Global.IsKifuInput())
                     {
                         if(!Global.Is2PGame())
@@ -145,12 +145,12 @@ namespace Game
 
         public static void DifferentSettingToGameRestart()
         {   
-            int n = ShogiDXLib.DoSS_GetCurrentPos(0);
+            int nCurPos = ShogiDXLib.DoSS_GetCurrentPos(0);
             Global.GAME_MODE emGameMode = Global.g_userInfo.GetGameMode();
             Global.g_userInfo.SetGameMode(emGameMode); // update user info
             Setting2Engine(0);
             Setting2Engine_Jongjok(false);
-            ResetMoveItemPtr(n);
+            ResetMoveItemPtr(nCurPos);
 
             if (!Global.IsKifuInput())
             {
@@ -292,10 +292,10 @@ namespace Game
             }
 
 
-            int n = 0;
-            ShogiDXLib.DoSS_CheckBeforeThink(0, 0, ref n);
+            int nCheckResult = 0;
+            ShogiDXLib.DoSS_CheckBeforeThink(0, 0, ref nCheckResult);
 
-            GAME_RESULT emResult = (GAME_RESULT)n;
+            GAME_RESULT emResult = (GAME_RESULT)nCheckResult;
             if (emResult != GAME_RESULT.NONE)
             {
                 bool bAttack = (MM_GetTurn_1P2P() == MM_TURN_1P2P.MM_TURN_2P);
