@@ -329,7 +329,6 @@ namespace Game
         public static void ShowKifuToList()
         {
             int ii = 1;
-            string buffer;
 
             int nKifuTotalSize = ShogiDXLib.DoSS_GetKifuSize(SS_KIFU_ONLY);
             int nKifuSize = ShogiDXLib.DoSS_GetKifuSize(SS_KIFU_NUM);
@@ -360,14 +359,12 @@ namespace Game
                 string strMoves = encoding.GetString(byKifu).TrimEnd('\0');
                 string strRemain = encoding.GetString(byRemain).TrimEnd('\0');
 
-                buffer = strNo;
-                m_sKifuStrings.Add(buffer);
+                m_sKifuStrings.Add(strNo);
 
                 MOVE move = new MOVE();
                 ShogiDXLib.DoSS_GetKifuMove(move, ii, 0, 0);
                 var mi = new MOVE_ITEM();
-                string txt = ii.ToString("D3");
-                strNo = txt;
+                strNo = ii.ToString("D3");
                 mi.szNo = strNo;
                 mi.szWho = strMoves;
                 mi.szMoves = strRemain;
