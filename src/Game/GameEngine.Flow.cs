@@ -449,11 +449,11 @@ namespace Game
             if (ShogiDXLib.DoSS_GetStatus(ref nMode) != SS_MOVE)
                 return;
             int[] arr = new int[40 * 11];
-            int[] arr1 = new int[11];
+            int[] state = new int[11];
             int nThinkRet = 0;
             int nMoveAttr = 0;
             ShogiDXLib.DoSS_StopThink(0, 0);
-            int nRetCode = ShogiDXLib.DoSS_GetMove(arr, arr1, ref nThinkRet, ref nMoveAttr);
+            int nRetCode = ShogiDXLib.DoSS_GetMove(arr, state, ref nThinkRet, ref nMoveAttr);
             MOVE[] moves = new MOVE[40];
             moves[0] = ArrayToMove(arr, 0);
             for (int i = 0; i < moves[0].nSrcPos; i++)
@@ -674,10 +674,10 @@ namespace Game
             }
             ThinkAnimation(0, 0);
             int[] arr = new int[40 * 11];
-            int[] arr1 = new int[11];
+            int[] state = new int[11];
             int nThinkRet = 0;
             int nMoveAttr = 0;
-            ShogiDXLib.DoSS_GetMove(arr, arr1, ref nThinkRet, ref nMoveAttr);
+            ShogiDXLib.DoSS_GetMove(arr, state, ref nThinkRet, ref nMoveAttr);
             if (arr[0] == 0)
                 return;
             MOVE move = ArrayToMove(arr, 1);
@@ -703,10 +703,10 @@ namespace Game
         public static void OnRecvSituation(int nParam)
         {
             int[] arr = new int[40 * 11];
-            int[] arr1 = new int[11];
+            int[] state = new int[11];
             int nThinkRet = 0;
             int nMoveAttr = 0;
-            ShogiDXLib.DoSS_GetMove(arr, arr1, ref nThinkRet, ref nMoveAttr);
+            ShogiDXLib.DoSS_GetMove(arr, state, ref nThinkRet, ref nMoveAttr);
             int nScore = ShogiDXLib.DoSS_GetTurn() == SS_UP ? -nThinkRet : nThinkRet;
             UpdateMoveString(g_nKifuCurNumber, nScore.ToString(), SS_STEP_NORM, string.Empty, nScore.ToString(), nScore);
             AnalysisGraph.Instance.DrawDotLine();
@@ -819,9 +819,9 @@ namespace Game
         public static void DeleteKifuList(int nLastPos)
         {
             DeleteItem(nLastPos);
-            int n = nLastPos < 0 ? 0 : nLastPos + 1;
-            if (m_sKifuStrings.Count > n)
-                m_sKifuStrings.RemoveRange(n, m_sKifuStrings.Count - n);
+            int nKeep = nLastPos < 0 ? 0 : nLastPos + 1;
+            if (m_sKifuStrings.Count > nKeep)
+                m_sKifuStrings.RemoveRange(nKeep, m_sKifuStrings.Count - nKeep);
         }
 
         // The clock shows the time the move at nPos took
