@@ -12,8 +12,8 @@ namespace Game
     {
         public static void OnKeyPress1(KeyCode nKey, int nController = 0)
         {
-            int[] pnBoard, pnBoard2, pnBoard3;
-            GameExtern.ShogiDXLib.DoSS_GetBoard(out pnBoard, out pnBoard2, out pnBoard3, 0);
+            int[] pnBoard, pnUpDai, pnDownDai;
+            GameExtern.ShogiDXLib.DoSS_GetBoard(out pnBoard, out pnUpDai, out pnDownDai, 0);
             int nPlayMode = 0;
             int nGameStat = GameExtern.ShogiDXLib.DoSS_GetStatus(ref nPlayMode);
             int nTurn = GameExtern.ShogiDXLib.DoSS_GetTurn();
@@ -620,8 +620,8 @@ namespace Game
             }
 
             m_bFromDaiToBoard = 0;
-            int[] pnBoard, pnBoard2, pnBoard3;
-            GameExtern.ShogiDXLib.DoSS_GetBoard(out pnBoard, out pnBoard2, out pnBoard3, 0);
+            int[] pnBoard, pnUpDai, pnDownDai;
+            GameExtern.ShogiDXLib.DoSS_GetBoard(out pnBoard, out pnUpDai, out pnDownDai, 0);
 
             int nGameStat = GameExtern.ShogiDXLib.DoSS_GetStatus(ref nPlayMode);
 
@@ -685,7 +685,7 @@ namespace Game
                     m_bFirstClick = 1;
 
 
-                int nKoma = pnBoard2[clickedKoma.Index];
+                int nKoma = pnUpDai[clickedKoma.Index];
 
                 m_ptMouseDown = clickedKoma;
                 m_ptMousePos = clickedKoma;
@@ -720,7 +720,7 @@ namespace Game
                 m_ptMouseDown = clickedKoma;
                 m_ptMousePos = clickedKoma;
 
-                int nKoma = pnBoard3[clickedKoma.Index];
+                int nKoma = pnDownDai[clickedKoma.Index];
 
                 if (m_bFirstClick != 0)
                 {
