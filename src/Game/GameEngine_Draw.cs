@@ -328,8 +328,7 @@ namespace Game
         {
             if (nKind < 1 || nKind > 7) return null;
 
-            var selectedText = GameRes.g_GameRes.downDai_pos[nKind];
-            return selectedText;
+            return GameRes.g_GameRes.downDai_pos[nKind];
         }
 
         public static Vector2 GetXYFromKomaBako(int nKind, DRAW_OBJ drawobj)
@@ -354,9 +353,7 @@ namespace Game
 
         public static KomaBoard GetXYFromSelPos(Vector2 pos, DRAW_OBJ drawobj)
         {
-            var selPanePos = GetXYFromPos((int)pos.x, (int)pos.y);
-
-            return selPanePos;
+            return GetXYFromPos((int)pos.x, (int)pos.y);
 
         }
 
@@ -391,21 +388,18 @@ namespace Game
                 if (x >= 8)
                 {
                     var shogiobj = GameRes.g_GameRes.board_Root.transform.Find("UpdaiRoot/b_1" + (x - 8)).gameObject;
-                    var disp = shogiobj.GetComponent<KomaBoard>();
-                    return disp;
+                    return shogiobj.GetComponent<KomaBoard>();
                 }
                 else
                 {
                     var shogiobj = GameRes.g_GameRes.board_Root.transform.Find("DowndaiRoot/b_" + y + x).gameObject;
-                    var disp = shogiobj.GetComponent<KomaBoard>();
-                    return disp;
+                    return shogiobj.GetComponent<KomaBoard>();
                 }
             }
             else
             {
                 var shogiobj = GameRes.g_GameRes.GetChild<Transform>("Board_Root/board/b_" + y + x).gameObject;
-                var disp = shogiobj.GetComponent<KomaBoard>();
-                return disp;
+                return shogiobj.GetComponent<KomaBoard>();
             }
         }
 
@@ -422,9 +416,7 @@ namespace Game
 
             if (((move.nSrcKind & 0xf) != 8) || (move.nDstPos & 0x000ff) != 221)
             {
-                int[] anMove = new int[11];
-                anMove = MoveToArray(move);
-                GameExtern.ShogiDXLib.DoSS_PlayEditMove(anMove);
+                GameExtern.ShogiDXLib.DoSS_PlayEditMove(MoveToArray(move));
             }
         }
 
@@ -454,12 +446,9 @@ namespace Game
         /// </summary>
         public static Texture GetKomaImg(int nWho, int nKind)
         {
-            Texture hGraph = null;
-
             int nType = m_boardOption.nKomaType;
 
-            hGraph = GameRes.g_GameRes.imgpKoma[nType, nWho, nKind];
-            return hGraph;
+            return GameRes.g_GameRes.imgpKoma[nType, nWho, nKind];
         }
 
 
@@ -468,15 +457,12 @@ namespace Game
         /// </summary>
         public static Texture GetKomaImg(int nKoma)
         {
-            Texture hGraph;
             int nCellNo = GetCellNoFromKomaKind(nKoma);
 
             int nWho = nCellNo / MASK_GOTE;
             int nKind = nCellNo & (MASK_GOTE - 1);
 
-            hGraph = GetKomaImg(nWho, nKind);
-
-            return hGraph;
+            return GetKomaImg(nWho, nKind);
         }
 
         private static void UpdateMoveStartPos(PLACE_TYPE placeType, Vector2 ptLogicSrc, Vector2 ptLogicDest, Vector2 ptLogicDai)
