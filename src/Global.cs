@@ -60,12 +60,12 @@ public class Global
     }
 
     public static bool isPicked = false;
-    public static int IS_CPU_GAME(int a) { return ((int)(a) & MAX_CPU_LEVEL); }
-    public static int IS_2P_GAME(int a) { return ((int)(a) & (int)GAME_MODE.GAME_MODE_2P); }
-    public static int IS_NEW_GAME(int a) { return ((int)(a) & (int)GAME_MODE.GAME_MODE_NEW); }
-    public static int IS_CONT_GAME(int a) { return ((int)(a) & (int)GAME_MODE.GAME_MODE_CONT); }
-    public static int IS_PAIR(int a) { return ((int)(a) & (int)GAME_MODE.GAME_MODE_PAIR); }
-    public static int IS_DOJO(int a) { return ((int)(a) & (int)GAME_MODE.GAME_MODE_DOJO); }
+    public static int IS_CPU_GAME(int a) { return (a & MAX_CPU_LEVEL); }
+    public static int IS_2P_GAME(int a) { return (a & (int)GAME_MODE.GAME_MODE_2P); }
+    public static int IS_NEW_GAME(int a) { return (a & (int)GAME_MODE.GAME_MODE_NEW); }
+    public static int IS_CONT_GAME(int a) { return (a & (int)GAME_MODE.GAME_MODE_CONT); }
+    public static int IS_PAIR(int a) { return (a & (int)GAME_MODE.GAME_MODE_PAIR); }
+    public static int IS_DOJO(int a) { return (a & (int)GAME_MODE.GAME_MODE_DOJO); }
 
     public enum GAME_MODE
     {
@@ -1514,7 +1514,7 @@ public class Global
         {
             int oppLevel = m_nCurLevel;
 
-            if (Global.g_byRandLevelId % (int)PERCENT_TOTAL == 0)
+            if (Global.g_byRandLevelId % PERCENT_TOTAL == 0)
             {
                 Global.g_byRandLevelId = 0;
                 int i, j;
@@ -1590,7 +1590,7 @@ public class Global
             nAddScore = 0;
             if (nRet == (int)SO_ePlayer.SO_PLAYER_1)
             {
-                nAddScore = (int)PERCENT_TOTAL; //win + 10
+                nAddScore = PERCENT_TOTAL; //win + 10
                 if(m_nCurLevel < currentDojoClear)
                     nAddScore = 20;
                 if(m_nCurLevel == currentDojoClear)
@@ -1611,8 +1611,8 @@ public class Global
             if (nContResult < 0) nContResult = 0;
             if (nContResult > 2) nContResult = 2;
 
-            int[] contRate = { (int)PERCENT_TOTAL, 12, 14 };
-            nAddScore = nAddScore * contRate[nContResult] / (int)PERCENT_TOTAL;
+            int[] contRate = { PERCENT_TOTAL, 12, 14 };
+            nAddScore = nAddScore * contRate[nContResult] / PERCENT_TOTAL;
 
             m_nCurPoint += nAddScore;
             if (m_nCurPoint < 0) m_nCurPoint = 0;
