@@ -747,7 +747,7 @@ public class Global
     public static bool Is2PGame() { return ((int)(g_userInfo.GetGameMode()) & (int)GAME_MODE.GAME_MODE_2P) > 0 ? true : false; }
     public static bool IsNewGame() { return ((int)(g_userInfo.GetGameMode()) & (int)GAME_MODE.GAME_MODE_NEW) > 0 ? true : false; }
     public static bool IsContinueGame() { return ((int)(g_userInfo.GetGameMode()) & (int)GAME_MODE.GAME_MODE_CONT) > 0 ? true : false; }
-    public static bool IsPairMode() { bool r = (g_userInfo.GetGameMode() & GAME_MODE.GAME_MODE_PAIR) == GAME_MODE.GAME_MODE_PAIR ? true : false; return r;}
+    public static bool IsPairMode() { return (g_userInfo.GetGameMode() & GAME_MODE.GAME_MODE_PAIR) == GAME_MODE.GAME_MODE_PAIR ? true : false; }
     public static bool IsDojoMode() { return (g_userInfo.GetGameMode() & GAME_MODE.GAME_MODE_DOJO) == GAME_MODE.GAME_MODE_DOJO ? true : false; }
     public static bool IsGeneralMode()
     {
