@@ -151,8 +151,7 @@ public class ShogiSaveData : MonoBehaviour
     /// <returns>空のスロットバッファ</returns>
     public string CreateSlotBuffer()
     {
-        string pSlotBuffer = string.Empty;
-        return pSlotBuffer;
+        return string.Empty;
     }
 
     /// <summary>
