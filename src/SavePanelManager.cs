@@ -407,7 +407,7 @@ public class SavePanelManager : MonoBehaviour, MessageControlEvent
         }
     }
 
-    public void UpdateSaveItem(string sTeaihatsu, string str1, string str2)
+    public void UpdateSaveItem(string sTeaihatsu, string sContentInfo1, string sContentInfo2)
     {
         // 遠方盤での着手数を求める
         GameEngine.SHOGI_PLAY_SETTING playSetting = new GameEngine.SHOGI_PLAY_SETTING();
@@ -418,12 +418,12 @@ public class SavePanelManager : MonoBehaviour, MessageControlEvent
         // 日時と戦型
         DateTime nowTime = DateTime.Now;
         string strTimeData = nowTime.ToString("yyyy/MM/dd HH:mm");
-        sSaveData[0] = strTimeData + "   " + str1;
+        sSaveData[0] = strTimeData + "   " + sContentInfo1;
         GameObject tmpObj = saveGrid.transform.GetChild(savePos).gameObject;
         tmpObj.transform.GetChild(1).gameObject.GetComponent<UILabel>().text = sSaveData[0];
 
         // 日時と戦型
-        sSaveData[1] = sTeaihatsu + " " + str2;
+        sSaveData[1] = sTeaihatsu + " " + sContentInfo2;
         GameObject tmpObj2 = saveGrid.transform.GetChild( savePos ).gameObject;
         tmpObj2.transform.GetChild(2).gameObject.GetComponent<UILabel>().text = sSaveData[1];
 
@@ -440,8 +440,8 @@ public class SavePanelManager : MonoBehaviour, MessageControlEvent
         }
 
         // データ書き込み
-        BinaryFormatter bf2 = new BinaryFormatter();
-        bf2.Serialize(fs, sSaveData);
+        BinaryFormatter bf = new BinaryFormatter();
+        bf.Serialize(fs, sSaveData);
         fs.Close();     // ファイルクローズ
 
         // 終端のダミーを追加
@@ -570,7 +570,7 @@ public class SavePanelManager : MonoBehaviour, MessageControlEvent
     public void onScrollBarValueChange()
     {
         int changeLine = 0;
-        int tmp = 0;
+        int page = 0;
         float sc = save_Scrollbar.GetComponent<UIScrollBar>().value;
         float perValue = 1f / ((saveGrid.transform.childCount - 5) / 5);
         if (sc < (perValue / 2))
@@ -585,14 +585,14 @@ public class SavePanelManager : MonoBehaviour, MessageControlEvent
             if (sc <= mxX && sc >= mnX)
             {
                 save_Scrollbar.GetComponent<UIScrollBar>().value = (i) * perValue;
-                tmp = i;
+                page = i;
                 break;
             }
         }
 
-        if (tmp != selectedBtnFocus / 5)
+        if (page != selectedBtnFocus / 5)
         {
-            selectedBtnFocus = 5 * tmp;
+            selectedBtnFocus = 5 * page;
             UpdateBtnFocus();
         }
     }
