@@ -419,13 +419,11 @@ public class SavePanelManager : MonoBehaviour, MessageControlEvent
         DateTime nowTime = DateTime.Now;
         string strTimeData = nowTime.ToString("yyyy/MM/dd HH:mm");
         sSaveData[0] = strTimeData + "   " + sContentInfo1;
-        GameObject tmpObj = saveGrid.transform.GetChild(savePos).gameObject;
-        tmpObj.transform.GetChild(1).gameObject.GetComponent<UILabel>().text = sSaveData[0];
+        saveGrid.transform.GetChild(savePos).gameObject.transform.GetChild(1).gameObject.GetComponent<UILabel>().text = sSaveData[0];
 
         // 日時と戦型
         sSaveData[1] = sTeaihatsu + " " + sContentInfo2;
-        GameObject tmpObj2 = saveGrid.transform.GetChild( savePos ).gameObject;
-        tmpObj2.transform.GetChild(2).gameObject.GetComponent<UILabel>().text = sSaveData[1];
+        saveGrid.transform.GetChild( savePos ).gameObject.transform.GetChild(2).gameObject.GetComponent<UILabel>().text = sSaveData[1];
 
         // セーブ処理
         FileStream fs;
