@@ -98,7 +98,7 @@ public class OpenPanelManager : MonoBehaviour
             UpdateBtnFocus();
             float oneParth = 1f / ((loadGrid.transform.childCount - 5) / 5);
             int scrollStatus = (int)(load_Scrollbar.GetComponent<UIScrollBar>().value / oneParth);
-            if (scrollStatus != (int)selectedBtnFocus / 5)
+            if (scrollStatus != selectedBtnFocus / 5)
             {
                 OnCommand("ArrowUp");
             }
@@ -115,7 +115,7 @@ public class OpenPanelManager : MonoBehaviour
             UpdateBtnFocus();
             float oneParth = 1f / ((loadGrid.transform.childCount - 5) / 5);
             int scrollStatus = (int)(load_Scrollbar.GetComponent<UIScrollBar>().value / oneParth);
-            if (scrollStatus != (int)selectedBtnFocus / 5)
+            if (scrollStatus != selectedBtnFocus / 5)
             {
                 OnCommand("ArrowDown");
             }
@@ -432,7 +432,7 @@ public class OpenPanelManager : MonoBehaviour
                 break;
             }
         }
-        if (startPos != (int)selectedBtnFocus / 5)
+        if (startPos != selectedBtnFocus / 5)
         {
             selectedBtnFocus = 5 * startPos;
             UpdateBtnFocus();
