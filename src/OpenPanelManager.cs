@@ -357,11 +357,11 @@ public class OpenPanelManager : MonoBehaviour
                     fileStream.Close();
                 }
 
-                GameObject obj = NGUITools.AddChild(loadGrid, loadItem);
-                obj.transform.GetChild(1).gameObject.GetComponent<UILabel>().text = saveInfo[0];
-                obj.transform.GetChild(2).gameObject.GetComponent<UILabel>().text = saveInfo[1];
-                obj.transform.name = (ind + 1).ToString();
-                obj.SetActive(true);
+                GameObject itemObj = NGUITools.AddChild(loadGrid, loadItem);
+                itemObj.transform.GetChild(1).gameObject.GetComponent<UILabel>().text = saveInfo[0];
+                itemObj.transform.GetChild(2).gameObject.GetComponent<UILabel>().text = saveInfo[1];
+                itemObj.transform.name = (ind + 1).ToString();
+                itemObj.SetActive(true);
             }
             else
             {
@@ -393,9 +393,9 @@ public class OpenPanelManager : MonoBehaviour
             {
                 return;
             }
-            GameObject obj = NGUITools.AddChild(loadGrid, loadItem);
-            obj.transform.name = (curCount + i + 1).ToString();
-            obj.SetActive(true);
+            GameObject itemObj = NGUITools.AddChild(loadGrid, loadItem);
+            itemObj.transform.name = (curCount + i + 1).ToString();
+            itemObj.SetActive(true);
         }
     }
 
