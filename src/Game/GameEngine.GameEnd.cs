@@ -300,25 +300,25 @@ namespace Game
                     {
                         if (Global.IsDojoMode())
                         {
-                            int nType = Global.g_userInfo.GetDojoWinType(Global.g_userInfo.GetDojoChara());
+                            int nWinType = Global.g_userInfo.GetDojoWinType(Global.g_userInfo.GetDojoChara());
                             if (m_bNoHint == 1 && m_bNoMata == 1 && m_bNo3Mode == 1)
                             {
                                 GameRes.g_GameRes.ShowGameWinMes(0, true, true);
-                                nType |= 3;
+                                nWinType |= 3;
                             }
                             else if (m_bNoHint == 1 && m_bNo3Mode == 1)
                             {
                                 GameRes.g_GameRes.ShowGameWinMes(0, true, false);
-                                nType |= 2;
+                                nWinType |= 2;
                             }
                             else if (m_bNoMata == 1)
                             {
                                 GameRes.g_GameRes.ShowGameWinMes(0, false, true);
-                                nType |= 1;
+                                nWinType |= 1;
                             }
                             else
                                 GameRes.g_GameRes.ShowGameWinMes(0, false, false);
-                            Global.g_userInfo.SetDojoWinType(nType);
+                            Global.g_userInfo.SetDojoWinType(nWinType);
                         }
                         else if (Global.IsCpuGame())
                             GameRes.g_GameRes.ShowGameWinMes(0, false, false);
@@ -688,7 +688,7 @@ namespace Game
         if (bException && (nScore != (int)GameSceneFaceType.FACE_NORMAL) && (m_nDojoSetFace == nScore))
             return;
 
-        int nType;
+        int nChara;
         bool showchat = showText;
         int nFace = -1;
         int nTextCol = 0;
@@ -796,10 +796,10 @@ namespace Game
                 nScore = -3000; //-MAX_RATING);
 
         }
-        nType = Global.g_userInfo.GetDojoChara();
+        nChara = Global.g_userInfo.GetDojoChara();
 
         string strImgFile = string.Empty;
-        switch (nType)
+        switch (nChara)
         {
             case 0: strImgFile = "COMN_chr01_act" + (nFace + 1); break;
             case 1: strImgFile = "COMN_chr02_act" + (nFace + 1); break;
@@ -821,10 +821,10 @@ namespace Game
             }
             else
             {
-                GameRes.g_GameRes.dojoT_chrText.GetComponent<UILabel>().text = Talk(g_sz_dojo_talk, nType, nTextCol, nRand);
+                GameRes.g_GameRes.dojoT_chrText.GetComponent<UILabel>().text = Talk(g_sz_dojo_talk, nChara, nTextCol, nRand);
             }
 
-            if (nType == 7 && Global.g_optionSetInfo.IsGameVoiceOn() )   // このキャラならボイス対応
+            if (nChara == 7 && Global.g_optionSetInfo.IsGameVoiceOn() )   // このキャラならボイス対応
             {
                 if (nTextCol == 0 || playVoice == false)
                     return;
@@ -856,7 +856,7 @@ namespace Game
             if ( nScore == 1 || nScore == 10 )
                 return;
 
-            if (nTextCol == (int)MOVE_RESULT.NORMAL && nType == 7 && playVoice && Global.g_optionSetInfo.IsGameVoiceOn())
+            if (nTextCol == (int)MOVE_RESULT.NORMAL && nChara == 7 && playVoice && Global.g_optionSetInfo.IsGameVoiceOn())
             {
                 SoundManager.m_pYomiSound.PlayDojo((int)MOVE_RESULT.NORMAL, 0);
             }
