@@ -493,9 +493,9 @@ namespace Game
         public static void PlayVoiceKifuString(string strKifu)
         {
             string strKifuJpn = strKifu;
-            int nStatus = 0;
-            int serr = ShogiDXLib.DoSS_GetStatus(ref nStatus);
-            if (Global.g_optionSetInfo.IsYomiEnable() && serr == SS_MOVE)
+            int nMode = 0;
+            int nStatus = ShogiDXLib.DoSS_GetStatus(ref nMode);
+            if (Global.g_optionSetInfo.IsYomiEnable() && nStatus == SS_MOVE)
             {
                 
             }
@@ -702,7 +702,7 @@ namespace Game
                 Y += 1 * mul;
             }
 
-            if (serr == SS_INPUT)
+            if (nStatus == SS_INPUT)
             {
                 Y = (int)(Y | 0x80000000);
                 UpdateBoard(DRAW_TYPE.ALL_BOARD);
@@ -848,8 +848,8 @@ namespace Game
         {
             int bgm;
 
-            int node = 0;
-            int status = ShogiDXLib.DoSS_GetStatus(ref node);
+            int mode = 0;
+            int status = ShogiDXLib.DoSS_GetStatus(ref mode);
 
             if (m_state == GAME_STATE.STATE_PREVIEW)
                 if (!Global.IsContinueGame())
