@@ -497,8 +497,8 @@ public partial class GameEngine
         }
 
 		GameEngine.MENU_TYPE menuType = GameEngine.MENU_TYPE.MENU_DEFAULT;
-		int nTime = 0;
-		int nStatus = GameExtern.ShogiDXLib.DoSS_GetStatus(ref nTime);
+		int nMode = 0;
+		int nStatus = GameExtern.ShogiDXLib.DoSS_GetStatus(ref nMode);
 		switch (nStatus)
 		{
 			case 2:	// 対局中
@@ -547,8 +547,8 @@ public partial class GameEngine
 
 		if (bIsBan && bRotated)
 		{
-			int nTime = 0;
-			if (GameExtern.ShogiDXLib.DoSS_GetStatus(ref nTime) == 2)
+			int nMode = 0;
+			if (GameExtern.ShogiDXLib.DoSS_GetStatus(ref nMode) == 2)
 			{
 				PlayEM_Ex(WSD_SE_CHESCLOCK_TIMEUP);
 			}
@@ -584,8 +584,8 @@ public partial class GameEngine
 	public static void UpdateTitleWnd()
 	{
 		string szTitleBG = string.Empty;
-		int nTime = 0;
-		int nStatus = GameExtern.ShogiDXLib.DoSS_GetStatus(ref nTime);
+		int nMode = 0;
+		int nStatus = GameExtern.ShogiDXLib.DoSS_GetStatus(ref nMode);
 
 		if (Global.IsPairMode())
 			szTitleBG = "I1_modeTitleTex_05";
@@ -965,8 +965,8 @@ public partial class GameEngine
 		AnalyticsButton.Instance.isAnalysing = false;
 
 		GameExtern.ShogiDXLib.DoSS_StopThink(0, 1);
-		int VisibleLength = 10, nTime = 0;
-		int nStatus = GameExtern.ShogiDXLib.DoSS_GetStatus(ref nTime);
+		int VisibleLength = 10, nMode = 0;
+		int nStatus = GameExtern.ShogiDXLib.DoSS_GetStatus(ref nMode);
 		int nCurPos = GameExtern.ShogiDXLib.DoSS_GetCurrentPos(0);
 		if (nCurPos < VisibleLength) AnalysisGraph.Instance.indexPos = 0;
 		else AnalysisGraph.Instance.indexPos = nCurPos - (VisibleLength - 2);
