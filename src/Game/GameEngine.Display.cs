@@ -501,7 +501,7 @@ public partial class GameEngine
 		int nStatus = GameExtern.ShogiDXLib.DoSS_GetStatus(ref nMode);
 		switch (nStatus)
 		{
-			case 2:	// 対局中
+			case SS_MOVE:	// 対局中
 					// Kifu Input
 				if (Global.IsKifuInput())
 					menuType = GameEngine.MENU_TYPE.MENU_INPUT;
@@ -512,7 +512,7 @@ public partial class GameEngine
 				else
 					menuType = GameEngine.MENU_TYPE.MENU_DEFAULT;
 				break;
-			case 1:	// 棋譜ウィンドウオープン
+			case SS_INPUT:	// 棋譜ウィンドウオープン
 					// Kifu Input
 				if (Global.IsKifuInput())
 					menuType = GameEngine.MENU_TYPE.MENU_REINPUT;
@@ -526,7 +526,7 @@ public partial class GameEngine
 				break;
 		}
 
-		if (nStatus == 1 && m_bAutoPlay == 1)
+		if (nStatus == SS_INPUT && m_bAutoPlay == 1)
         {
 			ShogiYomiage.Instance.YomiAgeSoundStop();
 			OnController(4, true);
@@ -548,7 +548,7 @@ public partial class GameEngine
 		if (bIsBan && bRotated)
 		{
 			int nMode = 0;
-			if (GameExtern.ShogiDXLib.DoSS_GetStatus(ref nMode) == 2)
+			if (GameExtern.ShogiDXLib.DoSS_GetStatus(ref nMode) == SS_MOVE)
 			{
 				PlayEM_Ex(WSD_SE_CHESCLOCK_TIMEUP);
 			}
@@ -593,12 +593,12 @@ public partial class GameEngine
 			szTitleBG = "I1_modeTitleTex_06";
 		else if (m_state == GameEngine.GAME_STATE.STATE_PREVIEW)
 			szTitleBG = "I1_modeTitleTex_04";
-		else if (nStatus == 2)
+		else if (nStatus == SS_MOVE)
 			if(Global.IsKifuInput())
 				szTitleBG = "I1_modeTitleTex_03";
 			else
 				szTitleBG = "I1_modeTitleTex_01";
-		else if (nStatus == 1)
+		else if (nStatus == SS_INPUT)
 			szTitleBG = "I1_modeTitleTex_02";
 		
 		((PlayerInfoRootControl.ME.modeTitleBG.transform.Find("modeTitle_1")).GetComponent<UITexture>()).mainTexture = Resources.Load("UI/I1/" + szTitleBG) as Texture;
