@@ -22,9 +22,9 @@ namespace Game
                 nTurn = nTurn == 0 ? 1 : 0;
 
 
-            if (nGameStat == 1)
+            if (nGameStat == SS_INPUT)
                 return;
-            else if (nGameStat == 2)
+            else if (nGameStat == SS_MOVE)
             {
                 if (m_ptSelBoxPos == null)
                     m_ptSelBoxPos_ = new Vector2(5, 9);
@@ -544,7 +544,7 @@ namespace Game
 
 
             int nStatus = GameExtern.ShogiDXLib.DoSS_GetStatus(ref nPlayMode);
-            if (nStatus == 3)
+            if (nStatus == SS_MATE)
             {
                 if ((move.nSrcKind & 0xf) != 8 || move.nDstPos != 221)
                 {
@@ -611,13 +611,13 @@ namespace Game
 
             int nGameStat = GameExtern.ShogiDXLib.DoSS_GetStatus(ref nPlayMode);
 
-            if (nGameStat == 0)
+            if (nGameStat == SS_IDLE)
                 return;
 
-            if (nGameStat == 1)
+            if (nGameStat == SS_INPUT)
                 return;
 
-            if (nGameStat == 2)
+            if (nGameStat == SS_MOVE)
             {
                 if (IsHumanControlable() == 0)
                     return;
@@ -644,7 +644,7 @@ namespace Game
                     else
                         nGote = 0;
 
-                    if (pnBoard[clickedKoma.vIndex] == 0 || ((nGameStat == 2 || nGameStat == 1 || nGameStat == 4) && ((nGote != 0 && nTurn != SS_UP) || (nGote == 0 && nTurn != SS_DOWN))))
+                    if (pnBoard[clickedKoma.vIndex] == 0 || ((nGameStat == SS_MOVE || nGameStat == SS_INPUT || nGameStat == SS_STU_JONGJOKEDIT) && ((nGote != 0 && nTurn != SS_UP) || (nGote == 0 && nTurn != SS_DOWN))))
                     {
                         m_bFirstClick = 0;
                         m_bPick = 0;
@@ -679,7 +679,7 @@ namespace Game
                 if (m_bFirstClick != 0)
                 {
                     m_ptSource = m_ptMouseDown;
-                    if (((nGameStat == 2 || nGameStat == 1 || nGameStat == 4) && nTurn != SS_UP) || nKoma == 0)
+                    if (((nGameStat == SS_MOVE || nGameStat == SS_INPUT || nGameStat == SS_STU_JONGJOKEDIT) && nTurn != SS_UP) || nKoma == 0)
                     {
                         m_bFirstClick = 0;
                         m_bPick = 0;
@@ -711,7 +711,7 @@ namespace Game
                 if (m_bFirstClick != 0)
                 {
                     m_ptSource = m_ptMouseDown;
-                    if ((nGameStat == 2 || nGameStat == 1 || nGameStat == 4) && nTurn != SS_DOWN || nKoma == 0)
+                    if ((nGameStat == SS_MOVE || nGameStat == SS_INPUT || nGameStat == SS_STU_JONGJOKEDIT) && nTurn != SS_DOWN || nKoma == 0)
                     {
                         m_bFirstClick = 0;
                         m_bPick = 0;
@@ -821,7 +821,7 @@ namespace Game
                     m_ptDest = releasedKoma;
                     m_wEndBoard = SS_EDIT_POS_BOARD;
 
-                    if (nMainStatus == 1)
+                    if (nMainStatus == SS_INPUT)
                     {
                         m_bPick = 0;
 
@@ -851,7 +851,7 @@ namespace Game
                     m_ptDest = releasedKoma;
                     m_wEndBoard = SS_EDIT_POS_BOARD;
 
-                    if (nMainStatus == 1)
+                    if (nMainStatus == SS_INPUT)
                     {
                         m_bPick = 0;
 
