@@ -390,16 +390,16 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 		}
 		if (Input.anyKey)
 		{
-			foreach (KeyCode key2 in Enum.GetValues(typeof(KeyCode)))
+			foreach (KeyCode key in Enum.GetValues(typeof(KeyCode)))
 			{
-				if (Input.GetKey(key2))
+				if (Input.GetKey(key))
 				{
-					if (key2 == KeyCode.UpArrow || key2 == KeyCode.DownArrow || key2 == KeyCode.LeftArrow || key2 == KeyCode.RightArrow)
+					if (key == KeyCode.UpArrow || key == KeyCode.DownArrow || key == KeyCode.LeftArrow || key == KeyCode.RightArrow)
 					{
 						if (this.m_nFrameNumber % 10 == 0)
 						{
 							this.m_nFrameNumber = 0;
-							Game.GameEngine.OnKeyPress1(key2, 0);
+							Game.GameEngine.OnKeyPress1(key, 0);
 						}
 						this.m_nFrameNumber++;
 					}
