@@ -1070,33 +1070,33 @@ public class Event_Root : MonoBehaviour
 		{
 			return string.Empty;
 		}
-		int num = 0;
+		int nEndPos = 0;
 		if (strStart.Length == 0)
 		{
-			num = strIn.IndexOf(strEnd);
-			if (num > 0)
+			nEndPos = strIn.IndexOf(strEnd);
+			if (nEndPos > 0)
 			{
-				return strIn.Substring(0, num);
+				return strIn.Substring(0, nEndPos);
 			}
 		}
-		int num2 = strIn.IndexOf(strStart);
-		if (num2 == -1)
+		int nStartPos = strIn.IndexOf(strStart);
+		if (nStartPos == -1)
 		{
 			return string.Empty;
 		}
-		num2 += strStart.Length;
+		nStartPos += strStart.Length;
 		if (strEnd.Length > 0)
 		{
 			// The end marker is searched only in the text after strStart. So for "[a][b]" with
 			// "][" and "]" the result is "b", not text cut at the first ']'.
-			num = strIn.Substring(num2).IndexOf(strEnd);
-			if (num == -1)
+			nEndPos = strIn.Substring(nStartPos).IndexOf(strEnd);
+			if (nEndPos == -1)
 			{
-				return strIn.Substring(num2);
+				return strIn.Substring(nStartPos);
 			}
-			return strIn.Substring(num2, num);
+			return strIn.Substring(nStartPos, nEndPos);
 		}
-		return strIn.Substring(num2);
+		return strIn.Substring(nStartPos);
 	}
 
 	/// <summary>
