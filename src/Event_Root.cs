@@ -1142,28 +1142,28 @@ public class Event_Root : MonoBehaviour
 	/// </summary>
 	private bool ReadCharacter(string strChara, ref CharacterAct charaAct)
 	{
-		string text = SubString(strChara, string.Empty, ",[");
-		string text2 = SubString(strChara, "],", ",[");
+		string strSideFade = SubString(strChara, string.Empty, ",[");
+		string strImagePart = SubString(strChara, "],", ",[");
 		// Without "],[" there is no image or position part, and the slot is rejected before any
 		// field changes.
-		int num = strChara.IndexOf("],[");
-		if (num == -1)
+		int nImagePos = strChara.IndexOf("],[");
+		if (nImagePos == -1)
 		{
 			return false;
 		}
-		string data = SubString(strChara.Substring(num + 3), "],", string.Empty);
-		string text3 = SubString(text, "[", ",");
-		string text4 = SubString(text, ",", "]");
-		string image = SubString(text2, "[", "]");
-		string text5 = SubString(data, "[", ",");
-		string text6 = SubString(data, ",", "]");
-		// Each parse overwrites flag, so exist and image follow the result of the posY parse; an
+		string strPosPart = SubString(strChara.Substring(nImagePos + 3), "],", string.Empty);
+		string strSide = SubString(strSideFade, "[", ",");
+		string strFade = SubString(strSideFade, ",", "]");
+		string image = SubString(strImagePart, "[", "]");
+		string strPosX = SubString(strPosPart, "[", ",");
+		string strPosY = SubString(strPosPart, ",", "]");
+		// Each parse overwrites bParsed, so exist and image follow the result of the posY parse; an
 		// empty slot fails all four and marks the character absent.
-		bool flag = ToInt(text3, ref charaAct.side);
-		flag = ToInt(text4, ref charaAct.fade);
-		flag = ToInt(text5, ref charaAct.posX);
-		flag = ToInt(text6, ref charaAct.posY);
-		if (flag)
+		bool bParsed = ToInt(strSide, ref charaAct.side);
+		bParsed = ToInt(strFade, ref charaAct.fade);
+		bParsed = ToInt(strPosX, ref charaAct.posX);
+		bParsed = ToInt(strPosY, ref charaAct.posY);
+		if (bParsed)
 		{
 			charaAct.image = image;
 			charaAct.exist = true;
@@ -1172,7 +1172,7 @@ public class Event_Root : MonoBehaviour
 		{
 			charaAct.exist = false;
 		}
-		return flag;
+		return bParsed;
 	}
 
 	private bool ReadCharaCmd(string strCmd, ref int cmdNo, ref CharacterAct charaAct1, ref CharacterAct charaAct2)
