@@ -1186,23 +1186,23 @@ public class Event_Root : MonoBehaviour
 				return false;
 			}
 		}
-		string text = SubString(strCmd, "AC[]:", ":");
-		int num = strCmd.IndexOf("AC[]:");
-		if (num == -1)
+		string strChara1 = SubString(strCmd, "AC[]:", ":");
+		int nChara1Pos = strCmd.IndexOf("AC[]:");
+		if (nChara1Pos == -1)
 		{
 			return false;
 		}
-		num += 5;
+		nChara1Pos += 5;
 		// Searching from just after "AC[]:" makes the first "]:" found be the one closing slot
 		// one.
-		string text2 = SubString(strCmd.Substring(num), "]:", ":BK");
-		if (text.Length == 0 || text2.Length == 0)
+		string strChara2 = SubString(strCmd.Substring(nChara1Pos), "]:", ":BK");
+		if (strChara1.Length == 0 || strChara2.Length == 0)
 		{
 			return false;
 		}
-		bool flag2 = ReadCharacter(text, ref charaAct1);
-		bool flag3 = ReadCharacter(text2, ref charaAct2);
-		if (!flag2 && !flag3)
+		bool bRead1 = ReadCharacter(strChara1, ref charaAct1);
+		bool bRead2 = ReadCharacter(strChara2, ref charaAct2);
+		if (!bRead1 && !bRead2)
 		{
 			return false;
 		}
