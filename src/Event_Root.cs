@@ -1180,8 +1180,7 @@ public class Event_Root : MonoBehaviour
 		string strVal = SubString(strCmd, "/*", ":");
 		if (strVal.Length > 0)
 		{
-			bool flag = ToInt(strVal, ref cmdNo);
-			if (!flag)
+			if (!ToInt(strVal, ref cmdNo))
 			{
 				return false;
 			}
