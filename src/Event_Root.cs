@@ -1233,28 +1233,28 @@ public class Event_Root : MonoBehaviour
 	private int ReadCommand()
 	{
 		int pairChara = Global.g_userInfo.GetPairChara();
-		string text = string.Empty;
-		text = ((!m_bBeforeEvent) ? m_szEvent2Cmd[pairChara, m_nEventCmd] : m_szEventCmd[pairChara, m_nEventCmd]);
+		string strCmd = string.Empty;
+		strCmd = ((!m_bBeforeEvent) ? m_szEvent2Cmd[pairChara, m_nEventCmd] : m_szEventCmd[pairChara, m_nEventCmd]);
 		m_bDrawCursor = false;
 		cursor.SetActive(m_bDrawCursor);
-		if (text == "/*NEXT[GAME]*/")
+		if (strCmd == "/*NEXT[GAME]*/")
 		{
 			return 0;
 		}
-		bool flag = text.IndexOf("/*") == -1;
+		bool flag = strCmd.IndexOf("/*") == -1;
 		if (flag)
 		{
-			ReadTalkCmd(text, ref m_szName1, ref m_szTalk1);
+			ReadTalkCmd(strCmd, ref m_szName1, ref m_szTalk1);
 			m_nEventCmd++;
-			text = (m_bBeforeEvent ? m_szEventCmd[pairChara, m_nEventCmd] : m_szEvent2Cmd[pairChara, m_nEventCmd]);
-			ReadTalkCmd(text, ref m_szName2, ref m_szTalk2);
+			strCmd = (m_bBeforeEvent ? m_szEventCmd[pairChara, m_nEventCmd] : m_szEvent2Cmd[pairChara, m_nEventCmd]);
+			ReadTalkCmd(strCmd, ref m_szName2, ref m_szTalk2);
 			return 3;
 		}
 		// A word inside AC[...] marks a control line; character lines carry an empty AC[].
-		string text2 = SubString(text, "AC[", "]");
+		string text2 = SubString(strCmd, "AC[", "]");
 		if (text2.Length == 0)
 		{
-			if (!ReadCharaCmd(text, ref m_nCurCmdNo, ref m_chara1, ref m_chara2))
+			if (!ReadCharaCmd(strCmd, ref m_nCurCmdNo, ref m_chara1, ref m_chara2))
 			{
 				return -1;
 			}
@@ -1263,7 +1263,7 @@ public class Event_Root : MonoBehaviour
 		string strCtrl = string.Empty;
 		string bk = string.Empty;
 		string bgm = string.Empty;
-		ReadControlCmd(text, ref strCtrl, ref bk, ref bgm);
+		ReadControlCmd(strCmd, ref strCtrl, ref bk, ref bgm);
 		return 1;
 	}
 
