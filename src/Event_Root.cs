@@ -1241,8 +1241,7 @@ public class Event_Root : MonoBehaviour
 		{
 			return 0;
 		}
-		bool flag = strCmd.IndexOf("/*") == -1;
-		if (flag)
+		if (strCmd.IndexOf("/*") == -1)
 		{
 			ReadTalkCmd(strCmd, ref m_szName1, ref m_szTalk1);
 			m_nEventCmd++;
@@ -1251,8 +1250,7 @@ public class Event_Root : MonoBehaviour
 			return 3;
 		}
 		// A word inside AC[...] marks a control line; character lines carry an empty AC[].
-		string text2 = SubString(strCmd, "AC[", "]");
-		if (text2.Length == 0)
+		if (SubString(strCmd, "AC[", "]").Length == 0)
 		{
 			if (!ReadCharaCmd(strCmd, ref m_nCurCmdNo, ref m_chara1, ref m_chara2))
 			{
