@@ -1430,22 +1430,22 @@ public class Event_Root : MonoBehaviour
 		}
 		while (true)
 		{
-			int num = ReadCommand();
-			if (num == -1)
+			int nCmdType = ReadCommand();
+			if (nCmdType == -1)
 			{
 				break;
 			}
-			CMDTYPE cMDTYPE = (CMDTYPE)num;
-			if (cMDTYPE == CMDTYPE.CMD_END)
+			CMDTYPE cmdType = (CMDTYPE)nCmdType;
+			if (cmdType == CMDTYPE.CMD_END)
 			{
 				StartCoroutine(MyDestroy(1f));
 				break;
 			}
-			if (cMDTYPE == CMDTYPE.CMD_CTRL)
+			if (cmdType == CMDTYPE.CMD_CTRL)
 			{
 				m_nEventCmd++;
 			}
-			if (cMDTYPE == CMDTYPE.CMD_CHARA)
+			if (cmdType == CMDTYPE.CMD_CHARA)
 			{
 				if (m_nCmdNo < m_nCurCmdNo)
 				{
@@ -1454,7 +1454,7 @@ public class Event_Root : MonoBehaviour
 				SetCharacter();
 				m_nEventCmd++;
 			}
-			if (cMDTYPE == CMDTYPE.CMD_TALK)
+			if (cmdType == CMDTYPE.CMD_TALK)
 			{
 				SetTalk();
 				m_nEventCmd++;
