@@ -1518,13 +1518,13 @@ public class Event_Root : MonoBehaviour
 	/// </summary>
 	private void StartTimer(int nID)
 	{
-		int num = 0;
+		int nInterval = 0;
 		switch (nID)
 		{
 		case 1:
-			num = 20;
+			nInterval = 20;
 			m_bAutoTalk = true;
-			cAutoTalk = StartCoroutine(OnTimer_Talk((float)num * 0.001f));
+			cAutoTalk = StartCoroutine(OnTimer_Talk((float)nInterval * 0.001f));
 			break;
 		}
 	}
