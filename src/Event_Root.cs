@@ -1407,8 +1407,7 @@ public class Event_Root : MonoBehaviour
 		while (m_nTalkCur < m_nTalkLen)
 		{
 			m_nTalkCur++;
-			string chTalk = m_szTalk.Substring(0, m_nTalkCur);
-			msgText.GetComponent<UILabel>().text = chTalk;
+			msgText.GetComponent<UILabel>().text = m_szTalk.Substring(0, m_nTalkCur);
 			yield return new WaitForSeconds(nTime);
 		}
 		m_bDrawCursor = true;
