@@ -1480,13 +1480,13 @@ public class Event_Root : MonoBehaviour
 	/// following advance reads new commands, after which m_nCmdNo rises so the next step becomes
 	/// eligible. Exit closes the scene after 0.5 s, skipping all remaining lines.
 	/// </summary>
-	public void OnCommand(string nCommand)
+	public void OnCommand(string strCommand)
 	{
 		if (m_bAutoBlack)
 		{
 			return;
 		}
-		switch (nCommand)
+		switch (strCommand)
 		{
 		case "ID_BTN_EVENT_NEXT":
 			SetKeyLock();
