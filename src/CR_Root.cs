@@ -2217,14 +2217,14 @@ public class CR_Root : MonoBehaviour, MessageControlEvent
 		}
 	}
 
-	public void OnCommand(string nCommand)
+	public void OnCommand(string szCommand)
 	{
 		// Fade timers lock out all input while m_bAutoBlack is set.
 		if(m_bAutoBlack)
 		{
 			return;
 		}
-		switch(nCommand)
+		switch(szCommand)
 		{
 		case ("ID_BTN_ROOM_PREV"):
 			SetKeyLock();
