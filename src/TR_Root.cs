@@ -225,7 +225,7 @@ public class TR_Root : MonoBehaviour, MessageControlEvent
         }
     }
 
-    public void OnCommand(string nCommand)
+    public void OnCommand(string szCommand)
     {
         // 通信中は何も受け付けません
         if (ShogiDXLib.DoSS_IsThinking() != 0)
@@ -233,7 +233,7 @@ public class TR_Root : MonoBehaviour, MessageControlEvent
             return;
         }
 
-        OnCommandMenuButton(nCommand);
+        OnCommandMenuButton(szCommand);
     }
 
     private void OnCommandMenuButton(string wCmd)
