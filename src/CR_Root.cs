@@ -1190,7 +1190,7 @@ public class CR_Root : MonoBehaviour, MessageControlEvent
 		int up,i,j,k;
 		
 		// SchoolMenuWnd.g_nRoom picks the lesson row and must stay within the rows of g_szCommand.
-		string szSetCommand = g_szCommand[(int)SchoolMenuWnd.g_nRoom, m_nRoomCmd];
+		string szSetCommand = g_szCommand[SchoolMenuWnd.g_nRoom, m_nRoomCmd];
 		
 		// Reset here and set to 1 below only for numbered AC lines, the same value RestoreCommand
 		// computes for earlier commands.
@@ -1846,7 +1846,7 @@ public class CR_Root : MonoBehaviour, MessageControlEvent
 		// Last title, shown or hidden by the same "--" rule as ReadCommand.
 		if (cntTitle >= 0)
 		{
-			chStr = g_szCommand[(int)SchoolMenuWnd.g_nRoom, cntTitle];
+			chStr = g_szCommand[SchoolMenuWnd.g_nRoom, cntTitle];
 			szLocalStrTemp = strstr_(chStr, "TITLE");
 			j = chStr.IndexOf(szLocalStrTemp);
 			j += 6;//strlen("TITLE[");
@@ -2257,7 +2257,7 @@ public class CR_Root : MonoBehaviour, MessageControlEvent
 			do
 			{
 				i--;
-				here = g_szCommand[(int)SchoolMenuWnd.g_nRoom, i];
+				here = g_szCommand[SchoolMenuWnd.g_nRoom, i];
 				if(string.IsNullOrEmpty(strstr_(here, "/*")))
 				{
 					break;
