@@ -1217,7 +1217,7 @@ public class CR_Root : MonoBehaviour, MessageControlEvent
 			
 			// 人物名
 			m_szName = szSetCommand.Substring(j, i);
-			((GameObject)characterName.transform.GetChild(1).gameObject).GetComponent<UILabel>().text = m_szName;
+			characterName.transform.GetChild(1).gameObject.GetComponent<UILabel>().text = m_szName;
 			
 			// szLocalStrTemp now starts with "][", and j is 1 because a talk line begins with "[".
 			// Substring(j+1) therefore skips exactly those two characters, and the text runs up to
