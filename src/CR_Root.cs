@@ -2085,7 +2085,7 @@ public class CR_Root : MonoBehaviour, MessageControlEvent
 		{
 			// Converts a square code to its board cell and turns on the cell's first child texture
 			// with the movable mark.
-			tmpKoma = Game.GameEngine.GetXYFromPos((int)m_byRoadPos[cnt]);
+			tmpKoma = Game.GameEngine.GetXYFromPos(m_byRoadPos[cnt]);
 			tmpKoma.transform.GetChild(0).GetComponent<UITexture>().mainTexture = GameRes.g_GameRes.imgpMoveMark[(int)Game.GameEngine.MOVABLE_POS_MARK.MOVABLE_POS_MARK_ARIKO];
 			tmpKoma.transform.GetChild(0).GetComponent<UITexture>().enabled = true;
 		}
@@ -2364,12 +2364,12 @@ public class CR_Root : MonoBehaviour, MessageControlEvent
 		case (int)(TM.TM_BLACKIN):
 			// The fade ids only set the starting alpha and the input lock; no coroutine is started
 			// for them here.
-			m_nBlackAlpha = (int)0xff;
+			m_nBlackAlpha = 0xff;
 			time = 10;
 			m_bAutoBlack = true;
 			break;
 		case (int)(TM.TM_BLACKOUT):
-			m_nBlackAlpha = (int)0;
+			m_nBlackAlpha = 0;
 			time = 10;
 			m_bAutoBlack = true;
 			break;
