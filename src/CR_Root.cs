@@ -1187,7 +1187,7 @@ public class CR_Root : MonoBehaviour, MessageControlEvent
 
 	private void ReadCommand()
 	{
-		int up,i,j,k;
+		int i,j,k;
 		
 		// SchoolMenuWnd.g_nRoom picks the lesson row and must stay within the rows of g_szCommand.
 		string szSetCommand = g_szCommand[SchoolMenuWnd.g_nRoom, m_nRoomCmd];
