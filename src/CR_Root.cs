@@ -2127,8 +2127,7 @@ public class CR_Root : MonoBehaviour, MessageControlEvent
 		while(m_nTalkCur < m_nTalkLen)
 		{
 			m_nTalkCur++;
-			string chTalk = m_szTalk.Substring(0, m_nTalkCur);
-			msgText.GetComponent<UILabel>().text = chTalk;
+			msgText.GetComponent<UILabel>().text = m_szTalk.Substring(0, m_nTalkCur);
 			
 			yield return new WaitForSeconds(nTime);
 		}
