@@ -1964,8 +1964,7 @@ public class CR_Root : MonoBehaviour, MessageControlEvent
 		
 		Debug.Log(szKifuPath);
 
-		string path1 = "Contents/" + szKifuPath;
-		string path = Application.streamingAssetsPath + "/" + path1;
+		string path = Application.streamingAssetsPath + "/" + "Contents/" + szKifuPath;
 		path = System.IO.Path.Combine(Application.streamingAssetsPath, path);
 
 		// Save_SS_Interface is called only when LoadRoomKifu returns 1.
