@@ -597,18 +597,18 @@ public class TR_Root : MonoBehaviour, MessageControlEvent
 
 		ShogiDXLib.DoSS_StopThink(0, 0);
 
-        int[] arr = new int[40 * 11];
-        int[] arr1 = new int[11];
-        nRetCode = ShogiDXLib.DoSS_GetMove(arr, arr1, ref nThinkRet, ref nMoveAttr);
+        int[] moveArray = new int[40 * 11];
+        int[] stateArray = new int[11];
+        nRetCode = ShogiDXLib.DoSS_GetMove(moveArray, stateArray, ref nThinkRet, ref nMoveAttr);
 
-        ThinkedMove[0] = GameEngine.ArrayToMove(arr, 0);
+        ThinkedMove[0] = GameEngine.ArrayToMove(moveArray, 0);
 
         for (int i = 0; i < ThinkedMove[0].nSrcPos; i++)
         {
-            ThinkedMove[i + 1] = GameEngine.ArrayToMove(arr, (i + 1));
+            ThinkedMove[i + 1] = GameEngine.ArrayToMove(moveArray, (i + 1));
         }
 
-        ThinkedState = GameEngine.ArrayToMove(arr1, 0);
+        ThinkedState = GameEngine.ArrayToMove(stateArray, 0);
 
         GameEngine.MOVE tempMove = ThinkedMove[1];
 
