@@ -95,8 +95,7 @@ public class TR_Root : MonoBehaviour, MessageControlEvent
             return;
         }
 
-		Texture tex = Resources.Load("UI/COMMON/COMN_chr08_act1") as Texture;
-		charaObj.GetComponent<UITexture>().mainTexture = tex;
+		charaObj.GetComponent<UITexture>().mainTexture = Resources.Load("UI/COMMON/COMN_chr08_act1") as Texture;
 
         InitAnimation();
 
@@ -120,8 +119,7 @@ public class TR_Root : MonoBehaviour, MessageControlEvent
     {
 		circleObj.SetActive(false);
 
-		Texture tex = Resources.Load("UI/COMMON/COMN_chr08_act1") as Texture;
-		charaObj.GetComponent<UITexture>().mainTexture = tex;
+		charaObj.GetComponent<UITexture>().mainTexture = Resources.Load("UI/COMMON/COMN_chr08_act1") as Texture;
 
         SetTumeButtons(GameEngine.m_bAnimThink, TumeWnd.Instance.g_nTume);
     }
@@ -209,8 +207,7 @@ public class TR_Root : MonoBehaviour, MessageControlEvent
 	{
 		circleObj.SetActive(false);
 
-		Texture tex = Resources.Load("UI/COMMON/COMN_chr08_act1") as Texture;
-		charaObj.GetComponent<UITexture>().mainTexture = tex;
+		charaObj.GetComponent<UITexture>().mainTexture = Resources.Load("UI/COMMON/COMN_chr08_act1") as Texture;
 
         RestartGame();
     }
@@ -943,8 +940,7 @@ public class TR_Root : MonoBehaviour, MessageControlEvent
 				circleObj.SetActive(true);
 				okMsObj.SetActive(true);
 
-				Texture tex = Resources.Load("UI/COMMON/COMN_chr08_act6") as Texture;
-				charaObj.GetComponent<UITexture>().mainTexture = tex;
+				charaObj.GetComponent<UITexture>().mainTexture = Resources.Load("UI/COMMON/COMN_chr08_act6") as Texture;
 
 				/* 情報保存 */
 				ShogiSaveData.g_shogiSaveData.SaveSysData();
