@@ -818,8 +818,7 @@ public class TR_Root : MonoBehaviour, MessageControlEvent
 
 				move.nSrcPos = tempMove.nSrcPos;
 				move.nDstPos = tempMove.nDstPos;
-				int temp = pKomaOnBan[tempMove.nDstPos];
-				move.nDstKind = temp;
+				move.nDstKind = pKomaOnBan[tempMove.nDstPos];
 				// 先手と後手を解いていてから成る場合、後手に指した時、１３を足していけないので、８引く
 				if ((nbNaru == true) &&
 				    (nSrcKindOld & 15) > 8)
