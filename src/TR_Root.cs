@@ -332,9 +332,9 @@ public class TR_Root : MonoBehaviour, MessageControlEvent
 
         m_nMaxKifu = TumeWnd.Instance.g_tume_length[TumeWnd.Instance.g_nTume];
 
-        GameEngine.MOVE m = new GameEngine.MOVE();
-        ShogiDXLib.DoSS_GetLastMove(m);
-        if (m.nSrcPos == 255 && m.nDstPos == 0)
+        GameEngine.MOVE lastMove = new GameEngine.MOVE();
+        ShogiDXLib.DoSS_GetLastMove(lastMove);
+        if (lastMove.nSrcPos == 255 && lastMove.nDstPos == 0)
         {
             m_nMaxKifu--;
         }
@@ -628,9 +628,9 @@ public class TR_Root : MonoBehaviour, MessageControlEvent
 		switch (nRetCode)
 		{
 		    case -2:
-		        GameEngine.MOVE m = new GameEngine.MOVE();
-		        ShogiDXLib.DoSS_GetLastMove(m);
-		        if ((m.nSrcKind & (int)ShogiConst.KOMA_TYPE.BIT_MASK_1) == (int)GameEngine.KOMA_TYPE.OU && m.nSrcPos == GameEngine.POS_DAI)
+		        GameEngine.MOVE lastMove = new GameEngine.MOVE();
+		        ShogiDXLib.DoSS_GetLastMove(lastMove);
+		        if ((lastMove.nSrcKind & (int)ShogiConst.KOMA_TYPE.BIT_MASK_1) == (int)GameEngine.KOMA_TYPE.OU && lastMove.nSrcPos == GameEngine.POS_DAI)
 		        {
 			        if (curTurn1P2P == GameEngine.MM_TURN_1P2P.MM_TURN_1P)
 			        {
