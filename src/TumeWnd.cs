@@ -166,23 +166,23 @@ public class TumeWnd : MonoBehaviour
     {
         // Counts solved puzzles as those with a non-zero flag; the bar is 3 units wide per puzzle,
         // so 60 solved gives width 180, the label "60" and message index 2 (the 50–74 band).
-        int num = 0;
+        int nSolved = 0;
         for (int i = 0; i < MAX_PROBLEM; i++)
         {
-            if (Global.g_userInfo.GetTumeFlag(i) != 0) num++;
+            if (Global.g_userInfo.GetTumeFlag(i) != 0) nSolved++;
         }
-        transform.Find("TumeItemRoot/goalGraph/goalGraph_1").GetComponent<UITexture>().width = 3 * num;
-        transform.Find("TumeItemRoot/goalGraph/goalGraph_nm").GetComponent<UILabel>().text = num.ToString();
-        if(num < 25)
+        transform.Find("TumeItemRoot/goalGraph/goalGraph_1").GetComponent<UITexture>().width = 3 * nSolved;
+        transform.Find("TumeItemRoot/goalGraph/goalGraph_nm").GetComponent<UILabel>().text = nSolved.ToString();
+        if(nSolved < 25)
         {
             tr_Mswin.transform.Find("TR__Mswin_text").GetComponent<UILabel>().text = sz_tmenu_explain[0];
-        }else if(num < 50)
+        }else if(nSolved < 50)
         {
             tr_Mswin.transform.Find("TR__Mswin_text").GetComponent<UILabel>().text = sz_tmenu_explain[1];
-        }else if (num < 75)
+        }else if (nSolved < 75)
         {
             tr_Mswin.transform.Find("TR__Mswin_text").GetComponent<UILabel>().text = sz_tmenu_explain[2];
-        }else if(num < 100)
+        }else if(nSolved < 100)
         {
             tr_Mswin.transform.Find("TR__Mswin_text").GetComponent<UILabel>().text = sz_tmenu_explain[3];
         }else
