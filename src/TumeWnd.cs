@@ -182,7 +182,7 @@ public class TumeWnd : MonoBehaviour
         }else if (nSolved < 75)
         {
             tr_Mswin.transform.Find("TR__Mswin_text").GetComponent<UILabel>().text = sz_tmenu_explain[2];
-        }else if(nSolved < 100)
+        }else if(nSolved < MAX_PROBLEM)
         {
             tr_Mswin.transform.Find("TR__Mswin_text").GetComponent<UILabel>().text = sz_tmenu_explain[3];
         }else
