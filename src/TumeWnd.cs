@@ -223,13 +223,11 @@ public class TumeWnd : MonoBehaviour
     private void SetItemState()
     {
         int item;
-        string object_name;
         for (int i = 0; i < BUTTON_COUNT; ++i)
         {
             // item is the 1-based puzzle number on button i, and its solved flag is read at
             // item-1; e.g. with the page at 10, button 0 shows 11 and reads flag 10.
             item = i + g_nTumeMenu + 1;
-            object_name = "TR_btn" + (i + 1).ToString();
             if(Global.g_userInfo.GetTumeFlag(item-1) != 0)
             {
                 m_btnTRs[i].GetComponent<UITexture>().mainTexture = Resources.Load("UI/TR1/TR1_btn_01") as Texture;
