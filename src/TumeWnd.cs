@@ -267,8 +267,7 @@ public class TumeWnd : MonoBehaviour
     private void SetButtonsState()
     {
         // Shows the selected puzzle's mate length, e.g. g_nTume 40 gives "5手詰め".
-        string str = g_tume_length[g_nTume].ToString() + "手詰め";
-        tr_Qwin.transform.Find("TR_Qwin_text").GetComponent<UILabel>().text = str;
+        tr_Qwin.transform.Find("TR_Qwin_text").GetComponent<UILabel>().text = g_tume_length[g_nTume].ToString() + "手詰め";
         for (int i = 0; i < BUTTON_COUNT; ++i)
         {
             // Focus goes to the button in slot g_nTume - g_nTumeMenu; if the selection lies off
