@@ -295,11 +295,11 @@ public class TumeWnd : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         isEnableKey = true;
     }
-    private void ShowHidePageUpButton(bool m_bVisible)
+    private void ShowHidePageUpButton(bool bVisible)
     {
         // The up arrow is hidden by turning its texture off, while the down arrow below is hidden
         // through widget alpha.
-        if (m_bVisible)
+        if (bVisible)
         {
             m_btnPageUp.GetComponent<UITexture>().enabled = true;
         }
@@ -308,9 +308,9 @@ public class TumeWnd : MonoBehaviour
             m_btnPageUp.GetComponent<UITexture>().enabled = false;
         }
     }
-    private void ShowHidePageDownButton(bool m_bVisible)
+    private void ShowHidePageDownButton(bool bVisible)
     {
-        if (m_bVisible)
+        if (bVisible)
         {
             m_btnPageDown.GetComponent<UIWidget>().alpha =1f;
         }
