@@ -298,9 +298,9 @@ public class SchoolMenuWnd : MonoBehaviour
 		isEnableKey = true;
 	}
 
-	private void ShowHidePageUpButton(bool m_bVisible)
+	private void ShowHidePageUpButton(bool bVisible)
 	{
-		if (m_bVisible)
+		if (bVisible)
 		{
 			m_btnPageUp.GetComponent<UITexture>().enabled = true;
 		}
@@ -310,9 +310,9 @@ public class SchoolMenuWnd : MonoBehaviour
 		}
 	}
 
-	private void ShowHidePageDownButton(bool m_bVisible)
+	private void ShowHidePageDownButton(bool bVisible)
 	{
-		if (m_bVisible)
+		if (bVisible)
 		{
 			m_btnPageDown.GetComponent<UITexture>().enabled = true;
 		}
