@@ -1,10 +1,8 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public class TumeButtons : MonoBehaviour
 {
 	private TumeWnd tumeWnd;
-	private static Dictionary<string, int> jg;
 
 	private void Start()
 	{
