@@ -286,7 +286,7 @@ public class QuizWnd : MonoBehaviour
         switch (cmd)
         {
             case "btnBack":
-                SoundManager.m_pYomiSound.PlaySE((int)GameEngine.WSD_SE_SYOGI_CANCEL);
+                SoundManager.m_pYomiSound.PlaySE(GameEngine.WSD_SE_SYOGI_CANCEL);
                 PlayClickedAnim(m_btnBack);
                 MyDestroy();
                 ShogiWndMgr.Instance.SwitchWindow(1, 8);
@@ -294,7 +294,7 @@ public class QuizWnd : MonoBehaviour
                 break;
 
             case "btnNext":
-                SoundManager.m_pYomiSound.PlaySE((int)GameEngine.WSD_SE_SYOGI_SET);
+                SoundManager.m_pYomiSound.PlaySE(GameEngine.WSD_SE_SYOGI_SET);
                 PlayClickedAnim(m_btnNext);
                 StartCoroutine(GoNextProblem());
                 break;
@@ -304,7 +304,7 @@ public class QuizWnd : MonoBehaviour
             case "QuizBtn_3":
                 if (m_bAnswerSelected) return;
 
-                SoundManager.m_pYomiSound.PlaySE((int)GameEngine.WSD_SE_SYOGI_SET);
+                SoundManager.m_pYomiSound.PlaySE(GameEngine.WSD_SE_SYOGI_SET);
 
                 m_nSelectedAnswer = int.Parse(cmd.Substring(8)) - 1;
                 UpdateQuizButtons();
@@ -357,12 +357,12 @@ public class QuizWnd : MonoBehaviour
         var problem = m_curQuizProblems[m_nProblemNo];
         if (m_nSelectedAnswer == problem.ValidAnswerNo - 1)
         {
-            SoundManager.m_pYomiSound.PlaySE((int)GameEngine.WSD_SE_OK);
+            SoundManager.m_pYomiSound.PlaySE(GameEngine.WSD_SE_OK);
             FadeInAnswer();
         }
         else
         {
-            SoundManager.m_pYomiSound.PlaySE((int)GameEngine.WSD_SE_NG);
+            SoundManager.m_pYomiSound.PlaySE(GameEngine.WSD_SE_NG);
             FadeInAnswer(false);
         }
         m_btnNext.GetComponent<AnimationSolver>().FadeIn(0, 0.33f, new Vector3(-188f, -491f, 0), new Vector3(-188f, -471f, 0), 0, 1f);
@@ -386,7 +386,7 @@ public class QuizWnd : MonoBehaviour
 
         if (!m_bAnswerSelected && Input.GetKeyUp(KeyCode.UpArrow))
         {
-            SoundManager.m_pYomiSound.PlaySE((int)GameEngine.WSD_SE_SYOGI_CURSOR);
+            SoundManager.m_pYomiSound.PlaySE(GameEngine.WSD_SE_SYOGI_CURSOR);
             m_nSelectedAnswer--;
             if (m_nSelectedAnswer < 0)
                 m_nSelectedAnswer = QUIZ_ITEM_COUNT - 1;
@@ -394,7 +394,7 @@ public class QuizWnd : MonoBehaviour
         }
         else if (!m_bAnswerSelected && Input.GetKeyUp(KeyCode.DownArrow))
         {
-            SoundManager.m_pYomiSound.PlaySE((int)GameEngine.WSD_SE_SYOGI_CURSOR);
+            SoundManager.m_pYomiSound.PlaySE(GameEngine.WSD_SE_SYOGI_CURSOR);
             m_nSelectedAnswer++;
             if (m_nSelectedAnswer >= QUIZ_ITEM_COUNT)
                 m_nSelectedAnswer = 0;
@@ -403,7 +403,7 @@ public class QuizWnd : MonoBehaviour
         else if (Input.GetKeyUp(KeyCode.B))
         {
             PlayClickedAnim(m_btnBack);
-            SoundManager.m_pYomiSound.PlaySE((int)GameEngine.WSD_SE_SYOGI_CANCEL);
+            SoundManager.m_pYomiSound.PlaySE(GameEngine.WSD_SE_SYOGI_CANCEL);
             MyDestroy();
             ShogiWndMgr.Instance.SwitchWindow(1, 8);
             isEnableKey = false;
@@ -423,7 +423,7 @@ public class QuizWnd : MonoBehaviour
                 PlayClickedAnim(m_btnNext);
 
                 // 張り付く音
-                SoundManager.m_pYomiSound.PlaySE((int)GameEngine.WSD_SE_SYOGI_SET);
+                SoundManager.m_pYomiSound.PlaySE(GameEngine.WSD_SE_SYOGI_SET);
 
                 StartCoroutine(GoNextProblem());
             }
