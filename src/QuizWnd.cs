@@ -321,8 +321,7 @@ public class QuizWnd : MonoBehaviour
     {
         isEnableKey = false;
 
-        int nProblemCount = m_curQuizProblems.Count;
-        if (m_nProblemNo == nProblemCount - 1)
+        if (m_nProblemNo == m_curQuizProblems.Count - 1)
         {
             MyDestroy();
             ShogiWndMgr.Instance.SwitchWindow(1, 8);
