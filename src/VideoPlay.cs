@@ -54,9 +54,9 @@ public class VideoPlay : MonoBehaviour
         StartCoroutine(ChangeLockState());
 
         string vidioName = Global.GetSchoolVideoName();
-        var str = "Video/" + vidioName;
-        Debug.Log("===>>> Video Clip Name = " + str);
-        VideoClip clip = Resources.Load(str) as VideoClip;
+        var clipPath = "Video/" + vidioName;
+        Debug.Log("===>>> Video Clip Name = " + clipPath);
+        VideoClip clip = Resources.Load(clipPath) as VideoClip;
 
         m_videoPlayer.clip = clip;
 
