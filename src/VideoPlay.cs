@@ -158,10 +158,10 @@ public class VideoPlay : MonoBehaviour
 
         if (!isEnableKey) return;
 
-        var screenHeight = (float)Screen.height / (float)Screen.width;
-        float logicHeight = 9.0f / 16;
+        var screenRatio = (float)Screen.height / (float)Screen.width;
+        float logicRatio = 9.0f / 16;
 
-        if (screenHeight >= logicHeight)
+        if (screenRatio >= logicRatio)
         {
             m_videoPlayer.aspectRatio = VideoAspectRatio.FitHorizontally;
         }
