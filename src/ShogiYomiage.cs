@@ -223,9 +223,9 @@ public class ShogiYomiage : MonoBehaviour
         }
 
         // 座標
-        if (nPos >= WSD_SE_OUTE && nPos < 100)
+        if (nPos >= 10 && nPos < 100)
         {
-            m_SoundIDs.Add(IDR_WAVE_POS[nPos - WSD_SE_OUTE]);
+            m_SoundIDs.Add(IDR_WAVE_POS[nPos - 10]);
         }
         else if (nPos == 100)
         {
