@@ -237,9 +237,7 @@ public class ShogiYomiage : MonoBehaviour
 
         for (; nInfo != 0; nInfo >>= 4)
         {
-            int its = nInfo & 0x0f;
-
-            m_SoundIDs.Add(IDR_WAVE_SETUMEI[its - 1]);
+            m_SoundIDs.Add(IDR_WAVE_SETUMEI[(nInfo & 0x0f) - 1]);
         }
 
 
