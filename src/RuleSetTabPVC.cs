@@ -719,8 +719,6 @@ public class RuleSetTabPVC : MonoBehaviour {
 		// Parents 7, 8 and 9 reuse the first side's tables (4, 5, 6) for normal values. Values
 		// above each table's range index ruleSetContent_7 instead: 17 and 18 give entries 0 and 1
 		// for item 7, 7 and 8 for item 8, and 11 and 12 for item 9.
-		int direction = (parentIdx - 1) / 3;
-
 		switch (parentIdx)
 		{
 			case 1:
