@@ -597,8 +597,6 @@ public class RuleSetTabPVP : MonoBehaviour {
 
 	public void SetTexture(int parentIdx, int childIdx)
 	{
-		int direction = (parentIdx - 1) / 3;
-
 		switch (parentIdx)
 		{
 			case 2:
