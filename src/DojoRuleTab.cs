@@ -70,7 +70,7 @@ public class DojoRuleTab : MonoBehaviour
 
 	private bool state2 = true;
 
-	private bool state4 = true;
+	private bool is1PBoyomiLocked = true;
 
 	private bool state7 = true;
 
@@ -135,7 +135,7 @@ public class DojoRuleTab : MonoBehaviour
 		n2PHaveTime = rule_dojo.n2PHaveTime;
 		n2PBoyomi = rule_dojo.n2PBoyomi;
 		n2PTimeCount = rule_dojo.n2PTimeCount;
-		state4 = n1PHaveTime == 0;
+		is1PBoyomiLocked = n1PHaveTime == 0;
 		state7 = n2PHaveTime == 0 || n2PHaveTime == 17;
 	}
 
@@ -342,7 +342,7 @@ public class DojoRuleTab : MonoBehaviour
 	{
 		if (n1PHaveTime == 0)
 		{
-			state4 = true;
+			is1PBoyomiLocked = true;
 			Active56(false);
 			SetTexture(4, 0);
 			SetTexture(5, 0);
@@ -358,9 +358,9 @@ public class DojoRuleTab : MonoBehaviour
 			}
 			n1PTimeCount = 0;
 		}
-		else if ((n1PHaveTime == 1 || n1PHaveTime == 16) && state4)
+		else if ((n1PHaveTime == 1 || n1PHaveTime == 16) && is1PBoyomiLocked)
 		{
-			state4 = false;
+			is1PBoyomiLocked = false;
 			Active56(true);
 			SetTexture(4, n1PHaveTime);
 			SetTexture(5, tmpParam5);
@@ -370,7 +370,7 @@ public class DojoRuleTab : MonoBehaviour
 		}
 		else
 		{
-			state4 = false;
+			is1PBoyomiLocked = false;
 			Active56(true);
 			SetTexture(4, n1PHaveTime);
 			SetTexture(5, n1PBoyomi);

@@ -105,7 +105,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 	/// True while the first side's main time is 0. SetParamTex4 reads it to know that stepping to 1
 	/// or 16 has just left 0 and the saved values must come back.
 	/// </summary>
-	private bool state4 = true;
+	private bool is1PBoyomiLocked = true;
 	private bool state7 = true;
 
 	Texture tex;
@@ -151,7 +151,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 	{
 		curActivePageNum = 0;
 		curSelectedItemIdx = 1;
-		state4 = false;
+		is1PBoyomiLocked = false;
 		state7 = false;
 
 		SetParamTex1();
@@ -458,7 +458,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 		// before it is zeroed.
 		if (n1PHaveTime == 0)
 		{
-			state4 = true;
+			is1PBoyomiLocked = true;
 			Active56(false);
 			SetTexture(4, 0);
 			SetTexture(5, 0);
@@ -470,9 +470,9 @@ public class RuleSetTabPVC : MonoBehaviour {
 				tmpParam6 = n1PTimeCount;
 			n1PTimeCount = 0;
 		}
-		else if ((n1PHaveTime == 1 || n1PHaveTime == 16) && state4)
+		else if ((n1PHaveTime == 1 || n1PHaveTime == 16) && is1PBoyomiLocked)
 		{
-			state4 = false;
+			is1PBoyomiLocked = false;
 			Active56(true);
 			SetTexture(4, n1PHaveTime);
 			SetTexture(5, tmpParam5);
@@ -482,7 +482,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 		}
 		else
 		{
-			state4 = false;
+			is1PBoyomiLocked = false;
 			Active56(true);
 			SetTexture(4, n1PHaveTime);
 			SetTexture(5, n1PBoyomi);

@@ -57,7 +57,7 @@ public class RuleSetTabPVP : MonoBehaviour {
 	private int curSelectedItemIdx = 2;
 
 	private bool state2 = true;
-	private bool state4 = true;
+	private bool is1PBoyomiLocked = true;
 	private bool state7 = true;
 
 	Texture tex;
@@ -100,7 +100,7 @@ public class RuleSetTabPVP : MonoBehaviour {
 	{
 		curActivePageNum = 0;
 		curSelectedItemIdx = 2;
-		state4 = false;
+		is1PBoyomiLocked = false;
 		state7 = false;
 
 		SetParamTex2();
@@ -346,7 +346,7 @@ public class RuleSetTabPVP : MonoBehaviour {
 	{
 		if (n1PHaveTime == 0)
 		{
-			state4 = true;
+			is1PBoyomiLocked = true;
 			Active56(false);
 			SetTexture(4, 0);
 			SetTexture(5, 0);
@@ -358,9 +358,9 @@ public class RuleSetTabPVP : MonoBehaviour {
 				tmpParam6 = n1PTimeCount;
 			n1PTimeCount = 0;
 		}
-		else if ((n1PHaveTime == 1 || n1PHaveTime == 16) && state4)
+		else if ((n1PHaveTime == 1 || n1PHaveTime == 16) && is1PBoyomiLocked)
 		{
-			state4 = false;
+			is1PBoyomiLocked = false;
 			Active56(true);
 			SetTexture(4, n1PHaveTime);
 			SetTexture(5, tmpParam5);
@@ -370,7 +370,7 @@ public class RuleSetTabPVP : MonoBehaviour {
 		}
 		else
 		{
-			state4 = false;
+			is1PBoyomiLocked = false;
 			Active56(true);
 			SetTexture(4, n1PHaveTime);
 			SetTexture(5, n1PBoyomi);
