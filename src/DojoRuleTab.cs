@@ -72,7 +72,7 @@ public class DojoRuleTab : MonoBehaviour
 
 	private bool is1PBoyomiLocked = true;
 
-	private bool state7 = true;
+	private bool is2PBoyomiLocked = true;
 
 	private Texture tex;
 
@@ -136,7 +136,7 @@ public class DojoRuleTab : MonoBehaviour
 		n2PBoyomi = rule_dojo.n2PBoyomi;
 		n2PTimeCount = rule_dojo.n2PTimeCount;
 		is1PBoyomiLocked = n1PHaveTime == 0;
-		state7 = n2PHaveTime == 0 || n2PHaveTime == 17;
+		is2PBoyomiLocked = n2PHaveTime == 0 || n2PHaveTime == 17;
 	}
 
 	public void SetparamsToRuleSetInfo()
@@ -457,7 +457,7 @@ public class DojoRuleTab : MonoBehaviour
 	{
 		if (n2PHaveTime == 0)
 		{
-			state7 = true;
+			is2PBoyomiLocked = true;
 			Active89(false);
 			SetTexture(7, 0);
 			SetTexture(8, 0);
@@ -489,7 +489,7 @@ public class DojoRuleTab : MonoBehaviour
 		}
 		else if (n2PHaveTime == 17)
 		{
-			state7 = true;
+			is2PBoyomiLocked = true;
 			Active89(false);
 			if (nTeaihatsu == 0)
 			{
@@ -520,9 +520,9 @@ public class DojoRuleTab : MonoBehaviour
 				}
 			}
 		}
-		else if ((n2PHaveTime == 1 || n2PHaveTime == 16) && state7)
+		else if ((n2PHaveTime == 1 || n2PHaveTime == 16) && is2PBoyomiLocked)
 		{
-			state7 = false;
+			is2PBoyomiLocked = false;
 			Active89(true);
 			SetTexture(7, n2PHaveTime);
 			SetTexture(8, tmpParam8);
@@ -532,7 +532,7 @@ public class DojoRuleTab : MonoBehaviour
 		}
 		else
 		{
-			state7 = false;
+			is2PBoyomiLocked = false;
 			Active89(true);
 			SetTexture(7, n2PHaveTime);
 			SetTexture(8, n2PBoyomi);

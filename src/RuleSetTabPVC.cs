@@ -106,7 +106,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 	/// or 16 has just left 0 and the saved values must come back.
 	/// </summary>
 	private bool is1PBoyomiLocked = true;
-	private bool state7 = true;
+	private bool is2PBoyomiLocked = true;
 
 	Texture tex;
 
@@ -152,7 +152,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 		curActivePageNum = 0;
 		curSelectedItemIdx = 1;
 		is1PBoyomiLocked = false;
-		state7 = false;
+		is2PBoyomiLocked = false;
 
 		SetParamTex1();
 		SetParamTex2();
@@ -574,7 +574,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 	{
 		if (n2PHaveTime == 0)
 		{
-			state7 = true;
+			is2PBoyomiLocked = true;
 			Active89(false);
 			SetTexture(7, 0);
 			SetTexture(8, 0);
@@ -608,7 +608,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 		}
 		else if (n2PHaveTime == 17)
 		{
-			state7 = true;
+			is2PBoyomiLocked = true;
 			Active89(false);
 			if (nTeaihatsu == 0)
 			{
@@ -640,9 +640,9 @@ public class RuleSetTabPVC : MonoBehaviour {
 			}
 
 		}
-		else if ((n2PHaveTime == 1 || n2PHaveTime == 16) && state7)
+		else if ((n2PHaveTime == 1 || n2PHaveTime == 16) && is2PBoyomiLocked)
 		{
-			state7 = false;
+			is2PBoyomiLocked = false;
 			Active89(true);
 			SetTexture(7, n2PHaveTime);
 			SetTexture(8, tmpParam8);
@@ -652,7 +652,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 		}
 		else
 		{
-			state7 = false;
+			is2PBoyomiLocked = false;
 			Active89(true);
 			SetTexture(7, n2PHaveTime);
 			SetTexture(8, n2PBoyomi);

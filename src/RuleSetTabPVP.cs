@@ -58,7 +58,7 @@ public class RuleSetTabPVP : MonoBehaviour {
 
 	private bool state2 = true;
 	private bool is1PBoyomiLocked = true;
-	private bool state7 = true;
+	private bool is2PBoyomiLocked = true;
 
 	Texture tex;
 
@@ -101,7 +101,7 @@ public class RuleSetTabPVP : MonoBehaviour {
 		curActivePageNum = 0;
 		curSelectedItemIdx = 2;
 		is1PBoyomiLocked = false;
-		state7 = false;
+		is2PBoyomiLocked = false;
 
 		SetParamTex2();
 		SetParamTex3();
@@ -457,7 +457,7 @@ public class RuleSetTabPVP : MonoBehaviour {
 	{
 		if (n2PHaveTime == 0)
 		{
-			state7 = true;
+			is2PBoyomiLocked = true;
 			Active89(false);
 			SetTexture(7, 0);
 			SetTexture(8, 0);
@@ -489,7 +489,7 @@ public class RuleSetTabPVP : MonoBehaviour {
 		}
 		else if (n2PHaveTime == 17)
 		{
-			state7 = true;
+			is2PBoyomiLocked = true;
 			Active89(false);
 			if (nTeaihatsu == 0)
 			{
@@ -521,9 +521,9 @@ public class RuleSetTabPVP : MonoBehaviour {
 			}
 
 		}
-		else if ((n2PHaveTime == 1 || n2PHaveTime == 16) && state7)
+		else if ((n2PHaveTime == 1 || n2PHaveTime == 16) && is2PBoyomiLocked)
 		{
-			state7 = false;
+			is2PBoyomiLocked = false;
 			Active89(true);
 			SetTexture(7, n2PHaveTime);
 			SetTexture(8, tmpParam8);
@@ -533,7 +533,7 @@ public class RuleSetTabPVP : MonoBehaviour {
 		}
 		else
 		{
-			state7 = false;
+			is2PBoyomiLocked = false;
 			Active89(true);
 			SetTexture(7, n2PHaveTime);
 			SetTexture(8, n2PBoyomi);
