@@ -52,7 +52,7 @@ public class DojoRuleTab : MonoBehaviour
 
 	private int tmpParam4;
 
-	private int tmpParam5 = 3;
+	private int saved1PBoyomi = 3;
 
 	private int tmpParam6 = 10;
 
@@ -348,7 +348,7 @@ public class DojoRuleTab : MonoBehaviour
 			SetTexture(5, 0);
 			if (n1PBoyomi != 0)
 			{
-				tmpParam5 = n1PBoyomi;
+				saved1PBoyomi = n1PBoyomi;
 			}
 			n1PBoyomi = 0;
 			SetTexture(6, 0);
@@ -363,8 +363,8 @@ public class DojoRuleTab : MonoBehaviour
 			is1PBoyomiLocked = false;
 			Active56(true);
 			SetTexture(4, n1PHaveTime);
-			SetTexture(5, tmpParam5);
-			n1PBoyomi = tmpParam5;
+			SetTexture(5, saved1PBoyomi);
+			n1PBoyomi = saved1PBoyomi;
 			SetTexture(6, tmpParam6);
 			n1PTimeCount = tmpParam6;
 		}
@@ -396,7 +396,7 @@ public class DojoRuleTab : MonoBehaviour
 				n1PBoyomi = 1;
 			}
 		}
-		tmpParam5 = n1PBoyomi;
+		saved1PBoyomi = n1PBoyomi;
 		SetParamTex5();
 	}
 

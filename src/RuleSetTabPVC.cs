@@ -69,7 +69,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 	public int n2PTimeCount = 11;
 
 	/// <summary>
-	/// tmpParam5/6 (first side) and tmpParam8/9 (second side) keep the last byoyomi and time-count
+	/// saved1PBoyomi/tmpParam6 (first side) and tmpParam8/9 (second side) keep the last byoyomi and time-count
 	/// values while that side's main time is 0, so they can be restored when the main time leaves
 	/// 0. The defaults are 3 and 10.
 	/// </summary>
@@ -77,7 +77,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 	int tmpParam2 = 2;
 	int tmpParam3;
 	int tmpParam4;
-	int tmpParam5 = 3;
+	int saved1PBoyomi = 3;
 	int tmpParam6 = 10;
 	int tmpParam7;
 	int tmpParam8 = 3;
@@ -454,7 +454,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 	void SetParamTex4()
 	{
 		// At 0 the byoyomi and time-count items are dimmed and forced to 0. Non-zero values are
-		// saved first, so they can come back later. Example: byoyomi 4 is saved in tmpParam5
+		// saved first, so they can come back later. Example: byoyomi 4 is saved in saved1PBoyomi
 		// before it is zeroed.
 		if (n1PHaveTime == 0)
 		{
@@ -463,7 +463,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 			SetTexture(4, 0);
 			SetTexture(5, 0);
 			if (n1PBoyomi != 0)
-				tmpParam5 = n1PBoyomi;
+				saved1PBoyomi = n1PBoyomi;
 			n1PBoyomi = 0;
 			SetTexture(6, 0);
 			if (n1PTimeCount != 0)
@@ -475,8 +475,8 @@ public class RuleSetTabPVC : MonoBehaviour {
 			is1PBoyomiLocked = false;
 			Active56(true);
 			SetTexture(4, n1PHaveTime);
-			SetTexture(5, tmpParam5);
-			n1PBoyomi = tmpParam5;
+			SetTexture(5, saved1PBoyomi);
+			n1PBoyomi = saved1PBoyomi;
 			SetTexture(6, tmpParam6);
 			n1PTimeCount = tmpParam6;
 		}
@@ -510,7 +510,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 				n1PBoyomi = 1;
 			}
 		}
-		tmpParam5 = n1PBoyomi;
+		saved1PBoyomi = n1PBoyomi;
 		SetParamTex5();
 	}
 

@@ -44,7 +44,7 @@ public class RuleSetTabPVP : MonoBehaviour {
 	int tmpParam2 = 2;
 	int tmpParam3;
 	int tmpParam4;
-	int tmpParam5 = 3;
+	int saved1PBoyomi = 3;
 	int tmpParam6 = 10;
 	int tmpParam7;
 	int tmpParam8 = 3;
@@ -351,7 +351,7 @@ public class RuleSetTabPVP : MonoBehaviour {
 			SetTexture(4, 0);
 			SetTexture(5, 0);
 			if (n1PBoyomi != 0)
-				tmpParam5 = n1PBoyomi;
+				saved1PBoyomi = n1PBoyomi;
 			n1PBoyomi = 0;
 			SetTexture(6, 0);
 			if (n1PTimeCount != 0)
@@ -363,8 +363,8 @@ public class RuleSetTabPVP : MonoBehaviour {
 			is1PBoyomiLocked = false;
 			Active56(true);
 			SetTexture(4, n1PHaveTime);
-			SetTexture(5, tmpParam5);
-			n1PBoyomi = tmpParam5;
+			SetTexture(5, saved1PBoyomi);
+			n1PBoyomi = saved1PBoyomi;
 			SetTexture(6, tmpParam6);
 			n1PTimeCount = tmpParam6;
 		}
@@ -396,7 +396,7 @@ public class RuleSetTabPVP : MonoBehaviour {
 				n1PBoyomi = 1;
 			}
 		}
-		tmpParam5 = n1PBoyomi;
+		saved1PBoyomi = n1PBoyomi;
 		SetParamTex5();
 	}
 
