@@ -54,7 +54,7 @@ public class DojoRuleTab : MonoBehaviour
 
 	private int saved1PBoyomi = 3;
 
-	private int tmpParam6 = 10;
+	private int saved1PTimeCount = 10;
 
 	private int tmpParam7;
 
@@ -354,7 +354,7 @@ public class DojoRuleTab : MonoBehaviour
 			SetTexture(6, 0);
 			if (n1PTimeCount != 0)
 			{
-				tmpParam6 = n1PTimeCount;
+				saved1PTimeCount = n1PTimeCount;
 			}
 			n1PTimeCount = 0;
 		}
@@ -365,8 +365,8 @@ public class DojoRuleTab : MonoBehaviour
 			SetTexture(4, n1PHaveTime);
 			SetTexture(5, saved1PBoyomi);
 			n1PBoyomi = saved1PBoyomi;
-			SetTexture(6, tmpParam6);
-			n1PTimeCount = tmpParam6;
+			SetTexture(6, saved1PTimeCount);
+			n1PTimeCount = saved1PTimeCount;
 		}
 		else
 		{
@@ -423,7 +423,7 @@ public class DojoRuleTab : MonoBehaviour
 				n1PTimeCount = 0;
 			}
 		}
-		tmpParam6 = n1PTimeCount;
+		saved1PTimeCount = n1PTimeCount;
 		SetParamTex6();
 	}
 

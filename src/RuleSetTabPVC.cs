@@ -69,7 +69,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 	public int n2PTimeCount = 11;
 
 	/// <summary>
-	/// saved1PBoyomi/tmpParam6 (first side) and tmpParam8/9 (second side) keep the last byoyomi and time-count
+	/// saved1PBoyomi/saved1PTimeCount (first side) and tmpParam8/9 (second side) keep the last byoyomi and time-count
 	/// values while that side's main time is 0, so they can be restored when the main time leaves
 	/// 0. The defaults are 3 and 10.
 	/// </summary>
@@ -78,7 +78,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 	int tmpParam3;
 	int tmpParam4;
 	int saved1PBoyomi = 3;
-	int tmpParam6 = 10;
+	int saved1PTimeCount = 10;
 	int tmpParam7;
 	int tmpParam8 = 3;
 	int tmpParam9 = 10;
@@ -467,7 +467,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 			n1PBoyomi = 0;
 			SetTexture(6, 0);
 			if (n1PTimeCount != 0)
-				tmpParam6 = n1PTimeCount;
+				saved1PTimeCount = n1PTimeCount;
 			n1PTimeCount = 0;
 		}
 		else if ((n1PHaveTime == 1 || n1PHaveTime == 16) && is1PBoyomiLocked)
@@ -477,8 +477,8 @@ public class RuleSetTabPVC : MonoBehaviour {
 			SetTexture(4, n1PHaveTime);
 			SetTexture(5, saved1PBoyomi);
 			n1PBoyomi = saved1PBoyomi;
-			SetTexture(6, tmpParam6);
-			n1PTimeCount = tmpParam6;
+			SetTexture(6, saved1PTimeCount);
+			n1PTimeCount = saved1PTimeCount;
 		}
 		else
 		{
@@ -538,7 +538,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 				n1PTimeCount = 0;
 			}
 		}
-		tmpParam6 = n1PTimeCount;
+		saved1PTimeCount = n1PTimeCount;
 		SetParamTex6();
 	}
 

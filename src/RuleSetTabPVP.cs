@@ -45,7 +45,7 @@ public class RuleSetTabPVP : MonoBehaviour {
 	int tmpParam3;
 	int tmpParam4;
 	int saved1PBoyomi = 3;
-	int tmpParam6 = 10;
+	int saved1PTimeCount = 10;
 	int tmpParam7;
 	int tmpParam8 = 3;
 	int tmpParam9 = 10;
@@ -355,7 +355,7 @@ public class RuleSetTabPVP : MonoBehaviour {
 			n1PBoyomi = 0;
 			SetTexture(6, 0);
 			if (n1PTimeCount != 0)
-				tmpParam6 = n1PTimeCount;
+				saved1PTimeCount = n1PTimeCount;
 			n1PTimeCount = 0;
 		}
 		else if ((n1PHaveTime == 1 || n1PHaveTime == 16) && is1PBoyomiLocked)
@@ -365,8 +365,8 @@ public class RuleSetTabPVP : MonoBehaviour {
 			SetTexture(4, n1PHaveTime);
 			SetTexture(5, saved1PBoyomi);
 			n1PBoyomi = saved1PBoyomi;
-			SetTexture(6, tmpParam6);
-			n1PTimeCount = tmpParam6;
+			SetTexture(6, saved1PTimeCount);
+			n1PTimeCount = saved1PTimeCount;
 		}
 		else
 		{
@@ -423,7 +423,7 @@ public class RuleSetTabPVP : MonoBehaviour {
 				n1PTimeCount = 0;
 			}
 		}
-		tmpParam6 = n1PTimeCount;
+		saved1PTimeCount = n1PTimeCount;
 		SetParamTex6();
 	}
 
