@@ -58,7 +58,7 @@ public class DojoRuleTab : MonoBehaviour
 
 	private int tmpParam7;
 
-	private int tmpParam8 = 3;
+	private int saved2PBoyomi = 3;
 
 	private int tmpParam9 = 10;
 
@@ -465,11 +465,11 @@ public class DojoRuleTab : MonoBehaviour
 			{
 				if (n2PBoyomi == 0)
 				{
-					tmpParam8 = 3;
+					saved2PBoyomi = 3;
 				}
 				else
 				{
-					tmpParam8 = n2PBoyomi;
+					saved2PBoyomi = n2PBoyomi;
 				}
 			}
 			n2PBoyomi = 0;
@@ -525,8 +525,8 @@ public class DojoRuleTab : MonoBehaviour
 			is2PBoyomiLocked = false;
 			Active89(true);
 			SetTexture(7, n2PHaveTime);
-			SetTexture(8, tmpParam8);
-			n2PBoyomi = tmpParam8;
+			SetTexture(8, saved2PBoyomi);
+			n2PBoyomi = saved2PBoyomi;
 			SetTexture(9, tmpParam9);
 			n2PTimeCount = tmpParam9;
 		}
@@ -558,7 +558,7 @@ public class DojoRuleTab : MonoBehaviour
 				n2PBoyomi = 1;
 			}
 		}
-		tmpParam8 = n2PBoyomi;
+		saved2PBoyomi = n2PBoyomi;
 		SetParamTex8();
 	}
 

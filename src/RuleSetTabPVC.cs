@@ -69,7 +69,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 	public int n2PTimeCount = 11;
 
 	/// <summary>
-	/// saved1PBoyomi/saved1PTimeCount (first side) and tmpParam8/9 (second side) keep the last byoyomi and time-count
+	/// saved1PBoyomi/saved1PTimeCount (first side) and saved2PBoyomi/tmpParam9 (second side) keep the last byoyomi and time-count
 	/// values while that side's main time is 0, so they can be restored when the main time leaves
 	/// 0. The defaults are 3 and 10.
 	/// </summary>
@@ -80,7 +80,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 	int saved1PBoyomi = 3;
 	int saved1PTimeCount = 10;
 	int tmpParam7;
-	int tmpParam8 = 3;
+	int saved2PBoyomi = 3;
 	int tmpParam9 = 10;
 
 	/// <summary>
@@ -584,11 +584,11 @@ public class RuleSetTabPVC : MonoBehaviour {
 			{
 				if (n2PBoyomi == 0)
 				{
-					tmpParam8 = 3;
+					saved2PBoyomi = 3;
 				}
 				else
 				{
-					tmpParam8 = n2PBoyomi;
+					saved2PBoyomi = n2PBoyomi;
 				}
 			}
 			n2PBoyomi = 0;
@@ -645,8 +645,8 @@ public class RuleSetTabPVC : MonoBehaviour {
 			is2PBoyomiLocked = false;
 			Active89(true);
 			SetTexture(7, n2PHaveTime);
-			SetTexture(8, tmpParam8);
-			n2PBoyomi = tmpParam8;
+			SetTexture(8, saved2PBoyomi);
+			n2PBoyomi = saved2PBoyomi;
 			SetTexture(9, tmpParam9);
 			n2PTimeCount = tmpParam9;
 		}
@@ -678,7 +678,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 				n2PBoyomi = 1;
 			}
 		}
-		tmpParam8 = n2PBoyomi;
+		saved2PBoyomi = n2PBoyomi;
 		SetParamTex8();
 	}
 

@@ -47,7 +47,7 @@ public class RuleSetTabPVP : MonoBehaviour {
 	int saved1PBoyomi = 3;
 	int saved1PTimeCount = 10;
 	int tmpParam7;
-	int tmpParam8 = 3;
+	int saved2PBoyomi = 3;
 	int tmpParam9 = 10;
 
 	public int curActivePageNum = 0;
@@ -465,11 +465,11 @@ public class RuleSetTabPVP : MonoBehaviour {
 			{
 				if (n2PBoyomi == 0)
 				{
-					tmpParam8 = 3;
+					saved2PBoyomi = 3;
 				}
 				else
 				{
-					tmpParam8 = n2PBoyomi;
+					saved2PBoyomi = n2PBoyomi;
 				}
 			}
 			n2PBoyomi = 0;
@@ -526,8 +526,8 @@ public class RuleSetTabPVP : MonoBehaviour {
 			is2PBoyomiLocked = false;
 			Active89(true);
 			SetTexture(7, n2PHaveTime);
-			SetTexture(8, tmpParam8);
-			n2PBoyomi = tmpParam8;
+			SetTexture(8, saved2PBoyomi);
+			n2PBoyomi = saved2PBoyomi;
 			SetTexture(9, tmpParam9);
 			n2PTimeCount = tmpParam9;
 		}
@@ -559,7 +559,7 @@ public class RuleSetTabPVP : MonoBehaviour {
 				n2PBoyomi = 1;
 			}
 		}
-		tmpParam8 = n2PBoyomi;
+		saved2PBoyomi = n2PBoyomi;
 		SetParamTex8();
 	}
 
