@@ -60,7 +60,7 @@ public class DojoRuleTab : MonoBehaviour
 
 	private int saved2PBoyomi = 3;
 
-	private int tmpParam9 = 10;
+	private int saved2PTimeCount = 10;
 
 	public int curActivePageNum;
 
@@ -478,11 +478,11 @@ public class DojoRuleTab : MonoBehaviour
 			{
 				if (n2PTimeCount == 0)
 				{
-					tmpParam9 = 10;
+					saved2PTimeCount = 10;
 				}
 				else
 				{
-					tmpParam9 = n2PTimeCount;
+					saved2PTimeCount = n2PTimeCount;
 				}
 			}
 			n2PTimeCount = 0;
@@ -527,8 +527,8 @@ public class DojoRuleTab : MonoBehaviour
 			SetTexture(7, n2PHaveTime);
 			SetTexture(8, saved2PBoyomi);
 			n2PBoyomi = saved2PBoyomi;
-			SetTexture(9, tmpParam9);
-			n2PTimeCount = tmpParam9;
+			SetTexture(9, saved2PTimeCount);
+			n2PTimeCount = saved2PTimeCount;
 		}
 		else
 		{
@@ -585,7 +585,7 @@ public class DojoRuleTab : MonoBehaviour
 				n2PTimeCount = 0;
 			}
 		}
-		tmpParam9 = n2PTimeCount;
+		saved2PTimeCount = n2PTimeCount;
 		SetParamTex9();
 	}
 

@@ -69,7 +69,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 	public int n2PTimeCount = 11;
 
 	/// <summary>
-	/// saved1PBoyomi/saved1PTimeCount (first side) and saved2PBoyomi/tmpParam9 (second side) keep the last byoyomi and time-count
+	/// saved1PBoyomi/saved1PTimeCount and saved2PBoyomi/saved2PTimeCount keep the last byoyomi and time-count
 	/// values while that side's main time is 0, so they can be restored when the main time leaves
 	/// 0. The defaults are 3 and 10.
 	/// </summary>
@@ -81,7 +81,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 	int saved1PTimeCount = 10;
 	int tmpParam7;
 	int saved2PBoyomi = 3;
-	int tmpParam9 = 10;
+	int saved2PTimeCount = 10;
 
 	/// <summary>
 	/// Zero-based page index. Each page shows items curActivePageNum*3+1 to curActivePageNum*3+3.
@@ -597,11 +597,11 @@ public class RuleSetTabPVC : MonoBehaviour {
 			{
 				if (n2PTimeCount == 0)
 				{
-					tmpParam9 = 10;
+					saved2PTimeCount = 10;
 				}
 				else
 				{
-					tmpParam9 = n2PTimeCount;
+					saved2PTimeCount = n2PTimeCount;
 				}
 			}
 			n2PTimeCount = 0;
@@ -647,8 +647,8 @@ public class RuleSetTabPVC : MonoBehaviour {
 			SetTexture(7, n2PHaveTime);
 			SetTexture(8, saved2PBoyomi);
 			n2PBoyomi = saved2PBoyomi;
-			SetTexture(9, tmpParam9);
-			n2PTimeCount = tmpParam9;
+			SetTexture(9, saved2PTimeCount);
+			n2PTimeCount = saved2PTimeCount;
 		}
 		else
 		{
@@ -705,7 +705,7 @@ public class RuleSetTabPVC : MonoBehaviour {
 				n2PTimeCount = 0;
 			}
 		}
-		tmpParam9 = n2PTimeCount;
+		saved2PTimeCount = n2PTimeCount;
 		SetParamTex9();
 	}
 

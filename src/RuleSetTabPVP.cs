@@ -48,7 +48,7 @@ public class RuleSetTabPVP : MonoBehaviour {
 	int saved1PTimeCount = 10;
 	int tmpParam7;
 	int saved2PBoyomi = 3;
-	int tmpParam9 = 10;
+	int saved2PTimeCount = 10;
 
 	public int curActivePageNum = 0;
 
@@ -478,11 +478,11 @@ public class RuleSetTabPVP : MonoBehaviour {
 			{
 				if (n2PTimeCount == 0)
 				{
-					tmpParam9 = 10;
+					saved2PTimeCount = 10;
 				}
 				else
 				{
-					tmpParam9 = n2PTimeCount;
+					saved2PTimeCount = n2PTimeCount;
 				}
 			}
 			n2PTimeCount = 0;
@@ -528,8 +528,8 @@ public class RuleSetTabPVP : MonoBehaviour {
 			SetTexture(7, n2PHaveTime);
 			SetTexture(8, saved2PBoyomi);
 			n2PBoyomi = saved2PBoyomi;
-			SetTexture(9, tmpParam9);
-			n2PTimeCount = tmpParam9;
+			SetTexture(9, saved2PTimeCount);
+			n2PTimeCount = saved2PTimeCount;
 		}
 		else
 		{
@@ -586,7 +586,7 @@ public class RuleSetTabPVP : MonoBehaviour {
 				n2PTimeCount = 0;
 			}
 		}
-		tmpParam9 = n2PTimeCount;
+		saved2PTimeCount = n2PTimeCount;
 		SetParamTex9();
 	}
 
