@@ -171,21 +171,21 @@ public class DojoRuleTab : MonoBehaviour
 		}
 	}
 
-	public void Active3(bool flag)
+	public void Active3(bool active)
 	{
-		itemObj[2].GetComponent<IndivSetItemAction>().HighLight(flag);
+		itemObj[2].GetComponent<IndivSetItemAction>().HighLight(active);
 	}
 
-	public void Active56(bool flag)
+	public void Active56(bool active)
 	{
-		itemObj[4].GetComponent<IndivSetItemAction>().HighLight(flag);
-		itemObj[5].GetComponent<IndivSetItemAction>().HighLight(flag);
+		itemObj[4].GetComponent<IndivSetItemAction>().HighLight(active);
+		itemObj[5].GetComponent<IndivSetItemAction>().HighLight(active);
 	}
 
-	public void Active89(bool flag)
+	public void Active89(bool active)
 	{
-		itemObj[7].GetComponent<IndivSetItemAction>().HighLight(flag);
-		itemObj[8].GetComponent<IndivSetItemAction>().HighLight(flag);
+		itemObj[7].GetComponent<IndivSetItemAction>().HighLight(active);
+		itemObj[8].GetComponent<IndivSetItemAction>().HighLight(active);
 	}
 
 	public void OnChange1(int direction)

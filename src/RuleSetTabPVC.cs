@@ -227,21 +227,21 @@ public class RuleSetTabPVC : MonoBehaviour {
 	/// <summary>
 	/// HighLight(false) dims the item. PressedLRButton then ignores left and right presses on it.
 	/// </summary>
-	public void Active3(bool flag)
+	public void Active3(bool active)
 	{
-		itemObj[2].GetComponent<IndivSetItemAction>().HighLight( flag );
+		itemObj[2].GetComponent<IndivSetItemAction>().HighLight( active );
 	}
 
-	public void Active56(bool flag)
+	public void Active56(bool active)
 	{
-		itemObj[4].GetComponent<IndivSetItemAction>().HighLight(flag);
-		itemObj[5].GetComponent<IndivSetItemAction>().HighLight(flag);
+		itemObj[4].GetComponent<IndivSetItemAction>().HighLight(active);
+		itemObj[5].GetComponent<IndivSetItemAction>().HighLight(active);
 	}
 
-	public void Active89(bool flag)
+	public void Active89(bool active)
 	{
-		itemObj[7].GetComponent<IndivSetItemAction>().HighLight( flag );
-		itemObj[8].GetComponent<IndivSetItemAction>().HighLight( flag );
+		itemObj[7].GetComponent<IndivSetItemAction>().HighLight( active );
+		itemObj[8].GetComponent<IndivSetItemAction>().HighLight( active );
 	}
 
 	void PressedLRButton(bool isLeft)

@@ -162,21 +162,21 @@ public class RuleSetTabPVP : MonoBehaviour {
 		}
 	}
 
-	public void Active3(bool flag)
+	public void Active3(bool active)
 	{
-		itemObj[1].GetComponent<IndivSetItemAction>().HighLight( flag );
+		itemObj[1].GetComponent<IndivSetItemAction>().HighLight( active );
 	}
 
-	public void Active56(bool flag)
+	public void Active56(bool active)
 	{
-		itemObj[3].GetComponent<IndivSetItemAction>().HighLight(flag);
-		itemObj[4].GetComponent<IndivSetItemAction>().HighLight(flag);
+		itemObj[3].GetComponent<IndivSetItemAction>().HighLight(active);
+		itemObj[4].GetComponent<IndivSetItemAction>().HighLight(active);
 	}
 
-	public void Active89(bool flag)
+	public void Active89(bool active)
 	{
-		itemObj[6].GetComponent<IndivSetItemAction>().HighLight( flag );
-		itemObj[7].GetComponent<IndivSetItemAction>().HighLight( flag );
+		itemObj[6].GetComponent<IndivSetItemAction>().HighLight( active );
+		itemObj[7].GetComponent<IndivSetItemAction>().HighLight( active );
 	}
 
 	void PressedLRButton(bool isLeft)
