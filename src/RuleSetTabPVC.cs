@@ -948,8 +948,8 @@ public class RuleSetTabPVC : MonoBehaviour {
 				curSelectedItemIdx += 3;
 			// Selection goes through the page root's child named by page and item number, so these
 			// object names must match the numbering.
-			GameObject itemObj = transform.Find("Root" + curActivePageNum.ToString() + "/SetParam_" + curSelectedItemIdx.ToString()).gameObject;
-			transform.Find("Root" + curActivePageNum.ToString()).GetComponent<SetParamRootAction>().SelectSetParm(itemObj);
+			GameObject activeObj = transform.Find("Root" + curActivePageNum.ToString() + "/SetParam_" + curSelectedItemIdx.ToString()).gameObject;
+			transform.Find("Root" + curActivePageNum.ToString()).GetComponent<SetParamRootAction>().SelectSetParm(activeObj);
 		}
 		else if (Input.GetKeyUp(KeyCode.DownArrow))
 		{
@@ -957,8 +957,8 @@ public class RuleSetTabPVC : MonoBehaviour {
 			curSelectedItemIdx += 1;
 			if (curSelectedItemIdx > ((curActivePageNum + 1) * 3))
 				curSelectedItemIdx -= 3;
-			GameObject itemObj = transform.Find("Root" + curActivePageNum.ToString() + "/SetParam_" + curSelectedItemIdx.ToString()).gameObject;
-			transform.Find("Root" + curActivePageNum.ToString()).GetComponent<SetParamRootAction>().SelectSetParm(itemObj);
+			GameObject activeObj = transform.Find("Root" + curActivePageNum.ToString() + "/SetParam_" + curSelectedItemIdx.ToString()).gameObject;
+			transform.Find("Root" + curActivePageNum.ToString()).GetComponent<SetParamRootAction>().SelectSetParm(activeObj);
 		}
 		else if( Input.GetKeyUp(KeyCode.L) )
 		{
