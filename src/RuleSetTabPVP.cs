@@ -805,8 +805,8 @@ public class RuleSetTabPVP : MonoBehaviour {
 			curSelectedItemIdx -= 1;
 			if (curSelectedItemIdx < FirstItem())
 				curSelectedItemIdx = (curActivePageNum + 1) * 3;
-			GameObject itemObj = transform.Find("Root" + curActivePageNum.ToString() + "/SetParam_" + curSelectedItemIdx.ToString()).gameObject;
-			transform.Find("Root" + curActivePageNum.ToString()).GetComponent<SetParamRootAction>().SelectSetParm(itemObj);
+			GameObject activeObj = transform.Find("Root" + curActivePageNum.ToString() + "/SetParam_" + curSelectedItemIdx.ToString()).gameObject;
+			transform.Find("Root" + curActivePageNum.ToString()).GetComponent<SetParamRootAction>().SelectSetParm(activeObj);
 		}
 		else if (Input.GetKeyUp(KeyCode.DownArrow))
 		{
@@ -814,8 +814,8 @@ public class RuleSetTabPVP : MonoBehaviour {
 			curSelectedItemIdx += 1;
 			if (curSelectedItemIdx > ((curActivePageNum + 1) * 3))
 				curSelectedItemIdx = FirstItem();
-			GameObject itemObj = transform.Find("Root" + curActivePageNum.ToString() + "/SetParam_" + curSelectedItemIdx.ToString()).gameObject;
-			transform.Find("Root" + curActivePageNum.ToString()).GetComponent<SetParamRootAction>().SelectSetParm(itemObj);
+			GameObject activeObj = transform.Find("Root" + curActivePageNum.ToString() + "/SetParam_" + curSelectedItemIdx.ToString()).gameObject;
+			transform.Find("Root" + curActivePageNum.ToString()).GetComponent<SetParamRootAction>().SelectSetParm(activeObj);
 		}
 		else if( Input.GetKeyUp(KeyCode.L) )
 		{
