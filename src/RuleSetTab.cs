@@ -268,9 +268,9 @@ public class RuleSetTab : MonoBehaviour
 
     private void PressedLRButton(bool isLeft)
     {
-        int lr;
-        if (isLeft) lr = 0;
-        else lr = 1;
-        OnChange1(lr);
+        int direction;
+        if (isLeft) direction = 0;
+        else direction = 1;
+        OnChange1(direction);
     }
 }
