@@ -160,31 +160,31 @@ public class GameSettingWnd : MonoBehaviour
 
 	public void SetTitle(WND_LIST wndList)
 	{
-		int num = 0;
+		int titleIdx = 0;
 		switch (wndList)
 		{
 		case WND_LIST.WND_GAMESET:
-			num = 0;
+			titleIdx = 0;
 			break;
 		case WND_LIST.WND_SELOPP:
-			num = 1;
+			titleIdx = 1;
 			break;
 		case WND_LIST.WND_RULESETPVC:
-			num = 2;
+			titleIdx = 2;
 			break;
 		case WND_LIST.WND_RULESETPVP:
-			num = 2;
+			titleIdx = 2;
 			break;
 		case WND_LIST.WND_RULESET:
-			num = 2;
+			titleIdx = 2;
 			break;
 		case WND_LIST.WND_KIFU_LOAD:
-			num = 3;
+			titleIdx = 3;
 			break;
 		}
 		for (int i = 0; i < 4; i++)
 		{
-			if (i == num)
+			if (i == titleIdx)
 			{
 				dispTitleL[i].GetComponent<UITexture>().alpha = 1f;
 				dispTitleR[i].GetComponent<UITexture>().alpha = 1f;
