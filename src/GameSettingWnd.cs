@@ -639,8 +639,7 @@ public class GameSettingWnd : MonoBehaviour
 
 	public void AutoSaveProcThread()
 	{
-		int sysData = GameEngine.CheckSysData();
-		if (sysData > 0)
+		if (GameEngine.CheckSysData() > 0)
 		{
 			GameEngine.AutoSaveUserData();
 		}
