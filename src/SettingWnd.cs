@@ -169,8 +169,7 @@ public class SettingWnd : MonoBehaviour, MessageControlEvent
 	{
 		if (!(focusInfoObj.GetComponent<UITexture>().mainTexture.name == focusTexName))
 		{
-			Texture mainTexture = Resources.Load("UI/OP1/" + focusTexName) as Texture;
-			focusInfoObj.GetComponent<UITexture>().mainTexture = mainTexture;
+			focusInfoObj.GetComponent<UITexture>().mainTexture = Resources.Load("UI/OP1/" + focusTexName) as Texture;
 		}
 	}
 
