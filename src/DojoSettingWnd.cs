@@ -419,13 +419,13 @@ public class DojoSettingWnd : MonoBehaviour {
 
     private bool IsLockedCharacter()
     {
-        int locked = Global.g_userInfo.GetDojoLocked();
-        if(locked < 2)
+        int numOfUnlocked = Global.g_userInfo.GetDojoLocked();
+        if(numOfUnlocked < 2)
         {
-            locked = 2;
+            numOfUnlocked = 2;
         }
         int select = dojoCharTab.GetComponent<DojoCharTab>().m_nDojoCharSelect;
-        if (select >= locked)
+        if (select >= numOfUnlocked)
         {
             return true;
         }
