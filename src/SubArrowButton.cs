@@ -21,8 +21,7 @@ public class SubArrowButton : MonoBehaviour
 		{
 			transform.GetComponent<BoxCollider>().enabled = false;
 		}
-		string tmp = transform.parent.name.Substring(9);
-		int num = int.Parse(tmp);
+		int num = int.Parse(transform.parent.name.Substring(9));
 		SendAction(0, num);
 
 		TweenPosition.Begin(gameObject, 0.083333336f, new Vector3(181f, 0f, 0f));
@@ -52,8 +51,7 @@ public class SubArrowButton : MonoBehaviour
 		{
 			transform.GetComponent<BoxCollider>().enabled = false;
 		}
-		string tmp = transform.parent.name.Substring(9);
-		int num = int.Parse(tmp);
+		int num = int.Parse(transform.parent.name.Substring(9));
 		SendAction(1, num);
 
 		TweenPosition.Begin(gameObject, 0.083333336f, new Vector3(704f, 0f, 0f));
