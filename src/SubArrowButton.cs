@@ -21,8 +21,8 @@ public class SubArrowButton : MonoBehaviour
 		{
 			transform.GetComponent<BoxCollider>().enabled = false;
 		}
-		int num = int.Parse(transform.parent.name.Substring(9));
-		SendAction(0, num);
+		int itemNum = int.Parse(transform.parent.name.Substring(9));
+		SendAction(0, itemNum);
 
 		TweenPosition.Begin(gameObject, 0.083333336f, new Vector3(181f, 0f, 0f));
 		TweenScale.Begin(transform.parent.Find("SetParamParam_1").gameObject, 0.083333336f, Vector3.one * 0.9f);
@@ -51,8 +51,8 @@ public class SubArrowButton : MonoBehaviour
 		{
 			transform.GetComponent<BoxCollider>().enabled = false;
 		}
-		int num = int.Parse(transform.parent.name.Substring(9));
-		SendAction(1, num);
+		int itemNum = int.Parse(transform.parent.name.Substring(9));
+		SendAction(1, itemNum);
 
 		TweenPosition.Begin(gameObject, 0.083333336f, new Vector3(704f, 0f, 0f));
 		TweenScale.Begin(transform.parent.Find("SetParamParam_1").gameObject, 0.083333336f, Vector3.one * 0.9f);
@@ -68,9 +68,9 @@ public class SubArrowButton : MonoBehaviour
 		}
 	}
 
-	public void SendAction(int direction, int num)
+	public void SendAction(int direction, int itemNum)
 	{
-		switch (num)
+		switch (itemNum)
 		{
 		case 1:
 			transform.parent.parent.parent.SendMessage("OnChange1", direction);
