@@ -19,8 +19,7 @@ public class IndivSetItemAction : MonoBehaviour
 
 	public void Init()
 	{
-		string str = transform.name.Substring (9);
-		int t = int.Parse(str);
+		int t = int.Parse(transform.name.Substring (9));
 		if(t % div == 1) Selected();
 		else DeSelected();
 	}
