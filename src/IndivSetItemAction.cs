@@ -19,8 +19,8 @@ public class IndivSetItemAction : MonoBehaviour
 
 	public void Init()
 	{
-		int t = int.Parse(transform.name.Substring (9));
-		if(t % div == 1) Selected();
+		int itemNum = int.Parse(transform.name.Substring (9));
+		if(itemNum % div == 1) Selected();
 		else DeSelected();
 	}
 
