@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PageIndexerController : MonoBehaviour {
 
-	bool state = true;
+	bool isSelected = true;
 
 	void Start () {
 		int res = int.Parse (transform.name.Substring (8));
@@ -14,15 +14,15 @@ public class PageIndexerController : MonoBehaviour {
 	}
 
 	public void Selected() {
-		if (state) return;
-		state = true;
+		if (isSelected) return;
+		isSelected = true;
 		TweenScale.Begin (this.gameObject, 0.3f, Vector3.one);
 		TweenColor.Begin(gameObject, 0.3f, new Color(1, 1, 1));
 	}
 
 	public void Deselected() {
-		if (!state) return;
-		state = false;
+		if (!isSelected) return;
+		isSelected = false;
 		TweenScale.Begin (this.gameObject, 0.3f, Vector3.one * 0.9f);
 		TweenColor.Begin(gameObject, 0.3f, new Color(0.5f, 0.5f, 0.5f));
 	}
