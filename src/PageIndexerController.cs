@@ -5,8 +5,8 @@ public class PageIndexerController : MonoBehaviour {
 	bool isSelected = true;
 
 	void Start () {
-		int res = int.Parse (transform.name.Substring (8));
-		if (res == 1) {
+		int pageNum = int.Parse (transform.name.Substring (8));
+		if (pageNum == 1) {
 			Selected ();
 		} else {
 			Deselected ();
@@ -30,7 +30,7 @@ public class PageIndexerController : MonoBehaviour {
 	public void On_ClickPageIndex(GameObject obj) {
 		SoundManager.m_pYomiSound.PlaySE(Game.GameEngine.WSD_SE_SYOGI_CURSOR);
 
-		int res = int.Parse(obj.name.Substring(8)) - 1;
-		transform.parent.SendMessage ("OnClickPageIndex", res);
+		int pageIdx = int.Parse(obj.name.Substring(8)) - 1;
+		transform.parent.SendMessage ("OnClickPageIndex", pageIdx);
 	}
 }
