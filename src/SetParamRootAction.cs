@@ -60,10 +60,10 @@ public class SetParamRootAction : MonoBehaviour
 		}
 	}
 
-	public void ActiveRoot(int al)
+	public void ActiveRoot(int alpha)
 	{
-		base.transform.GetComponent<UIWidget>().alpha = al;
-		if (al == 1f)
+		base.transform.GetComponent<UIWidget>().alpha = alpha;
+		if (alpha == 1f)
 		{
 			if (base.gameObject.name == "Root0" && base.transform.parent.name == "RuleTab") 
 			{
