@@ -148,8 +148,7 @@ public class SelOppTab : MonoBehaviour
 		}
 		else if (Input.GetKeyUp(KeyCode.A) || Input.GetKeyUp(KeyCode.Return) || Input.GetKeyUp(KeyCode.KeypadEnter) || Input.GetKeyUp(KeyCode.Space))
 		{
-			GameObject obj = menuBtnRoot.transform.GetChild(idx).gameObject;
-			obj.GetComponent<AnimationSolver>().On_Click();
+			menuBtnRoot.transform.GetChild(idx).gameObject.GetComponent<AnimationSolver>().On_Click();
 			OnCommand(idx == 0 ? "MenuBtn_1" : "MenuBtn_2");
 		}
 	}
