@@ -8,7 +8,7 @@ public class RotateObj : MonoBehaviour
     public bool bRotate = false;
     public float rotateInterval = 45f;
     private float timeInterval = 0.05f;
-    private float tmp = 0f;
+    private float lastRotateTime = 0f;
 
 	void Start()
     {
@@ -21,8 +21,8 @@ public class RotateObj : MonoBehaviour
             return;
         // With 45 degrees per step and at least 0.05 s between steps, one full turn takes eight
         // steps.
-        if ((Time.time - tmp) > timeInterval) {
-            tmp = Time.time;
+        if ((Time.time - lastRotateTime) > timeInterval) {
+            lastRotateTime = Time.time;
             transform.localEulerAngles -= new Vector3(0, 0, rotateInterval);
         }
     }
