@@ -25,7 +25,7 @@ public class Loading : MonoBehaviour
 	public int m_nTaskId;
 	private int m_nNextWindowId;
 
-	private float tmp;
+	private float lastRotateTime;
 	private float timeInterval = 0.1f;
 
 
@@ -47,8 +47,8 @@ public class Loading : MonoBehaviour
 		if (gameObject.GetComponent<UIPanel>().alpha == 0.0f) {
 			return;
 		}
-		if(Time.time - tmp > timeInterval) {
-			tmp = Time.time;
+		if(Time.time - lastRotateTime > timeInterval) {
+			lastRotateTime = Time.time;
 			rotateRoot.localEulerAngles -= new Vector3(0.0f, 0.0f, 22.5f);
 		}
 	}
