@@ -18,7 +18,7 @@ public class SceneLoad : MonoBehaviour
 
     public GameObject logo2PanelObj;
 
-    private float tmp;
+    private float lastRotateTime;
     private float timeInterval = 0.1f;
 
     public Thread m_EngineLoadThread;
@@ -174,9 +174,9 @@ public class SceneLoad : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (Time.time - tmp > timeInterval)
+        if (Time.time - lastRotateTime > timeInterval)
         {
-            tmp = Time.time;
+            lastRotateTime = Time.time;
             rotateRoot.localEulerAngles -= new Vector3(0f, 0f, 22.5f);
         }
     }
