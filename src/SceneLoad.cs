@@ -85,12 +85,11 @@ public class SceneLoad : MonoBehaviour
         if (firstStart == 0)
         {
             PlayerPrefs.SetInt("FirstStart", 1);
-            int intResId = SW_MAXIMIZE;
 
             IntPtr result = FindWindowByCaption(IntPtr.Zero, WINDOW_NAME);
             if (!result.Equals(IntPtr.Zero))
             {
-                ShowWindowAsync(result, intResId);
+                ShowWindowAsync(result, SW_MAXIMIZE);
             }
         }
     }
