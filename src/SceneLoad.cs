@@ -86,10 +86,10 @@ public class SceneLoad : MonoBehaviour
         {
             PlayerPrefs.SetInt("FirstStart", 1);
 
-            IntPtr result = FindWindowByCaption(IntPtr.Zero, WINDOW_NAME);
-            if (!result.Equals(IntPtr.Zero))
+            IntPtr wHnd = FindWindowByCaption(IntPtr.Zero, WINDOW_NAME);
+            if (!wHnd.Equals(IntPtr.Zero))
             {
-                ShowWindowAsync(result, SW_MAXIMIZE);
+                ShowWindowAsync(wHnd, SW_MAXIMIZE);
             }
         }
     }
