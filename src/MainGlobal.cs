@@ -33,18 +33,18 @@ public class MainGlobal : MonoBehaviour
 	{
 		if(Input.GetMouseButtonDown(0))
 		{
-			Vector3 v=Input.mousePosition;
-			v.z = z;
-			ShowClickEffect(uiCamera.ScreenToWorldPoint(v));
+			Vector3 mousePos=Input.mousePosition;
+			mousePos.z = z;
+			ShowClickEffect(uiCamera.ScreenToWorldPoint(mousePos));
 		}
 	}
 
 	// エフェクトの生成
 	public void ShowClickEffect(Vector3 pos)
 	{
-		GameObject ob= Instantiate(touchEffectObj) as GameObject;
-		ob.transform.parent = touchEffectRoot.transform;
-		ob.transform.position = pos;
-		ob.transform.localScale = Vector3.one;
+		GameObject effect= Instantiate(touchEffectObj) as GameObject;
+		effect.transform.parent = touchEffectRoot.transform;
+		effect.transform.position = pos;
+		effect.transform.localScale = Vector3.one;
 	}
 }
