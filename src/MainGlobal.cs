@@ -42,7 +42,7 @@ public class MainGlobal : MonoBehaviour
 	// エフェクトの生成
 	public void ShowClickEffect(Vector3 pos)
 	{
-		GameObject effect= Instantiate(touchEffectObj) as GameObject;
+		GameObject effect= Instantiate(touchEffectObj);
 		effect.transform.parent = touchEffectRoot.transform;
 		effect.transform.position = pos;
 		effect.transform.localScale = Vector3.one;
