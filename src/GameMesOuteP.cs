@@ -16,9 +16,9 @@ public class GameMesOuteP : MonoBehaviour
 
 	private string[] outeTextureName = new string[4] { "I1_chrP_O", "I1_chrP1_O", "I1_chrP2_O", "I1_chr08_O" };
 
-	private Quaternion rot;
+	private Quaternion lightRot;
 
-	private Quaternion rot1;
+	private Quaternion circleRot;
 
 	private void Start()
 	{
@@ -93,16 +93,16 @@ public class GameMesOuteP : MonoBehaviour
 
 	private System.Collections.IEnumerator RotateLight_eff2()
 	{
-		rot.eulerAngles = new Vector3(0f, 0f, 30f);
+		lightRot.eulerAngles = new Vector3(0f, 0f, 30f);
 		yield return new WaitForSeconds(0.2f);
-		TweenRotation.Begin(light_eff[2], 0.15f, rot);
+		TweenRotation.Begin(light_eff[2], 0.15f, lightRot);
 	}
 
 	private System.Collections.IEnumerator Rotate_Circle()
 	{
-		rot1.eulerAngles = new Vector3(0f, 0f, 180f);
+		circleRot.eulerAngles = new Vector3(0f, 0f, 180f);
 		yield return new WaitForSeconds(0.25f);
-		TweenRotation.Begin(circle_eff, 0.5833333f, rot1);
+		TweenRotation.Begin(circle_eff, 0.5833333f, circleRot);
 	}
 
 	private System.Collections.IEnumerator HideAnimation()
