@@ -21,7 +21,7 @@ public class MessageControl : MonoBehaviour {
 
 	private bool isEnableKey = false;
 
-	private int g_bRootIndex = 0;
+	private int m_nRootIndex = 0;
 	private bool m_bCheck2PTurn = false;
 	private bool m_bIsActivated = false;
 
@@ -101,7 +101,7 @@ public class MessageControl : MonoBehaviour {
 	private static int targetPanelID = -1; // 呼び出し元パネルのID 
 	private static MessageControlEvent targetMsgEvent;
 	public static void OnShowWindow(string msgText, int msgType, int targetpanelid = -1, MessageControlEvent targetmsgevent = null, int defaultIndex = -1, bool bCheck2PTurn = false) {
-		ME.g_bRootIndex = msgType;
+		ME.m_nRootIndex = msgType;
 		ME.m_bCheck2PTurn = bCheck2PTurn;
 
 		targetPanelID = targetpanelid;
@@ -177,7 +177,7 @@ public class MessageControl : MonoBehaviour {
 		msgText.GetComponent<AnimationSolver>().FadeIn(0f, 1/6f, 0f, 1f, Vector3.one*0.9f, Vector3.one);
 
 		// ボタン表示部分
-		btn_root[g_bRootIndex].GetComponent<AnimationSolver>().FadeIn(0f, 1/6f, 0f, 1f);
+		btn_root[m_nRootIndex].GetComponent<AnimationSolver>().FadeIn(0f, 1/6f, 0f, 1f);
 
 		// 各ボタン
 		msgText.GetComponent<AnimationSolver>().FadeIn(0, 1/6f, 0, 1);
@@ -186,22 +186,22 @@ public class MessageControl : MonoBehaviour {
 		yield return new WaitForSeconds(0.5f);
 
 		if (defaultIndex >= 0) {
-			SetFocus (g_bRootIndex, defaultIndex);
+			SetFocus (m_nRootIndex, defaultIndex);
 			idx = defaultIndex;
 		} else {
-			switch (g_bRootIndex) {
+			switch (m_nRootIndex) {
 			case 0: {
-					SetFocus (g_bRootIndex, 1);
+					SetFocus (m_nRootIndex, 1);
 					idx = 1;
 					break;
 				}
 			case 1: {
-					SetFocus (g_bRootIndex, 0);
+					SetFocus (m_nRootIndex, 0);
 					idx = 0;
 					break;
 				}
 			case 2: {
-					SetFocus (g_bRootIndex, 2);
+					SetFocus (m_nRootIndex, 2);
 					idx = 2;
 					break;
 				}
@@ -214,7 +214,7 @@ public class MessageControl : MonoBehaviour {
 		msgBG.GetComponent<AnimationSolver>().FadeIn(0f, 1/6f, 1f, 0f, Vector3.one, Vector3.one*0.9f);
 
 		// ボタン表示部分
-		btn_root[g_bRootIndex].GetComponent<AnimationSolver>().FadeIn(0f, 0.1f, 1f, 0f);
+		btn_root[m_nRootIndex].GetComponent<AnimationSolver>().FadeIn(0f, 0.1f, 1f, 0f);
 
 		// 各ボタン
 		msgText.GetComponent<AnimationSolver>().FadeIn(0, 0.1f, 1, 0);
@@ -260,7 +260,7 @@ public class MessageControl : MonoBehaviour {
 
 			idx--;
 			if (idx < 0) {
-				switch (g_bRootIndex) {
+				switch (m_nRootIndex) {
 				case 0: {
 					idx = btns0.Length - 1;
 					break;
@@ -275,12 +275,12 @@ public class MessageControl : MonoBehaviour {
 				}
 				}
 			}
-			SetFocus(g_bRootIndex, idx);
+			SetFocus(m_nRootIndex, idx);
 		} else if (Input.GetKeyUp (KeyCode.RightArrow)) {
 			SoundManager.m_pYomiSound.PlaySE(Game.GameEngine.WSD_SE_SYOGI_CURSOR);
 
 			idx++;
-			switch (g_bRootIndex) {
+			switch (m_nRootIndex) {
 			case 0: {
 				if (idx >= btns0.Length) {
 						idx = 0;
@@ -298,12 +298,12 @@ public class MessageControl : MonoBehaviour {
 				break;
 			}
 			}
-			SetFocus(g_bRootIndex, idx);
+			SetFocus(m_nRootIndex, idx);
 		}
 
 		// 決定処理
 		if (Input.GetKeyUp (KeyCode.A) || Input.GetKeyUp (KeyCode.Return) || Input.GetKeyUp (KeyCode.KeypadEnter) || Input.GetKeyUp (KeyCode.Space)) {
-			switch (g_bRootIndex) {
+			switch (m_nRootIndex) {
 			case 0:
 				OnClickButton (btns0 [idx].GetComponent<MessageControlClick> ());
 				break;
