@@ -37,11 +37,11 @@ public class GameMesDrowPrefab : MonoBehaviour
 		GameEngine.KillTimer(GameEngine.TimeReplay.All);
 		if (Global.IsDojoMode())
 		{
-			if (GameEngine.m_nEndResult == 0)
+			if (GameEngine.m_nEndResult == GameEngine.GameResult.Win)
 			{
 				Global.g_userInfo.AddDojoWin();
 			}
-			else if (GameEngine.m_nEndResult == 1)
+			else if (GameEngine.m_nEndResult == GameEngine.GameResult.Lose)
 			{
 				Global.g_userInfo.AddDojoLose();
 			}
@@ -53,11 +53,11 @@ public class GameMesDrowPrefab : MonoBehaviour
 		}
 		else if (Global.IsPairMode())
 		{
-			if (GameEngine.m_nEndResult == 0)
+			if (GameEngine.m_nEndResult == GameEngine.GameResult.Win)
 			{
 				Global.g_userInfo.AddPairWin();
 			}
-			else if (GameEngine.m_nEndResult == 1)
+			else if (GameEngine.m_nEndResult == GameEngine.GameResult.Lose)
 			{
 				Global.g_userInfo.AddPairLose();
 			}
