@@ -33,14 +33,14 @@ public class KomaBoard : MonoBehaviour
         for (int i = 0; i < komas.Length; ++i)
         {
             // TUP + !isrev || TDOWN + isrev
-            if (vindex == 255 && komas[i].vIndex == nSrcKind
+            if (vindex == Game.GameEngine.POS_DAI && komas[i].vIndex == nSrcKind
                 && komas[i].KomaType == KomaBoardType.Down)
             {
                 return komas[i];
             }
 
             // TDOWN + !isrev || TUP + isrev
-            else if (vindex == 255 && komas[i].vIndex / 16 == nSrcKind - 128
+            else if (vindex == Game.GameEngine.POS_DAI && komas[i].vIndex / 16 == nSrcKind - 128
                 && komas[i].KomaType == KomaBoardType.Up)
             {
                 return komas[i];
