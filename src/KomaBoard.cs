@@ -40,7 +40,7 @@ public class KomaBoard : MonoBehaviour
             }
 
             // TDOWN + !isrev || TUP + isrev
-            else if (vindex == Game.GameEngine.POS_DAI && komas[i].vIndex / 16 == nSrcKind - 128
+            else if (vindex == Game.GameEngine.POS_DAI && komas[i].vIndex / 16 == nSrcKind - Game.GameEngine.MASK_GOTE
                 && komas[i].KomaType == KomaBoardType.Up)
             {
                 return komas[i];
@@ -281,9 +281,9 @@ public class KomaBoard : MonoBehaviour
         get
         {
             byte v = Koma;
-            if (v > 128)
+            if (v > Game.GameEngine.MASK_GOTE)
             {
-                v -= 128;
+                v -= Game.GameEngine.MASK_GOTE;
             }
 
             if (v > 8)
@@ -298,9 +298,9 @@ public class KomaBoard : MonoBehaviour
         get
         {
             byte v = Koma;
-            if (v > 128)
+            if (v > Game.GameEngine.MASK_GOTE)
             {
-                v -= 128;
+                v -= Game.GameEngine.MASK_GOTE;
             }
 
             if (v > 8)
