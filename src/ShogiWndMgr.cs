@@ -212,10 +212,7 @@ public class ShogiWndMgr : MonoBehaviour, MessageControlEvent
                 break;
             case (int)ShogiWndMgr.APP_WND_ID.APP_WND_QUIZ:
                 quizObj.SetActive(true);
-                {
-                    QuizWnd spQuiz = quizObj.GetComponent < QuizWnd>();
-                    spQuiz.OnShowWindow();
-                }
+                quizObj.GetComponent<QuizWnd>().OnShowWindow();
                 break;
             case (int)ShogiWndMgr.APP_WND_ID.APP_WND_TSET:
                 break;
