@@ -107,6 +107,8 @@ public class DojoRuleTab : MonoBehaviour
 	{
 		curActivePageNum = 0;
 		curSelectedItemIdx = 1;
+		is1PBoyomiLocked = false;
+		is2PBoyomiLocked = false;
 		SetParamTex1();
 		SetParamTex2();
 		SetParamTex3();
@@ -135,8 +137,6 @@ public class DojoRuleTab : MonoBehaviour
 		n2PHaveTime = rule_dojo.n2PHaveTime;
 		n2PBoyomi = rule_dojo.n2PBoyomi;
 		n2PTimeCount = rule_dojo.n2PTimeCount;
-		is1PBoyomiLocked = n1PHaveTime == 0;
-		is2PBoyomiLocked = n2PHaveTime == 0 || n2PHaveTime == 17;
 	}
 
 	public void SetparamsToRuleSetInfo()

@@ -400,8 +400,7 @@ public class ShogiSaveData : MonoBehaviour
             {
                 for (int slotNo = 0; slotNo < 2; slotNo++)
                 {
-                    Game.GameEngine.m_sysData.m_bPauseData[slotNo] = 0;
-                    PlayerPrefs.SetInt("m_bPauseData" + slotNo.ToString(), 0);
+                    Game.GameEngine.ErasePauseData(slotNo);
                 }
             }
             finally
