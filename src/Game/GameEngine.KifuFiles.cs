@@ -1,5 +1,7 @@
 using UnityEngine;
+using System;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace Game
@@ -535,6 +537,7 @@ namespace Game
             }
             
             BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new GameDataBinder();
 
             GameData DataBuffer;
             try
@@ -548,6 +551,22 @@ namespace Game
 
             m_stopData = DataBuffer.GetGameData();
             m_pKifuData = m_stopData.m_kifuData;
+        }
+
+        // Only a saved game record and the types of its fields may be read back from a record file
+        sealed class GameDataBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                foreach (Type type in new Type[] { typeof(GameData), typeof(Global.GAME_MODE), typeof(MM_SENTE) })
+                {
+                    if (typeName == type.FullName)
+                    {
+                        return type;
+                    }
+                }
+                throw new SerializationException("Unexpected type in a record file: " + typeName);
+            }
         }
 
         public static void InitForLoadKifu()
