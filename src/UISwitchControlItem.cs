@@ -23,7 +23,7 @@ public class UISwitchControlItem : UnityEngine.MonoBehaviour
             {
                 fadeout.PlayReverse();
             }
-            event_selected.Invoke();
+            event_deselected.Invoke();
         }
         else
         {
@@ -35,7 +35,7 @@ public class UISwitchControlItem : UnityEngine.MonoBehaviour
             {
                 fadeIn.PlayReverse();
             }
-            event_deselected.Invoke();
+            event_selected.Invoke();
         }
     }
 }
