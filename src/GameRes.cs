@@ -173,8 +173,8 @@ public class GameRes : MonoBehaviour, MessageControlEvent
 			downDai.transform.GetChild(j).gameObject.GetComponent<WMG_Node>().objectToColor = downDai.transform.GetChild(j).gameObject;
 		}
 		this.LoadImg_Koma();
-		this.LoadImg_KomaNum();
 		this.imgpKomaNum = new Texture[2, 19];
+		this.LoadImg_KomaNum();
 		this.InitAnalysisRoot();
 		this.cTimeProc = null;
 		this.cReplay = null;
